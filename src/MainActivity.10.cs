@@ -7,17 +7,12 @@ using Android.Content.PM;
 using Android.Content;
 using Android.Runtime;
 using Android.Graphics;
-using Android.Preferences;
-using Android.Graphics.Drawables;
 using Android.Webkit;
-using Android.Util;
 using Android.Text;
 using System.Globalization;
 using Android.Views.InputMethods;
 using Xamarin.Essentials;
 using System.Collections.Generic;
-using Android.Provider;
-using Android.Views.Animations;
 using Android.Media;
 
 using Plugin.InAppBilling;
@@ -25,23 +20,14 @@ using Plugin.InAppBilling;
 using Android.Gms.Ads;
 using Newtonsoft.Json;
 using Polly;
-using Android.Database;
 using System.Net.Http;
 
 using Newtonsoft.Json.Linq;
 using AndroidX.AppCompat.App;
 using AndroidX.DrawerLayout.Widget;
 using AndroidX.Core.View;
-using AndroidX.AppCompat.Graphics.Drawable;
-using AndroidX.Core.Content;
-using AndroidX.Core.Graphics.Drawable;
-using AndroidX.Core.App;
-using Google.Android.Material.Tabs;
-using Google.Android.Material.Snackbar;
 using Google.Android.Material.Navigation;
-using Google.Android.Material.AppBar;
 
-using AndroidX.Fragment.App;
 using ConsentLibrary;
 
 namespace aguide

@@ -949,7 +949,7 @@ namespace aguide
                     {
                         testwert = 0;
                     }
-                    searchableSpinner = FindViewById<SearchableSpinner.Droid.Controls.SpinnerSearch>(Resource.Id.search_spinner1);
+                    searchableSpinner = FindViewById<SearchableSpinner.Droid.Controls.SpinnerSearch>(Resource.Id.searchableSpinner);
                     searchableSpinner.SetSelected(testwert);
                 }
                 catch (Exception) { }
@@ -1048,7 +1048,7 @@ namespace aguide
 
                 // The downloaded text is split on "++". The first part goes to the first scroll
                 // line and the second part to the second one.
-                string[] differences = (await client.DownloadStringTaskAsync(url)).Split("++");
+                string[] differences = (await client.DownloadStringTaskAsync(Server(url))).Split("++");
 
 
 

@@ -9,27 +9,21 @@ using System.Timers;
 using AndroidX.AppCompat.Widget;
 using AndroidX.DrawerLayout.Widget;
 using System.Globalization;
-using Android.Preferences;
 using Android.Runtime;
 using System.Collections.Generic;
 using System;
 using Android.Media;
-using Android.Util;
 using Android.Widget;
-using WelleRa.AUtil.Control;
-using File = Java.IO.File;
 using AndroidX.Core.View;
 using Google.Android.Material.Navigation;
 using Xamarin.Essentials;
 using Android.Graphics;
 using Android.Content.PM;
 using Plugin.InAppBilling;
-using NativeTemplates;
 using Android.Gms.Ads;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using SearchableSpinner.Droid.Controls;
-using Java.Util;
 using IComparer = System.Collections.IComparer;
 
 namespace aguide
@@ -291,7 +285,7 @@ namespace aguide
                             {
                                 SetContentView(Resource.Layout.NoAms_Dinostats);
 
-                                searchableSpinnerDinoStats = FindViewById<SpinnerSearch>(Resource.Id.searchableSpinnerDinoStats);
+                                searchableSpinnerDinoStats = FindViewById<SpinnerSearch>(Resource.Id.DinostatsSpinner);
                                 searchableSpinnerDinoStats.Enabled = false;
 
                                 SpinnerDinoStat();
@@ -752,9 +746,9 @@ namespace aguide
             {
                 Spinner TamingSkillspinner = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
                 CheckBox MobileChecker = FindViewById<CheckBox>(Resource.Id.cbMobilecheck);
-                CheckBox cbswitch = FindViewById<CheckBox>(Resource.Id.cbswitch);
+                CheckBox cbswitch = FindViewById<CheckBox>(Resource.Id.checkBoxSwitch);
 
-                EditText MobileMulti = FindViewById<EditText>(Resource.Id.extra);
+                EditText MobileMulti = FindViewById<EditText>(Resource.Id.tamingenter);
                 TextView MobileMultiText = FindViewById<TextView>(Resource.Id.MobileMultiText);
                 Spinner test5 = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
 
@@ -884,7 +878,7 @@ namespace aguide
         {
             try
             {
-                Spinner Singleplayerspinner = FindViewById<Spinner>(Resource.Id.Singleplayerspinner);
+                Spinner Singleplayerspinner = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
                 CheckBox MobileChecker = FindViewById<CheckBox>(Resource.Id.cbMobilecheck);
 
                 TextView MobileMultiText = FindViewById<TextView>(Resource.Id.MobileMultiText);
@@ -928,8 +922,8 @@ namespace aguide
             {
                 Spinner spinner = (Spinner)sender;
 
-                EditText extra = FindViewById<EditText>(Resource.Id.extra);
-                EditText food = FindViewById<EditText>(Resource.Id.food);
+                EditText extra = FindViewById<EditText>(Resource.Id.tamingenter);
+                EditText food = FindViewById<EditText>(Resource.Id.foodrateenter);
 
                 // The extra, food and damage arrays run parallel to the spinner labels by
                 // position. An index missing from any of them throws before anything is written,
@@ -938,7 +932,7 @@ namespace aguide
                 double test6 = (double)singleplayerfoodmultiVaules[e.Position];
                 double test7 = (double)singleplayerdmgmultiVaules[e.Position];
 
-                // The chosen singleplayer values are written into the extra and food fields in
+                // The chosen singleplayer values go into the taming and food rate fields in
                 // invariant culture. Berechnungen then reads them like values the user typed.
                 extra.Text = test5.ToString(System.Globalization.CultureInfo.InvariantCulture);
                 food.Text = test6.ToString(System.Globalization.CultureInfo.InvariantCulture);

@@ -9,13 +9,8 @@ using Android.Widget;
 using Android.Content.PM;
 using AndroidX.DrawerLayout.Widget;
 using AndroidX.Core.View;
-using AndroidX.Fragment.App;
-using AndroidX.Lifecycle;
 using Android.Runtime;
-using Android.Gms.Common;
-using Android.Gms.Ads.Nativead;
 using Android.Text;
-using AndroidXColor = AndroidX.Core.Content.ContextCompat;
 using AndroidX.AppCompat.Widget;
 using Android.Content;
 using System.IO;
@@ -24,9 +19,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Threading.Tasks;
-using Com.Bumptech.Glide;
 using Android.Views;
-using Plugin.MtAdmob;
 using System.Net.Http.Headers;
 using Microsoft.AppCenter.Crashes;
 using Polly;
@@ -169,7 +162,7 @@ namespace aguide
             {
                 // The version file gives an array: index 0 is the data version, 1 the app version
                 // text, 2 the label shown in text1_2.
-                var versionjson = JObject.Parse(Task.Run(() => GetURI(new Uri("https://tamingdata.example/dinoarrayversion.json"))).Result);
+                var versionjson = JObject.Parse(Task.Run(() => GetURI(new Uri(Server("https://tamingdata.example/dinoarrayversion.json")))).Result);
                 var versionarray = (JArray)versionjson["version"];
 
                 DinoArrayVersionData = versionarray[0].ToString();
@@ -200,7 +193,7 @@ namespace aguide
             {
                 try
                 {
-                    var task = Task.Run(() => GetURI(new Uri("https://tamingdata.example/dinoarray.json")));
+                    var task = Task.Run(() => GetURI(new Uri(Server("https://tamingdata.example/dinoarray.json"))));
                     jsonDinoArrayOnline = null;
                     jsonDinoArrayOnline = JObject.Parse(task.Result);
                     if (jsonDinoArrayOnline != null)
@@ -221,7 +214,7 @@ namespace aguide
                     {
                         dinoarray_txt_get = "correct";
                     }
-                    var task1 = Task.Run(() => GetURI(new Uri("https://tamingdata.example/dinodata.json")));
+                    var task1 = Task.Run(() => GetURI(new Uri(Server("https://tamingdata.example/dinodata.json"))));
                     jsondinodataOnline = null;
                     jsondinodataOnline = JObject.Parse(task1.Result);
                     if (jsondinodataOnline != null)
@@ -242,7 +235,7 @@ namespace aguide
                     {
                         dinodata_txt_get = "correct";
                     }
-                    var task2 = Task.Run(() => GetURI(new Uri("https://tamingdata.example/dinostatsdata.json")));
+                    var task2 = Task.Run(() => GetURI(new Uri(Server("https://tamingdata.example/dinostatsdata.json"))));
                     jsondinostatsdataOnline = null;
                     jsondinostatsdataOnline = JObject.Parse(task2.Result);
                     if (jsondinostatsdataOnline != null)

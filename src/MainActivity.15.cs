@@ -12,22 +12,15 @@ using Android.Media;
 using Android.Net;
 using Android.OS;
 using Android.Runtime;
-using Android.Util;
 using Android;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Gms;
 using Android.Gms.Ads;
 using Android.Views;
 using AndroidX.AppCompat;
 using AndroidX.AppCompat.App;
 using AndroidX.DrawerLayout.Widget;
-using Java.IO;
-using Java.Nio;
-using Java.Nio.Channels;
-using Google.Android.Material.Snackbar;
 using Google.Android.Material.Navigation;
-using Android.Telephony;
 
 using Android.Text;
 using Android.Webkit;
@@ -36,7 +29,6 @@ using Xamarin.Essentials;
 using System.Linq;
 
 using Plugin.InAppBilling;
-using Plugin.MtAdmob;
 using ConsentLibrary;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Crashes;
@@ -47,8 +39,6 @@ using Polly;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using AndroidX.Core.View;
-using Google.Android.Material.AppBar;
-using Android.Graphics.Fonts;
 
 namespace aguide
 {

@@ -11,29 +11,16 @@ using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.DrawerLayout.Widget;
 using AndroidX.Core.View;
-using Google.Android.Material.Snackbar;
 using Google.Android.Material.Navigation;
 using Android.Text;
 using Android.Text.Style;
-using Android.Text.Method;
 using Android.Graphics;
 using Newtonsoft.Json;
 using ProgressBars;
-using SearchableSpinnerSample;
-using Java.Util.Functions;
 using System.Timers;
 using System.Threading;
-using static Android.Icu.Text.CaseMap;
-using Android.Hardware.Lights;
-using Android.Service.Autofill;
-using Android.Telecom;
-using AndroidX.Core.Content;
-using Android.Service.Voice;
 using System.IO;
-using Java.Security;
 using Plugin.InAppBilling;
-using Android.Provider;
-using static Xamarin.Essentials.Permissions;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -41,14 +28,8 @@ using Java.Lang;
 using Exception = System.Exception;
 using File = System.IO.File;
 using String = System.String;
-using StrictMode = Android.OS.StrictMode;
-using Java.Net;
-using Android.Renderscripts;
-using Plugin.MtAdmob;
-using Plugin.MtAdmob.Interface;
 using Xamarin.Essentials;
 using ConsentLibrary;
-using Android.Nfc;
 using Polly.Caching;
 
 namespace aguide
@@ -76,9 +57,9 @@ namespace aguide
             TextView starvedintv = FindViewById<TextView>(Resource.Id.editText7);
             TextView currentfoodtv = FindViewById<TextView>(Resource.Id.tvcurrentfood);
             TextView maxfoodtv = FindViewById<TextView>(Resource.Id.tvmaxfood);
-            CheckBox narco3cb = FindViewById<CheckBox>(Resource.Id.checkBox1);
-            CheckBox bio3cb = FindViewById<CheckBox>(Resource.Id.checkBox2);
-            CheckBox asc3cb = FindViewById<CheckBox>(Resource.Id.checkBox3);
+            CheckBox narco3cb = FindViewById<CheckBox>(Resource.Id.checkBoxNarcotic);
+            CheckBox bio3cb = FindViewById<CheckBox>(Resource.Id.checkBoxBioToxin);
+            CheckBox asc3cb = FindViewById<CheckBox>(Resource.Id.checkBoxAscerbic);
             TextView textViewFavKibble = FindViewById<TextView>(Resource.Id.textview);
             TextView textViewproduces = FindViewById<TextView>(Resource.Id.textview_);
             TextView txtdinogive = FindViewById<TextView>(Resource.Id.textView7);
@@ -101,20 +82,20 @@ namespace aguide
             TextView textviewgathering = FindViewById<TextView>(Resource.Id.tvgathering);
             TextView textViewalarm1 = FindViewById<TextView>(Resource.Id.textView14);
             TextView textViewalarm2 = FindViewById<TextView>(Resource.Id.textView15);
-            Button btnAlarmSet = FindViewById<Button>(Resource.Id.button13);
+            Button btnAlarmSet = FindViewById<Button>(Resource.Id.btnAlarmNarco);
             TextView textViewalarm3 = FindViewById<TextView>(Resource.Id.textView4163);
             TextView textViewalarm4 = FindViewById<TextView>(Resource.Id.textView4165);
-            Button btnAlarmSet2 = FindViewById<Button>(Resource.Id.button1);
+            Button btnAlarmSet2 = FindViewById<Button>(Resource.Id.btnAlarmStarve);
             Button btn2starveStart = FindViewById<Button>(Resource.Id.btnTimerStart1);
             Button btn2starveStop = FindViewById<Button>(Resource.Id.btnTimerStop1);
             Button btnStarveStart = FindViewById<Button>(Resource.Id.btnStarveTimerStart1);
             Button btnStarveStop = FindViewById<Button>(Resource.Id.btnStarveTimerStop1);
             Button button3rdparty = FindViewById<Button>(Resource.Id.button3rdparty);
-            CheckBox cbsingleplayer = FindViewById<CheckBox>(Resource.Id.cbsinglem);
-            CheckBox cbmobile = FindViewById<CheckBox>(Resource.Id.cbmobile);
-            CheckBox cbswitchconsole = FindViewById<CheckBox>(Resource.Id.cbconsole);
+            CheckBox cbsingleplayer = FindViewById<CheckBox>(Resource.Id.checkBoxSingleplayer);
+            CheckBox cbmobile = FindViewById<CheckBox>(Resource.Id.cbMobilecheck);
+            CheckBox cbswitchconsole = FindViewById<CheckBox>(Resource.Id.checkBoxSwitch);
             TextView textViewTameBoost = FindViewById<TextView>(Resource.Id.textView20);
-            CheckBox cbtorpx = FindViewById<CheckBox>(Resource.Id.cbtorpx);
+            CheckBox cbtorpx = FindViewById<CheckBox>(Resource.Id.checkboxtorporx);
             CheckBox toggleeng = FindViewById<CheckBox>(Resource.Id.cbeng);
             lvl.Text = lang.LevelText;
             dinochoice.Text = lang.DinoChoice;
@@ -545,7 +526,7 @@ namespace aguide
         [Java.Interop.Export("btnTimerStopClick")]
         public void btnTimerStopClick(View v)
         {
-            TextView bufferin = FindViewById<TextView>(Resource.Id.textView14);
+            TextView bufferin = FindViewById<TextView>(Resource.Id.bufferTimertextview);
             TextView naccrostake = FindViewById<TextView>(Resource.Id.textViewSupply);
             EditText txtGestN = FindViewById<EditText>(Resource.Id.editTextSupply);
             EditText txtGivenN = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
@@ -602,17 +583,17 @@ namespace aguide
         }
         /// <summary>
         /// Adds a dose only while the torpor timer runs. Torpor per unit depends on which box alone
-        /// is checked: none gives 8, checkBox1 only gives 3, checkBox2 only gives 16, checkBox3
-        /// only gives 2. For example, 5 units with only checkBox2 add 80 to suppliedtorpor3. With
-        /// two or more boxes checked nothing is added.
+        /// is checked: none gives 8, checkBoxNarcotic only gives 3, checkBoxBioToxin only gives 16,
+        /// checkBoxAscerbic only gives 2. For example, 5 units with only checkBoxBioToxin add 80 to
+        /// suppliedtorpor3. With two or more boxes checked nothing is added.
         /// </summary>
         [Java.Interop.Export("btnGiveNacroClick")]
         public void btnGiveNacroClick(View v)
         {
             EditText txtGivenN = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
-            CheckBox narco = FindViewById<CheckBox>(Resource.Id.checkBox1);
-            CheckBox bio = FindViewById<CheckBox>(Resource.Id.checkBox2);
-            CheckBox asc = FindViewById<CheckBox>(Resource.Id.checkBox3);
+            CheckBox narco = FindViewById<CheckBox>(Resource.Id.checkBoxNarcotic);
+            CheckBox bio = FindViewById<CheckBox>(Resource.Id.checkBoxBioToxin);
+            CheckBox asc = FindViewById<CheckBox>(Resource.Id.checkBoxAscerbic);
             if (txtGivenN.Text != "" && Timerstarted == true)
             {
                 try

@@ -10,16 +10,11 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using SearchableSpinner.Droid;
 using System.Timers;
-using AndroidX.Core.App;
 using Newtonsoft.Json;
-using AndroidStudioSample.AndroidStudioSample;
 using Android.Graphics;
 using Android.Content.PM;
-using AndroidX.Core.Content;
-using static Android.Provider.Settings;
 using System.Threading.Tasks;
 using ConsentLibrary;
-using Polly;
 
 namespace aguide
 {
@@ -31,7 +26,7 @@ namespace aguide
         {
             // Each of the eight add buttons has its own copy of this logic, differing only in the
             // field id and the customfoodN value added.
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.IPkat);
 
             double added = 0;
             // An empty field counts as zero, and the field is set to "0" first so the parse below
@@ -58,7 +53,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood2")]
         public void btnAddFood2(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration2);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.SPkat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -79,7 +74,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood3")]
         public void btnAddFood3(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration3);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.UPkat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -100,7 +95,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood4")]
         public void btnAddFood4(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration4);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.WndKat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -121,7 +116,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood5")]
         public void btnAddFood5(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration5);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.WnsKat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -142,7 +137,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood6")]
         public void btnAddFood6(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration6);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.PncKat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -163,7 +158,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood7")]
         public void btnAddFood7(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration7);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.UgsKat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -184,7 +179,7 @@ namespace aguide
         [Java.Interop.Export("btnAddFood8")]
         public void btnAddFood8(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.txtFoodDuration8);
+            EditText FoodDuration = FindViewById<EditText>(Resource.Id.AIPkat);
 
             double added = 0;
             if (FoodDuration.Text != "")
@@ -211,7 +206,7 @@ namespace aguide
         [Java.Interop.Export("btnAlarmNarco")]
         public void btnAlarmNarco(View v)
         {
-            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.txtFoodDurationAlarmNarco);
+            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.editTextAlarmNarco);
             Button btnNarcoStart = FindViewById<Button>(Resource.Id.btnAlarmNarco);
 
             // Hides the soft keyboard, using the button's window token.
@@ -267,7 +262,7 @@ namespace aguide
         [Java.Interop.Export("btnAlarmStarve")]
         public void btnAlarmStarve(View v)
         {
-            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.txtFoodDurationAlarmStarve);
+            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.editTextAlarmStarve);
             Button btnStarveStart = FindViewById<Button>(Resource.Id.btnAlarmStarve);
 
             InputMethodManager inputManager = (InputMethodManager)GetSystemService(Context.InputMethodService);

@@ -62,8 +62,8 @@ double food3Aff)
             ImageView food7ImageView = FindViewById<ImageView>(Resource.Id.food7PictureView);
             ImageView food8ImageView = FindViewById<ImageView>(Resource.Id.food8PictureView);
             TextView textView10 = FindViewById<TextView>(Resource.Id.textView10);
-            CheckBox checkbox1 = FindViewById<CheckBox>(Resource.Id.checkBox1);
-            CheckBox checkbox2 = FindViewById<CheckBox>(Resource.Id.checkBox2);
+            CheckBox checkbox1 = FindViewById<CheckBox>(Resource.Id.checkBoxSingleplayer);
+            CheckBox checkbox2 = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
             TextView tatsacheAffinity = FindViewById<TextView>(Resource.Id.tatsacheAffinity);
 
 
@@ -130,7 +130,7 @@ double food3Aff)
             TextView time1 = FindViewById<TextView>(Resource.Id.totalfoodText1);
             TextView time2 = FindViewById<TextView>(Resource.Id.totalfoodText2);
             TextView time7 = FindViewById<TextView>(Resource.Id.totalfoodText3);
-            TextView lvl_slider = FindViewById<TextView>(Resource.Id.lvl_slider);
+            TextView lvl_slider = FindViewById<TextView>(Resource.Id.levelEdit);
             TextView WaitTimeBero = FindViewById<TextView>(Resource.Id.WaitTimeBero);
             TextView WaitTimePsilo = FindViewById<TextView>(Resource.Id.WaitTimePsilo);
             TextView wateztimeMetha = FindViewById<TextView>(Resource.Id.wateztimeMetha);
@@ -148,12 +148,12 @@ double food3Aff)
             TextView breedingtimes = FindViewById<TextView>(Resource.Id.breedingtimes);
             TextView breedingname2 = FindViewById<TextView>(Resource.Id.breedingname2);
             TextView breedingName = FindViewById<TextView>(Resource.Id.breedingName);
-            EditText TorporGesamtangezeigt = FindViewById<EditText>(Resource.Id.TorporGesamtangezeigt);
-            TextView torporrestzeit = FindViewById<TextView>(Resource.Id.torporrestzeit);
-            TextView textView22 = FindViewById<TextView>(Resource.Id.textView22);
-            EditText totalamount = FindViewById<EditText>(Resource.Id.totalamount);
-            ProgressBars.NumberProgressBar torporrestzeitbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.torporrestzeitbalken);
-            ProgressBars.NumberProgressBar dinoattacktextbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.dinoattacktextbalken);
+            EditText TorporGesamtangezeigt = FindViewById<EditText>(Resource.Id.editTextSupply);
+            TextView torporrestzeit = FindViewById<TextView>(Resource.Id.bufferTimertextview);
+            TextView textView22 = FindViewById<TextView>(Resource.Id.textViewSupply);
+            EditText totalamount = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
+            ProgressBars.NumberProgressBar torporrestzeitbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarMaxTorpor);
+            ProgressBars.NumberProgressBar dinoattacktextbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarStarve);
             TextView foodtotalText = FindViewById<TextView>(Resource.Id.foodtotalText);
             // Clear the result texts so that a failure further down never leaves output from the
             // previous creature on screen.
@@ -244,8 +244,8 @@ double food3Aff)
             double effectiveness = 100;
             double b = 0;
 
-            TextView tributewert = FindViewById<TextView>(Resource.Id.tributewert);
-            TextView multipliergesaecht = FindViewById<TextView>(Resource.Id.multipliergesaechtwert);
+            TextView tributewert = FindViewById<TextView>(Resource.Id.foodrateenter);
+            TextView multipliergesaecht = FindViewById<TextView>(Resource.Id.tamingenter);
             double multipliergesaecht1 = 1;
             double multipliergesaecht2 = 1;
 
@@ -1174,8 +1174,8 @@ double food3Aff)
             }
 
             double attackx = 1;
-            TextView ark_editTextZahl = FindViewById<TextView>(Resource.Id.editTextDmgValue);
-            TextView melee_editTextZahl = FindViewById<TextView>(Resource.Id.editTextZahlMelee);
+            TextView ark_editTextZahl = FindViewById<TextView>(Resource.Id.wilddmgEdit);
+            TextView melee_editTextZahl = FindViewById<TextView>(Resource.Id.tamedmgEdit);
             //Weapondmg
             double weapondmgpercent = 100.0;
             double weapondmgpercentmelee = 100.0;

@@ -18,7 +18,7 @@ namespace aguide
 		/// </summary>
 		public void ChangeLooker()
 		{
-			var editTexthatchmulti = FindViewById<EditText>(Resource.Id.editTexthatchmulti);
+			var editTexthatchmulti = FindViewById<EditText>(Resource.Id.hatchmultiEdit);
 			editTexthatchmulti.KeyPress += (sender, e) =>
 			{
 				// Leaves every other key unhandled so normal typing still reaches the field. Only
@@ -48,7 +48,7 @@ namespace aguide
 				}
 				catch (System.Exception) { editTexthatchmulti.Text = "1"; }
 			};
-			var editTextmaturemulti = FindViewById<EditText>(Resource.Id.editTextmaturemulti);
+			var editTextmaturemulti = FindViewById<EditText>(Resource.Id.maturemultiEdit);
 			editTextmaturemulti.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -71,7 +71,7 @@ namespace aguide
 				}
 				catch (System.Exception) { editTextmaturemulti.Text = "1"; }
 			};
-			var lvlenter = FindViewById<EditText>(Resource.Id.lvlenter);
+			var lvlenter = FindViewById<EditText>(Resource.Id.levelEdit);
 			lvlenter.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -108,7 +108,7 @@ namespace aguide
 				}
 				catch (System.Exception) { lvlenter.Text = "150"; }
 			};
-			var dmgenter = FindViewById<EditText>(Resource.Id.dmgenter);
+			var dmgenter = FindViewById<EditText>(Resource.Id.wilddmgEdit);
 			dmgenter.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -131,7 +131,7 @@ namespace aguide
 				}
 				catch (System.Exception) { dmgenter.Text = "100"; }
 			};
-			var meleedmgenter = FindViewById<EditText>(Resource.Id.meleedmgenter);
+			var meleedmgenter = FindViewById<EditText>(Resource.Id.tamedmgEdit);
 			meleedmgenter.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -206,7 +206,7 @@ namespace aguide
 			};
 			// The food amount fields only get Enter handling. Editing them triggers no
 			// recalculation here.
-			var tb_food1 = FindViewById<EditText>(Resource.Id.etfood1);
+			var tb_food1 = FindViewById<EditText>(Resource.Id.IPkat);
 			tb_food1.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -218,7 +218,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food2 = FindViewById<EditText>(Resource.Id.etfood2);
+			var tb_food2 = FindViewById<EditText>(Resource.Id.SPkat);
 			tb_food2.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -230,7 +230,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food3 = FindViewById<EditText>(Resource.Id.etfood3);
+			var tb_food3 = FindViewById<EditText>(Resource.Id.UPkat);
 			tb_food3.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -242,7 +242,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food4 = FindViewById<EditText>(Resource.Id.etfood4);
+			var tb_food4 = FindViewById<EditText>(Resource.Id.WndKat);
 			tb_food4.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -254,7 +254,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food5 = FindViewById<EditText>(Resource.Id.etfood5);
+			var tb_food5 = FindViewById<EditText>(Resource.Id.WnsKat);
 			tb_food5.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -266,7 +266,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food6 = FindViewById<EditText>(Resource.Id.etfood6);
+			var tb_food6 = FindViewById<EditText>(Resource.Id.PncKat);
 			tb_food6.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -278,7 +278,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food7 = FindViewById<EditText>(Resource.Id.etfood7);
+			var tb_food7 = FindViewById<EditText>(Resource.Id.UgsKat);
 			tb_food7.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -290,7 +290,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var tb_food8 = FindViewById<EditText>(Resource.Id.etfood8);
+			var tb_food8 = FindViewById<EditText>(Resource.Id.AIPkat);
 			tb_food8.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -314,7 +314,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var editTextCurrentFood = FindViewById<EditText>(Resource.Id.editTextCurrentFood);
+			var editTextCurrentFood = FindViewById<EditText>(Resource.Id.editTextfood);
 			editTextCurrentFood.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -393,7 +393,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var editTextGiveNacro = FindViewById<EditText>(Resource.Id.editTextGiveNacro);
+			var editTextGiveNacro = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
 			editTextGiveNacro.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -405,7 +405,7 @@ namespace aguide
 					e.Handled = true;
 				}
 			};
-			var editTextCurrentTorpor = FindViewById<EditText>(Resource.Id.editTextCurrentTorpor);
+			var editTextCurrentTorpor = FindViewById<EditText>(Resource.Id.editTextSupply);
 			editTextCurrentTorpor.KeyPress += (sender, e) =>
 			{
 				e.Handled = false;
@@ -433,13 +433,13 @@ namespace aguide
 				Berechnungen();
 			};
 			var checkBoxSingleplayer = FindViewById<CheckBox>(Resource.Id.checkBoxSingleplayer);
-			var spinnersingleplayer = FindViewById<Spinner>(Resource.Id.spinnersingleplayer);
+			var spinnersingleplayer = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
 			var editTexttamingmulti = FindViewById<EditText>(Resource.Id.tamingenter);
 			var editTextfoodratemulti = FindViewById<EditText>(Resource.Id.foodrateenter);
-			var checkBoxMobile = FindViewById<CheckBox>(Resource.Id.checkBoxMobile);
+			var checkBoxMobile = FindViewById<CheckBox>(Resource.Id.cbMobilecheck);
 			var checkBoxSwitch = FindViewById<CheckBox>(Resource.Id.checkBoxSwitch);
-			var textViewTamingSkill = FindViewById<TextView>(Resource.Id.textViewTamingSkill);
-			var spinnerTamingSkill = FindViewById<Spinner>(Resource.Id.spinnermobiletaming);
+			var textViewTamingSkill = FindViewById<TextView>(Resource.Id.MobileMultiText);
+			var spinnerTamingSkill = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
 			
 			// The three platform boxes are mutually exclusive. Unchecking the others raises their
 			// own CheckedChange handlers, which may reset the multipliers to "1" and recompute

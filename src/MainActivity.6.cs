@@ -11,15 +11,9 @@ using Android.Views;
 using Android.Widget;
 
 using AndroidX.AppCompat.App;
-using AndroidX.Core.Content;
 using AndroidX.DrawerLayout.Widget;
-using AndroidX.Fragment.App;
 
-using Google.Android.Material.BottomNavigation;
-using Google.Android.Material.Snackbar;
-using Google.Android.Material.Tabs;
 
-using JP.Wasabeef.Glide.Transformations;
 
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
@@ -32,9 +26,6 @@ using Polly;
 using AlertDialog = Android.App.AlertDialog;
 using Android.Text;
 using Android.Text.Style;
-using AndroidX.Lifecycle;
-using Fragment = AndroidX.Fragment.App.Fragment;
-using Google.Android.UserMessagingPlatform;
 using AndroidX.AppCompat.Widget;
 using ConsentLibrary;
 using System.Linq.Expressions;

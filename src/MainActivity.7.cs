@@ -5,7 +5,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
@@ -13,13 +12,8 @@ using Android.Media;
 
 using AndroidX.AppCompat.Widget;
 using AndroidX.AppCompat.App;
-using AndroidX.CoordinatorLayout.Widget;
-using AndroidX.CoordinatorLayout;
 using AndroidX.DrawerLayout.Widget;
-using AndroidX.CardView.Widget;
 
-using Google.Android.Material.FloatingActionButton;
-using Google.Android.Material.Snackbar;
 using Google.Android.Material.Navigation;
 using ConsentLibrary;
 
@@ -29,11 +23,9 @@ using Android.Content.Res;
 
 using Xamarin.Essentials;
 
-using Plugin.MtAdmob;
 
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
-using Android.Nfc;
 using Android.Net;
 
 namespace aguide
@@ -48,18 +40,18 @@ namespace aguide
         void OnTimeEvent(object source, ElapsedEventArgs e)
         {
             TextView textViewBufferTimer = FindViewById<TextView>(Resource.Id.bufferTimertextview);
-            TextView textViewNarcoGiveMax = FindViewById<TextView>(Resource.Id.narcoGiveMaxtextView);
+            TextView textViewNarcoGiveMax = FindViewById<TextView>(Resource.Id.textViewSupply);
 
-            EditText editTextCurrentTorpor = FindViewById<EditText>(Resource.Id.currenttorpor);
-            EditText editTextGiveNacro = FindViewById<EditText>(Resource.Id.givenarco);
-            ProgressBars.NumberProgressBar progressBarNarco = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.progressbar);
+            EditText editTextCurrentTorpor = FindViewById<EditText>(Resource.Id.editTextSupply);
+            EditText editTextGiveNacro = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
+            ProgressBars.NumberProgressBar progressBarNarco = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarMaxTorpor);
 
             CheckBox checkBoxNarcotic = FindViewById<CheckBox>(Resource.Id.checkBoxNarcotic);
             CheckBox checkBoxBioToxin = FindViewById<CheckBox>(Resource.Id.checkBoxBioToxin);
             CheckBox checkBoxAscerbic = FindViewById<CheckBox>(Resource.Id.checkBoxAscerbic);
 
             global::Android.Widget.Button btnAlarmNarco = FindViewById<global::Android.Widget.Button>(Resource.Id.btnAlarmNarco);
-            global::Android.Widget.EditText editTextAlarmNarco = FindViewById<global::Android.Widget.EditText>(Resource.Id.alarmNarco);
+            global::Android.Widget.EditText editTextAlarmNarco = FindViewById<global::Android.Widget.EditText>(Resource.Id.editTextAlarmNarco);
             RunOnUiThread(() =>
             {
                 if (GiveNacrosBool == false)
@@ -614,13 +606,13 @@ namespace aguide
         /// </summary>
         void OnTimeEvent2(object source, ElapsedEventArgs e)
         {
-            EditText editTextCurrentFood = FindViewById<EditText>(Resource.Id.currentfood);
+            EditText editTextCurrentFood = FindViewById<EditText>(Resource.Id.editTextfood);
             EditText editTextPerceived = FindViewById<EditText>(Resource.Id.Textfeld);
-            TextView textViewTargetFoodValue = FindViewById<TextView>(Resource.Id.targetFoodValue);
+            TextView textViewTargetFoodValue = FindViewById<TextView>(Resource.Id.textViewTotalFoodRemaining);
             TextView textViewStarvedInValue = FindViewById<TextView>(Resource.Id.starvedInValue);
-            ProgressBars.NumberProgressBar progressBarStarve = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.progressbarStarve);
-            Button btnStarveAlarm = FindViewById<Button>(Resource.Id.btnStarveAlarm);
-            EditText editTextAlarmStarve = FindViewById<EditText>(Resource.Id.alarmStarve);
+            ProgressBars.NumberProgressBar progressBarStarve = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarStarve);
+            Button btnStarveAlarm = FindViewById<Button>(Resource.Id.btnAlarmStarve);
+            EditText editTextAlarmStarve = FindViewById<EditText>(Resource.Id.editTextAlarmStarve);
             double timedfoodamount = 0;
 
             RunOnUiThread(() =>
@@ -756,8 +748,8 @@ namespace aguide
                 var WebclientCheck = new global::System.Net.WebClient();
                 // If the first download throws, SourceCode stays empty. The user then sees "update
                 // error" followed by "no update found".
-                SourceCode = await WebclientCheck.DownloadStringTaskAsync("https://updates.example/apps/update/version.html");
-                Link = await WebclientCheck.DownloadStringTaskAsync("https://updates.example/apps/update/link.html");
+                SourceCode = await WebclientCheck.DownloadStringTaskAsync(Server("https://updates.example/apps/update/version.html"));
+                Link = await WebclientCheck.DownloadStringTaskAsync(Server("https://updates.example/apps/update/link.html"));
             }
             catch (Exception evt)
             {
@@ -786,8 +778,8 @@ namespace aguide
                 global::Android.Widget.RelativeLayout layout = (global::Android.Widget.RelativeLayout)FindViewById(Resource.Id.relativeLayout1);
                 global::AndroidX.AppCompat.Widget.Toolbar toolbar = (global::AndroidX.AppCompat.Widget.Toolbar)FindViewById(Resource.Id.toolbar);
 
-                drawerLayout = (global::AndroidX.DrawerLayout.Widget.DrawerLayout)FindViewById(Resource.Id.drawer_layout);
-                navigationView = (global::Google.Android.Material.Navigation.NavigationView)drawerLayout.FindViewById(Resource.Id.nav_view);
+                drawerLayout = (global::AndroidX.DrawerLayout.Widget.DrawerLayout)FindViewById(Resource.Id.drawerlayout);
+                navigationView = (global::Google.Android.Material.Navigation.NavigationView)drawerLayout.FindViewById(Resource.Id.navView);
 
                 // The main views are hidden here and this method never shows them again. "No"
                 // closes the activity.
@@ -844,7 +836,7 @@ namespace aguide
             try
             {
                 var WebclientCheck = new global::System.Net.WebClient();
-                SourceCode = await WebclientCheck.DownloadStringTaskAsync("https://updates.example/apps/update/force.html");
+                SourceCode = await WebclientCheck.DownloadStringTaskAsync(Server("https://updates.example/apps/update/force.html"));
                 if (SourceCode != "")
                 {
                     try

@@ -1,42 +1,33 @@
 using Android;
-using Android.Animation;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
 using Android.Graphics;
-using Android.Graphics.Drawables;
 using Android.Media;
 using Android.Net;
 using Android.OS;
 using Android.Runtime;
 using Android.Text;
-using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Webkit;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.DrawerLayout.Widget;
-using Org.Wellera.ACalcGuide.BillingHandler;
 using Plugin.InAppBilling;
 using Java.Interop;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using static System.Net.Mime.MediaTypeNames;
-using Xamarin.Google.Android.AdMob.Consent;
-using Org.Wellera.ACalcGuide;
-using Android.Provider;
-using Plugin.MtAdmob;
 using Microsoft.AppCenter.Crashes;
 using System.Collections.Generic;
 using System.Globalization;
-using Google.Android.UserMessagingPlatform;
 using TimersTimer = System.Timers.Timer;
 namespace aguide
 {
-    public partial class MainActivity : AppCompatActivity, global::XamarinGoogleAdsConsentSdk.ConsentLibrary.ConsentFormListener
+    public partial class MainActivity : AppCompatActivity, ConsentLibrary.ConsentFormListener
     {
         [Export("buttonBreedingCrump")]
         public void buttonBreedingCrump(View v)
@@ -105,8 +96,8 @@ namespace aguide
             var breedingtotaltimeincubation = FindViewById<TextView>(Resource.Id.breedingtotaltimeincubation);
             var textView6 = FindViewById<TextView>(Resource.Id.textView6);
             var textView7 = FindViewById<TextView>(Resource.Id.textView7);
-            var breedinghatch = FindViewById<TextView>(Resource.Id.breedinghatch);
-            var breedingmaturation = FindViewById<TextView>(Resource.Id.breedingmaturation);
+            var breedinghatch = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
+            var breedingmaturation = FindViewById<TextView>(Resource.Id.maturemultiEdit);
             var breedingbabytimetext = FindViewById<TextView>(Resource.Id.breedingbabytimetext);
             var breedingjuvenilstimetext = FindViewById<TextView>(Resource.Id.breedingjuvenilstimetext);
             var breedingadoleszenttimetext = FindViewById<TextView>(Resource.Id.breedingadoleszenttimetext);
@@ -121,39 +112,39 @@ namespace aguide
             {
                 // A leading separator is replaced with 1 here; the check below then reads "1" and
                 // keeps that value.
-                if (breedingmaturation.Text.StartsWith(",") || breedingmaturation.Text.StartsWith("."))
+                if (breedinghatch.Text.StartsWith(",") || breedinghatch.Text.StartsWith("."))
                 {
                     hatchmulti = 1;
-                    breedingmaturation.Text = "1";
+                    breedinghatch.Text = "1";
                 }
 
                 // A zero multiplier would make the division below infinite, so empty or zero input
                 // falls back to 1 and the field is rewritten to show it.
-                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture) != 0))
+                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture) != 0))
                 {
-                    hatchmulti = Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture);
+                    hatchmulti = Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture);
                     hatchmultisave = hatchmulti;
                 }
                 else
                 {
                     hatchmulti = 1;
-                    breedingmaturation.Text = "1";
-                }
-                if (breedinghatch.Text.StartsWith(",") || breedinghatch.Text.StartsWith("."))
-                {
-                    maturemulti = 1;
                     breedinghatch.Text = "1";
                 }
-                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture) != 0))
+                if (breedingmaturation.Text.StartsWith(",") || breedingmaturation.Text.StartsWith("."))
+                {
+                    maturemulti = 1;
+                    breedingmaturation.Text = "1";
+                }
+                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture) != 0))
                 {
 
-                    maturemulti = Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture);
+                    maturemulti = Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture);
                     maturemultisave = maturemulti;
                 }
                 else
                 {
                     maturemulti = 1;
-                    breedinghatch.Text = "1";
+                    breedingmaturation.Text = "1";
                 }
             }
             catch (Exception)
@@ -161,10 +152,10 @@ namespace aguide
                 // Any parse failure resets both multipliers and both fields to 1, so the stage
                 // times below never use a half-read value.
                 hatchmulti = 1;
-                breedingmaturation.Text = "1";
+                breedinghatch.Text = "1";
                 hatchmultisave = hatchmulti;
                 maturemulti = 1;
-                breedinghatch.Text = "1";
+                breedingmaturation.Text = "1";
                 maturemultisave = maturemulti;
             }
             try
@@ -174,7 +165,7 @@ namespace aguide
                 string name = dinoname.Remove(0, 17);
                 JObject jsondino = (JObject)jsondinodata[name];
                 hideBreeding2 = (bool)jsondino["hideBreeding2"];
-                var textView5 = FindViewById<TextView>(Resource.Id.textView5);
+                var textView5 = FindViewById<TextView>(Resource.Id.breedingTextView);
                 var linearLayout1 = FindViewById<LinearLayout>(Resource.Id.linearLayout1);
                 textView5.Text = lang.textViewtimesofbreeding;
                 if (!hideBreeding2)
@@ -186,8 +177,7 @@ namespace aguide
                     baby_time3 = ((int)jsondino["baby_time3"]) / maturemulti;
                     juvenile_time3 = ((int)jsondino["juvenile_time3"]) / maturemulti;
                     adolescent_time3 = ((int)jsondino["adolescent_time3"]) / maturemulti;
-                    // Incubation uses hatchmulti, which is read from the breedingmaturation field,
-                    // while the growth stages use maturemulti from the breedinghatch field.
+                    // Incubation uses hatchmulti from the hatch field, the growth stages maturemulti.
                     incubation_time = ((int)jsondino["incubation_time"]) / hatchmulti;
                     incubation = (bool)jsondino["incubation"];
                     temprangeValueMin = (string)jsondino["temprangeValueMin"];

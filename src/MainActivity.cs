@@ -12,64 +12,32 @@ using Android.Widget;
 using MarcTron.Plugin;
 using Newtonsoft.Json.Linq;
 using System.Threading;
-using static Android.Content.ClipDescription;
 using System.Threading.Tasks;
 using System.Timers;
-using Android.Views.Animations;
-using SearchableSpinner.Droid.Interfaces;
 using SearchableSpinner.Droid.Controls;
-using Android.Text.Format;
 using Android.Media;
 using Android.Webkit;
 using Android.Content.Res;
 using Android.Graphics;
-using static Google.Android.Material.Tabs.TabLayout;
 using Android.Content.PM;
-using Android.Util;
 using System.Net.Http;
 using System.Security.Policy;
-using Android.Opengl;
-using static Android.Provider.SyncStateContract;
-using Android.Icu.Util;
 using System.Runtime.Serialization.Formatters.Binary;
-using Android.Provider;
-using static Android.Content.Res.Resources;
-using static Android.Icu.Text.Transliterator;
-using static Android.Net.Wifi.WifiEnterpriseConfig;
 using System.Runtime.InteropServices.ComTypes;
-using Android.Graphics.Drawables;
-using static Android.Accessibilityservice.AccessibilityService;
 using Google.Android.Material.Navigation;
 using AndroidX.DrawerLayout.Widget;
-using static Android.Graphics.Paint;
-using Google.Android.Material.Tabs;
-using static Android.Content.ClipData;
 using TextView = Android.Widget.TextView;
 using Polly;
-using static Android.Renderscripts.ScriptGroup;
 using Xamarin.Essentials;
 using Polly.Retry;
 using System.Net.Cache;
-using Android.Net.Http;
 using System.Xml.XPath;
-using static Android.Renderscripts.Sampler;
-using Android.Bluetooth;
-using Google.Android.Material.Chip;
-using static Google.Android.Material.FloatingActionButton.FloatingActionButton;
-using static Android.Print.Pdf.PrintedPdfDocument;
-using Android.Hardware;
-using Android.Media.TV;
-using Android.Bluetooth.LE;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using AndroidX.AppCompat.Widget;
 using Microsoft.AppCenter;
 using System.Net.Security;
-using static Android.Widget.NumberPicker;
 using ConsentLibrary;
-using Android.InputMethodServices;
-using static Android.Media.AudioRecord;
-using static Java.Util.Jar.Attributes;
 
 namespace aguide
 {
@@ -468,13 +436,13 @@ namespace aguide
                 var prefEditor = prefs.Edit();
 
                 TextView levelEdit = FindViewById<TextView>(Resource.Id.levelEdit);
-                TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateEdit);
-                TextView damageEdit = FindViewById<TextView>(Resource.Id.damageEdit);
+                TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateenter);
+                TextView damageEdit = FindViewById<TextView>(Resource.Id.tamingenter);
                 TextView wilddmgEdit = FindViewById<TextView>(Resource.Id.wilddmgEdit);
                 TextView tamedmgEdit = FindViewById<TextView>(Resource.Id.tamedmgEdit);
                 TextView hatchmultiEdit = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
                 TextView maturemultiEdit = FindViewById<TextView>(Resource.Id.maturemultiEdit);
-                CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.checkBox1);
+                CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.cbeng);
                 Spinner spinnerexmaps = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
 
                 // The multipliers are stored as raw text from the fields and are not parsed here.
@@ -516,8 +484,8 @@ namespace aguide
                 prefEditor.PutBoolean("DeleteJson", DeleteJsonFirst);
 
                 prefEditor.PutInt("singleplayerdmgmulti", singleplayerdmgmulti);
-                // This stores the map spinner's current position. retrieveset only keeps it in
-                // singleplayerspinnerposi and does not apply it to the spinner itself.
+                // This stores the singleplayer spinner's current position. retrieveset keeps it in
+                // singleplayerspinnerposi, and Spinner_Singleplayer applies it to the spinner.
                 prefEditor.PutInt("singleplayerspinnerchoice", spinnerexmaps.SelectedItemPosition);
                 // Commit writes synchronously, so the settings are on disk by the time this
                 // returns.
@@ -538,13 +506,13 @@ namespace aguide
             // The views are looked up outside the try so the catch can still reset them. If a
             // lookup returns null, the catch itself throws.
             TextView levelEdit = FindViewById<TextView>(Resource.Id.levelEdit);
-            TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateEdit);
-            TextView damageEdit = FindViewById<TextView>(Resource.Id.damageEdit);
+            TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateenter);
+            TextView damageEdit = FindViewById<TextView>(Resource.Id.tamingenter);
             TextView wilddmgEdit = FindViewById<TextView>(Resource.Id.wilddmgEdit);
             TextView tamedmgEdit = FindViewById<TextView>(Resource.Id.tamedmgEdit);
             TextView hatchmultiEdit = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
             TextView maturemultiEdit = FindViewById<TextView>(Resource.Id.maturemultiEdit);
-            CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.checkBox1);
+            CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.cbeng);
             Spinner spinnerexmaps = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
 
             try
@@ -648,8 +616,8 @@ namespace aguide
                 // The fallback here is 1, while a missing key in the try path gives 0. Which
                 // default applies depends on whether the read threw.
                 singleplayerdmgmulti = 1;
-                // The fallback sets the map spinner directly, but singleplayerspinnerposi keeps
-                // its earlier value.
+                // The fallback sets the singleplayer spinner directly, but singleplayerspinnerposi
+                // keeps its earlier value.
                 spinnerexmaps.SetSelection(0);
 
                 Dictionary<string, string> keyValuePairs = new Dictionary<string, string>
@@ -890,7 +858,7 @@ namespace aguide
             CarryBoolAuslesen();
             Berechnungen();
 
-            TextView unten2 = FindViewById<TextView>(Resource.Id.textView7); //EvoXP
+            TextView unten2 = FindViewById<TextView>(Resource.Id.textViewtotalxptext2); //EvoXP
 
             try
             {

@@ -5,7 +5,6 @@ namespace aguide
 	/// <summary>
 	/// Auto-generated experimental resource designer.
 	/// </summary>
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource
 	{
 		public partial class Attribute

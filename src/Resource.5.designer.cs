@@ -4,7 +4,6 @@ namespace aguide {
 	
 	
 	/// <summary>Helper types for the Android SDK resource IDs</summary>
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.2.120")]
 	public partial class Resource {
 		public partial class Styleable {
 			
