@@ -778,7 +778,7 @@ namespace aguide
             TextView cutext7 = FindViewById<TextView>(Resource.Id.cutext7);
             TextView cutext8 = FindViewById<TextView>(Resource.Id.cutext8);
 
-            CheckBox mycheckbox = FindViewById<CheckBox>(Resource.Id.checkBox2);
+            CheckBox mycheckbox = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
 
             nummerbox1.Text = "0";
             nummerbox2.Text = "0";

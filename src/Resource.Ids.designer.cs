@@ -119,7 +119,6 @@ namespace aguide
 			public const int buttonwiki = 2131165231; // 0x7f07002f
 			public const int cbMobilecheck = 2131165247; // 0x7f07003f
 			public const int cbeng = 2131165202; // 0x7f070012
-			public const int checkBox2 = 2131165254; // 0x7f070046
 			public const int checkBoxAffinityboost = 2131165253; // 0x7f070045
 			public const int checkBoxAscerbic = 2131165422; // 0x7f0700ee
 			public const int checkBoxBioToxin = 2131165419; // 0x7f0700eb

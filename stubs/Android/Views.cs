@@ -37,7 +37,26 @@ namespace Android.Views
         public ViewStates Visibility
         {
             get => visibility;
-            set { visibility = value; if (value != ViewStates.Visible && HasFocus) Activity.CurrentFocus = null; }
+            set
+            {
+                bool shows = value != ViewStates.Gone && visibility == ViewStates.Gone;
+                visibility = value;
+                if (value != ViewStates.Visible && HasFocus) Activity.CurrentFocus = null;
+                if (shows) Tell(this);
+            }
+        }
+
+        // Laid out as Android does: attached, and neither this view nor a parent Gone.
+        internal bool IsLaidOut
+        {
+            get { for (View v = this; v != null; v = v.Parent) { if (v.Visibility == ViewStates.Gone) return false; if (v.Parent == null) return v.Window != null; } return false; }
+        }
+
+        // A view that is no longer Gone is laid out again: its spinners tell of a selection they have not told of.
+        static void Tell(View v)
+        {
+            if (v is Android.Widget.AdapterView spinner) spinner.PostSelectionCheck();
+            if (v is ViewGroup g) foreach (var c in g.Children) Tell(c);
         }
         public bool Enabled { get; set; } = true;
         public bool Selected { get; set; }

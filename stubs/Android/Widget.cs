@@ -140,15 +140,15 @@ namespace Android.Widget
         }
 
         // Selections made in one turn of the looper reach the listener once, and only if the position changed.
-        void PostSelectionCheck()
+        internal void PostSelectionCheck()
         {
             if (checkPosted) return;
             checkPosted = true;
-            Device.Post(() =>
+            SelectionNotice.Post(this, () =>
             {
                 checkPosted = false;
                 int position = SelectedItemPosition;
-                if (position == notified || position < 0) return;
+                if (position == notified || position < 0 || !IsLaidOut) return;   // a Gone view is not laid out: it tells once shown again (View.Visibility)
                 GetItemAtPosition(position);   // the item view is made on layout: a position past the end throws there
                 notified = position;
                 ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, null, position, position));
@@ -164,6 +164,45 @@ namespace Android.Widget
             public View View { get; }
             public int Position { get; }
             public long Id { get; }
+        }
+    }
+
+    // Android tells of selection changes from its next layout pass, which goes through the view tree in order:
+    // the changes made in one turn of the looper reach their listeners in the order of the views in the layout.
+    public static class SelectionNotice
+    {
+        static readonly List<(View view, Action notify)> pending = new();
+
+        // A new launch is a new process: what an earlier one left pending is gone with it.
+        internal static void Forget() { lock (pending) pending.Clear(); }
+
+        public static void Post(View view, Action notify)
+        {
+            lock (pending)
+            {
+                if (pending.Count == 0) Device.Post(Layout);
+                pending.Add((view, notify));
+            }
+        }
+
+        static void Layout()
+        {
+            List<(View view, Action notify)> due;
+            lock (pending) { due = pending.OrderBy(p => Place(p.view), Comparer<List<int>>.Create(Compare)).ToList(); pending.Clear(); }
+            foreach (var p in due) Device.Post(p.notify);
+        }
+
+        static List<int> Place(View v)
+        {
+            var place = new List<int>();
+            for (; v.Parent != null; v = v.Parent) place.Insert(0, v.Parent.Children.ToList().IndexOf(v));
+            return place;
+        }
+
+        static int Compare(List<int> a, List<int> b)
+        {
+            for (int i = 0; i < a.Count && i < b.Count; i++) if (a[i] != b[i]) return a[i].CompareTo(b[i]);
+            return a.Count.CompareTo(b.Count);
         }
     }
 

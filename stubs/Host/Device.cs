@@ -78,14 +78,19 @@ namespace AndroidHost
             }
         }
 
+        // Each launch is a new process: what the tasks of an earlier launch post (they carry its execution context) is dropped.
+        static readonly AsyncLocal<object> launch = new();
+        static object process;
+
         public static void Post(Action a)
         {
+            object from = launch.Value;
             lock (idle)
             {
                 if (ui == null) { ui = new Thread(Loop) { IsBackground = true, Name = "main" }; ui.Start(); }
                 pending++;
             }
-            queue.Add(a);
+            queue.Add(() => { if (from == null || from == process) a(); });
         }
 
         public static void Run(Action a)
@@ -136,10 +141,12 @@ namespace AndroidHost
             shown = new int[5];
             Quit = false;
             SharedPreferences.Forget();
+            SelectionNotice.Forget();
             var type = app.GetTypes().First(t => typeof(Activity).IsAssignableFrom(t) && t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
             Res.Use(type);
             Run(() =>
             {
+                launch.Value = process = new object();
                 Application.Context = new Application();
                 CurrentActivity = (Activity)Activator.CreateInstance(type);
                 CurrentActivity.OnCreate(null);

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
-using AndroidHost;
 
 namespace SearchableSpinner.Droid.Controls
 {
@@ -39,7 +38,7 @@ namespace SearchableSpinner.Droid.Controls
         {
             SpinnerItem item = Items[position];
             selected = position;
-            Device.Post(() => ItemSelected?.Invoke(this, new AdapterView.ItemSelectedEventArgs(null, this, position, item.Id)));
+            SelectionNotice.Post(this, () => ItemSelected?.Invoke(this, new AdapterView.ItemSelectedEventArgs(null, this, position, item.Id)));
         }
 
         // The host's pick: the user chooses the item shown as `name`.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -69,12 +70,10 @@ namespace aguide.Tests
         static string url;
 
         // Serves the folder stubs/server on this machine, as python's http.server does.
-        public static string Serve()
+        public static string Serve([CallerFilePath] string source = "")
         {
             if (url != null) return url;
-            string root = AppContext.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(root, "stubs", "server"))) root = Path.GetDirectoryName(root);
-            root = Path.Combine(root, "stubs", "server");
+            string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "stubs", "server"));
             var listener = new HttpListener();
             int port = 20000 + Environment.ProcessId % 20000;
             listener.Prefixes.Add(url = "http://127.0.0.1:" + port + "/");
