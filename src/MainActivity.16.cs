@@ -30,17 +30,10 @@ namespace aguide
                     Kibblename = Kibblename_json_mobile;
                 }
 
-                // The singleplayer spinner writes its taming and food multipliers into tamingenter
-                // and foodrateenter, which Dinoberechnung reads itself, so they are not passed here.
-                double nonviolenttamemulti = 1;
-                double nonviolentfoodmulti = 1;
-
-                // The taming skill is chosen on the spinner that is only shown in mobile mode. It
-                // multiplies the affinity each item gives.
-                if (Mobile == "yes")
-                {
-                    nonviolenttamemulti = nonviolenttamemulti * TamingSkillMulti;
-                }
+                // The singleplayer spinner writes its multipliers into tamingenter and foodrateenter,
+                // which Dinoberechnung reads itself. The taming skill, chosen on the spinner shown only
+                // in mobile mode, multiplies the affinity each item gives.
+                double nonviolenttamemulti = Mobile == "yes" ? TamingSkillMulti : 1;
 
                 Dinoberechnung(
                     foodrate_json,
@@ -59,7 +52,7 @@ namespace aguide
                     Food4Aff_json,
                     Food6Aff_json,
                     nonviolenttamemulti,
-                    nonviolentfoodmulti,
+                    1,
                     Art_json,
                     Food5_json,
                     Food5Aff_json,

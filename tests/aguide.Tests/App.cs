@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.App;
@@ -67,25 +69,28 @@ namespace aguide.Tests
             Device.Idle();
         }
 
-        static string url;
+        // Serves the folder stubs/server on this machine, as python's http.server does, with some files replaced (null: not found, 404).
+        public static string Serve(params (string path, string text)[] changes) => Listen(changes);
 
-        // Serves the folder stubs/server on this machine, as python's http.server does.
-        public static string Serve([CallerFilePath] string source = "")
+        static string Listen((string path, string text)[] changes, [CallerFilePath] string source = "")
         {
-            if (url != null) return url;
-            string root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(source), "..", "..", "stubs", "server"));
+            string root = Path.Combine(Path.GetDirectoryName(source), "..", "..", "stubs", "server");
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
             var listener = new HttpListener();
-            int port = 20000 + Environment.ProcessId % 20000;
-            listener.Prefixes.Add(url = "http://127.0.0.1:" + port + "/");
+            listener.Prefixes.Add(url);
             listener.Start();
             Task.Run(() =>
             {
                 while (true)
                 {
                     var ctx = listener.GetContext();
-                    string file = Path.Combine(root, ctx.Request.Url.AbsolutePath.TrimStart('/'));
-                    if (File.Exists(file)) { var bytes = File.ReadAllBytes(file); ctx.Response.OutputStream.Write(bytes); }
-                    else ctx.Response.StatusCode = 404;
+                    string path = ctx.Request.Url.AbsolutePath.TrimStart('/'), file = Path.Combine(root, path);
+                    var change = changes.FirstOrDefault(c => c.path == path);
+                    byte[] body = change.path != null ? (change.text == null ? null : Encoding.UTF8.GetBytes(change.text)) : File.Exists(file) ? File.ReadAllBytes(file) : null;
+                    if (body != null) ctx.Response.OutputStream.Write(body); else ctx.Response.StatusCode = 404;
                     ctx.Response.Close();
                 }
             });

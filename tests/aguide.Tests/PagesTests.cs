@@ -1,9 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading.Tasks;
 using Android.Views;
 using AndroidHost;
 using Google.Android.Material.Navigation;
@@ -123,23 +120,7 @@ namespace aguide.Tests
             Do("menu nav_dinotrainee");
             Assert.Equal("layout NoAms_Dinostats", Layout());
 
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
-            listener.Stop();
-            var server = new HttpListener();
-            server.Prefixes.Add(url);
-            server.Start();
-            Task.Run(() =>
-            {
-                while (server.IsListening)
-                {
-                    var ctx = server.GetContext();
-                    if (ctx.Request.Url.AbsolutePath == "/apps/update/new/message_en.html") ctx.Response.OutputStream.Write("New stats page++Try it ***"u8);
-                    else ctx.Response.StatusCode = 404;
-                    ctx.Response.Close();
-                }
-            });
+            string url = Serve(("apps/update/new/message_en.html", "New stats page++Try it ***"), ("dinoarrayversion.json", null));
             try
             {
                 Environment.SetEnvironmentVariable("DATA_SERVER", url);
@@ -155,7 +136,6 @@ namespace aguide.Tests
             finally
             {
                 Environment.SetEnvironmentVariable("DATA_SERVER", null);
-                server.Close();
             }
         }
 

@@ -1,11 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Runtime.CompilerServices;
-using System.Text;
-using System.Threading.Tasks;
 using AndroidHost;
 using SearchableSpinner.Droid.Controls;
 using Xunit;
@@ -43,7 +38,7 @@ namespace aguide.Tests
         public void J02_OnlineUpdateIsCachedForTheNextStart()
         {
             string dir = Dir("");
-            Launch(dir, Serve(new (string, string)[0]));
+            Launch(dir, Serve());
             Until(() => Names().Length > 0);
             Do("type levelEdit 33");   // marks this run's save at the end of the update
             Until(() => Prefs(dir).Contains("<string name=\"lvl\">33</string>"), 40);
@@ -100,7 +95,7 @@ namespace aguide.Tests
         [Fact]
         public void J31_MessageOfTheDayAfterPick()
         {
-            Launch(Dir(""), Serve(new[] { NoUpdate }));
+            Launch(Dir(""), Serve(NoUpdate));
             Until(() => Text(Resource.Id.scrolltv) == "New creature data online: Ovis added");
             Assert.StartsWith("Official taming multi x2 is active", Text(Resource.Id.scrolltv2));
         }
@@ -113,7 +108,7 @@ namespace aguide.Tests
         [InlineData(null, "3", "update error")]
         public void J32_UpdateCheckReadsForceAndVersion(string force, string version, string outcome)
         {
-            string server = Serve(new[] { ("apps/update/new/message_en.html", "new important App release!++Line two"), ("apps/update/force.html", force), ("apps/update/version.html", version), NoUpdate });
+            string server = Serve(("apps/update/new/message_en.html", "new important App release!++Line two"), ("apps/update/force.html", force), ("apps/update/version.html", version), NoUpdate);
             Launch(Dir(""), server);
             Until(() => Toasts().Any(t => t.Contains("update")) || Device.Dialogs.Count > 0);
             Assert.Equal(outcome == "dialog" ? new string[0] : new[] { outcome }, Toasts().Where(t => t.Contains("update")));
@@ -177,7 +172,7 @@ namespace aguide.Tests
         public void MissingServerDocumentInvalidatesTheCache()
         {
             string dir = Dir("");
-            Launch(dir, Serve(new[] { ("dinodata.json", (string)null) }));
+            Launch(dir, Serve(("dinodata.json", null)));
             Until(() => Names().Length > 0);
             Do("type levelEdit 44");   // marks this run's save at the end of the update
             Until(() => Prefs(dir).Contains("<string name=\"lvl\">44</string>"), 40);
@@ -227,31 +222,5 @@ namespace aguide.Tests
         static string Cache(params (string id, string name)[] dinos) =>
             "{\"dinoliste\":[" + string.Join(",", dinos.Select(d => "\"" + d.id + "\"")) + "],\"dinoliste2\":{"
             + string.Join(",", dinos.Select(d => "\"" + d.id + "\":[\"" + d.id + "\",\"" + d.name + "\"]")) + "}}";
-
-        // Serves stubs/server as App.Serve does, with some files replaced (null: not found, 404).
-        static string Serve((string path, string text)[] changes, [CallerFilePath] string test = "")
-        {
-            string root = Path.Combine(Path.GetDirectoryName(test), "..", "..", "stubs", "server");
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add(url);
-            listener.Start();
-            Task.Run(() =>
-            {
-                while (true)
-                {
-                    var ctx = listener.GetContext();
-                    string path = ctx.Request.Url.AbsolutePath.TrimStart('/'), file = Path.Combine(root, path);
-                    var change = changes.FirstOrDefault(c => c.path == path);
-                    byte[] body = change.path != null ? (change.text == null ? null : Encoding.UTF8.GetBytes(change.text)) : File.Exists(file) ? File.ReadAllBytes(file) : null;
-                    if (body != null) ctx.Response.OutputStream.Write(body); else ctx.Response.StatusCode = 404;
-                    ctx.Response.Close();
-                }
-            });
-            return url;
-        }
     }
 }
