@@ -19,6 +19,10 @@ namespace aguide.Tests
     {
         public static Activity Activity => Device.CurrentActivity;
 
+        // Each start leaves the app's online task behind (10 s wait, then up to 30 blocking retries): more pool threads
+        // at once keep those of earlier starts from starving the next start's tasks.
+        static App() => ThreadPool.SetMinThreads(100, 100);
+
         // Starts the app on a data folder (a new one unless given), against the stand-in server when asked; waits for the creature picker.
         public static Activity Start(string dataDir = null, bool server = false, bool consent = true)
         {
@@ -63,7 +67,7 @@ namespace aguide.Tests
             var end = DateTime.UtcNow.AddSeconds(seconds);
             while (!condition())
             {
-                if (DateTime.UtcNow > end) throw new TimeoutException("condition not met in " + seconds + " s");
+                if (DateTime.UtcNow > end) throw new TimeoutException("condition not met in " + seconds + " s; " + string.Join("; ", Device.Errors.Select(Device.Explain).Concat(Device.Log)));
                 Thread.Sleep(50);
             }
             Device.Idle();
