@@ -96,8 +96,8 @@ namespace aguide
             var breedingtotaltimeincubation = FindViewById<TextView>(Resource.Id.breedingtotaltimeincubation);
             var textView6 = FindViewById<TextView>(Resource.Id.textView6);
             var textView7 = FindViewById<TextView>(Resource.Id.textView7);
-            var breedinghatch = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
-            var breedingmaturation = FindViewById<TextView>(Resource.Id.maturemultiEdit);
+            var breedinghatch = FindViewById<TextView>(Resource.Id.maturemultiEdit);
+            var breedingmaturation = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
             var breedingbabytimetext = FindViewById<TextView>(Resource.Id.breedingbabytimetext);
             var breedingjuvenilstimetext = FindViewById<TextView>(Resource.Id.breedingjuvenilstimetext);
             var breedingadoleszenttimetext = FindViewById<TextView>(Resource.Id.breedingadoleszenttimetext);
@@ -112,39 +112,39 @@ namespace aguide
             {
                 // A leading separator is replaced with 1 here; the check below then reads "1" and
                 // keeps that value.
-                if (breedinghatch.Text.StartsWith(",") || breedinghatch.Text.StartsWith("."))
+                if (breedingmaturation.Text.StartsWith(",") || breedingmaturation.Text.StartsWith("."))
                 {
                     hatchmulti = 1;
-                    breedinghatch.Text = "1";
+                    breedingmaturation.Text = "1";
                 }
 
                 // A zero multiplier would make the division below infinite, so empty or zero input
                 // falls back to 1 and the field is rewritten to show it.
-                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture) != 0))
+                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture) != 0))
                 {
-                    hatchmulti = Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture);
+                    hatchmulti = Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture);
                     hatchmultisave = hatchmulti;
                 }
                 else
                 {
                     hatchmulti = 1;
-                    breedinghatch.Text = "1";
-                }
-                if (breedingmaturation.Text.StartsWith(",") || breedingmaturation.Text.StartsWith("."))
-                {
-                    maturemulti = 1;
                     breedingmaturation.Text = "1";
                 }
-                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture) != 0))
+                if (breedinghatch.Text.StartsWith(",") || breedinghatch.Text.StartsWith("."))
+                {
+                    maturemulti = 1;
+                    breedinghatch.Text = "1";
+                }
+                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture) != 0))
                 {
 
-                    maturemulti = Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture);
+                    maturemulti = Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture);
                     maturemultisave = maturemulti;
                 }
                 else
                 {
                     maturemulti = 1;
-                    breedingmaturation.Text = "1";
+                    breedinghatch.Text = "1";
                 }
             }
             catch (Exception)
@@ -152,10 +152,10 @@ namespace aguide
                 // Any parse failure resets both multipliers and both fields to 1, so the stage
                 // times below never use a half-read value.
                 hatchmulti = 1;
-                breedinghatch.Text = "1";
+                breedingmaturation.Text = "1";
                 hatchmultisave = hatchmulti;
                 maturemulti = 1;
-                breedingmaturation.Text = "1";
+                breedinghatch.Text = "1";
                 maturemultisave = maturemulti;
             }
             try
@@ -177,7 +177,8 @@ namespace aguide
                     baby_time3 = ((int)jsondino["baby_time3"]) / maturemulti;
                     juvenile_time3 = ((int)jsondino["juvenile_time3"]) / maturemulti;
                     adolescent_time3 = ((int)jsondino["adolescent_time3"]) / maturemulti;
-                    // Incubation uses hatchmulti from the hatch field, the growth stages maturemulti.
+                    // Incubation uses hatchmulti from the hatch field (looked up as breedingmaturation),
+                    // the growth stages maturemulti from the mature field (looked up as breedinghatch).
                     incubation_time = ((int)jsondino["incubation_time"]) / hatchmulti;
                     incubation = (bool)jsondino["incubation"];
                     temprangeValueMin = (string)jsondino["temprangeValueMin"];
