@@ -47,6 +47,9 @@ namespace aguide.Tests
             return output;
         }
 
+        // The name of the layout on the screen.
+        public static string Layout() => Device.Screen(Activity).Split('\n')[0];
+
         public static T View<T>(int id) where T : View
         {
             T v = null;

@@ -13,8 +13,6 @@ namespace aguide.Tests
     // The drawer pages, the web buttons, the store links, premium, consent, ads and the exit dialog.
     public class PagesTests
     {
-        static string Layout() => Device.Screen(Activity).Split('\n')[0];
-
         static bool Shown(int id) => View<View>(id).Visibility == ViewStates.Visible;
 
         static int Logged(string entry) { lock (Device.Log) return Device.Log.Count(l => l.StartsWith(entry)); }

@@ -192,8 +192,6 @@ namespace aguide.Tests
 
         static string[] Toasts() { lock (Device.Toasts) return Device.Toasts.ToArray(); }
 
-        static string Layout() => Device.Screen(Activity).Split('\n')[0];
-
         static string Prefs(string dir)
         {
             string file = Path.Combine(dir, "shared_prefs", "acalcsettings.xml");
