@@ -149,6 +149,11 @@ namespace aguide
                 timer2.Stop();
                 Timerstarted2 = false;
             }
+            // As on every other way out of home, the inputs are saved before its views go.
+            if (nav_id == 1 && otherSide == false)
+            {
+                saveset();
+            }
 
 
 

@@ -170,7 +170,7 @@ namespace aguide
                 {
                     try
                     {
-                        FindViewById<TextView>(Resource.Id.text1_2).Text = versionarray[2].ToString() + " (" + versionarray[1].ToString() + ")";
+                        FindViewById<TextView>(Resource.Id.text1_2).Text = VersionStatus = versionarray[2].ToString() + " (" + versionarray[1].ToString() + ")";
                     }
                     catch (Exception)
                     {
@@ -501,7 +501,7 @@ namespace aguide
 
                 MainThread.BeginInvokeOnMainThread(() =>
                 {
-                    VersionTextView.Text = "Status: Cache (" + AppVersionJson + ")";
+                    VersionTextView.Text = VersionStatus = "Status: Cache (" + AppVersionJson + ")";
                 });
 
                 if (DevMode == true)

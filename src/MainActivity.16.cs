@@ -100,9 +100,9 @@ namespace aguide
         /// <summary>
         /// The custom food mix. It writes the maximum for each of the eight custom count fields
         /// (the number of that food that tames alone) and the one-click amount customfood1 to 8
-        /// (the number of that food still needed on top of the typed mix). While customcalc is
-        /// false, that is after the user typed a custom count, it also shows the time for each
-        /// typed count (cutext1 to 8), the taming progress in percent (nummerbox1), the
+        /// (the number of that food still needed on top of the typed mix). For the counts in the
+        /// fields and the current settings it also shows the time for each count (cutext1 to
+        /// 8), the taming progress in percent (nummerbox1), the
         /// effectiveness (nummerbox2), the bonus levels (nummerbox3) and the total food eaten
         /// (cusfodEdit). The food slots here are in natural order 1 to 8. LvL arrives 0-based.
         /// </summary>
@@ -210,71 +210,65 @@ namespace aguide
                 customfood7 = customfood[6];
                 customfood8 = customfood[7];
 
-                // customcalc is true after a food pick, a setting change or a new creature
-                // (Dinofood_json_pic sets it). The custom results are then left as they are; a
-                // creature pick has already reset them in spinner_ItemSelected.
-                if (customcalc == false)
+                TextView[] cutexte =
                 {
-                    TextView[] cutexte =
-                    {
-                        FindViewById<TextView>(Resource.Id.cutext1),
-                        FindViewById<TextView>(Resource.Id.cutext2),
-                        FindViewById<TextView>(Resource.Id.cutext3),
-                        FindViewById<TextView>(Resource.Id.cutext4),
-                        FindViewById<TextView>(Resource.Id.cutext5),
-                        FindViewById<TextView>(Resource.Id.cutext6),
-                        FindViewById<TextView>(Resource.Id.cutext7),
-                        FindViewById<TextView>(Resource.Id.cutext8)
-                    };
-                    TextView nummerbox1 = FindViewById<TextView>(Resource.Id.nummerbox1);
-                    TextView nummerbox2 = FindViewById<TextView>(Resource.Id.nummerbox2);
-                    TextView nummerbox3 = FindViewById<TextView>(Resource.Id.nummerbox3);
-                    TextView cusfodEdit = FindViewById<TextView>(Resource.Id.cusfodEdit);
+                    FindViewById<TextView>(Resource.Id.cutext1),
+                    FindViewById<TextView>(Resource.Id.cutext2),
+                    FindViewById<TextView>(Resource.Id.cutext3),
+                    FindViewById<TextView>(Resource.Id.cutext4),
+                    FindViewById<TextView>(Resource.Id.cutext5),
+                    FindViewById<TextView>(Resource.Id.cutext6),
+                    FindViewById<TextView>(Resource.Id.cutext7),
+                    FindViewById<TextView>(Resource.Id.cutext8)
+                };
+                TextView nummerbox1 = FindViewById<TextView>(Resource.Id.nummerbox1);
+                TextView nummerbox2 = FindViewById<TextView>(Resource.Id.nummerbox2);
+                TextView nummerbox3 = FindViewById<TextView>(Resource.Id.nummerbox3);
+                TextView cusfodEdit = FindViewById<TextView>(Resource.Id.cusfodEdit);
 
-                    // Time per food: count * (food per item / nonviolentfoodmulti) / (foodrate *
-                    // food drain multiplier), the same formula as the single-food rows.
-                    for (int i = 0; i < 8; i++)
-                    {
-                        cutexte[i].Text = zeitdifferenz(anzahl[i] * (foodWert[i] / nonviolentfoodmulti) / (foodrate * foodratemulti));
-                    }
+                // Time per food: count * (food per item / nonviolentfoodmulti) / (foodrate *
+                // food drain multiplier), the same formula as the single-food rows.
+                for (int i = 0; i < 8; i++)
+                {
+                    cutexte[i].Text = zeitdifferenz(anzahl[i] * (foodWert[i] / nonviolentfoodmulti) / (foodrate * foodratemulti));
+                }
 
-                    // The items are eaten slot by slot until the affinity is reached; later items
-                    // are not eaten. Each item lowers the effectiveness as in the single-food
-                    // calculation.
-                    double effectiveness = 100;
-                    double erreicht = 0;
-                    double futterGesamt = 0;
-                    for (int i = 0; i < 8; i++)
+                // The items are eaten slot by slot until the affinity is reached; later items
+                // are not eaten. Each item lowers the effectiveness as in the single-food
+                // calculation.
+                double effectiveness = 100;
+                double erreicht = 0;
+                double futterGesamt = 0;
+                for (int i = 0; i < 8; i++)
+                {
+                    double proStueck = foodAff[i] * nonviolenttamemulti;
+                    for (int k = 0; k < anzahl[i] && erreicht < affinity; k++)
                     {
-                        double proStueck = foodAff[i] * nonviolenttamemulti;
-                        for (int k = 0; k < anzahl[i] && erreicht < affinity; k++)
-                        {
-                            effectiveness -= Math.Pow(effectiveness, 2) * ineffectbyaff / proStueck / tamingmulti / 100;
-                            erreicht += proStueck;
-                            futterGesamt += foodWert[i];
-                        }
+                        effectiveness -= Math.Pow(effectiveness, 2) * ineffectbyaff / proStueck / tamingmulti / 100;
+                        erreicht += proStueck;
+                        futterGesamt += foodWert[i];
                     }
+                }
 
-                    if (erreicht > 0)
-                    {
-                        effectiveness = Math.Round(effectiveness, 2);
-                        double fortschritt = affinity > 0 ? Math.Min(erreicht / affinity * 100, 100) : 100;
-                        // Bonus levels as in the single-food summary: floor(level * 0.5 *
-                        // effectiveness%), with LvL + 1 giving the 1-based level back.
-                        double round = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
+                if (erreicht > 0)
+                {
+                    effectiveness = Math.Round(effectiveness, 2);
+                    double fortschritt = affinity > 0 ? Math.Min(erreicht / affinity * 100, 100) : 100;
+                    // Bonus levels as in the single-food summary: floor(level * 0.5 *
+                    // effectiveness%), with LvL + 1 giving the 1-based level back.
+                    double round = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
 
-                        nummerbox1.Text = Math.Round(fortschritt, 2).ToString();
-                        nummerbox2.Text = effectiveness.ToString();
-                        nummerbox3.Text = round.ToString();
-                        cusfodEdit.Text = Math.Round(futterGesamt, 2).ToString();
-                    }
-                    else
-                    {
-                        nummerbox1.Text = "0";
-                        nummerbox2.Text = "0";
-                        nummerbox3.Text = "0";
-                        cusfodEdit.Text = "0";
-                    }
+                    nummerbox1.Text = Math.Round(fortschritt, 2).ToString();
+                    nummerbox2.Text = effectiveness.ToString();
+                    nummerbox3.Text = round.ToString();
+                    cusfodEdit.Text = Math.Round(futterGesamt, 2).ToString();
+                }
+                else
+                {
+                    nummerbox1.Text = "0";
+                    nummerbox2.Text = "0";
+                    nummerbox3.Text = "0";
+                    cusfodEdit.Text = "0";
                 }
             }
             catch (Exception ex)

@@ -12,6 +12,8 @@ namespace aguide
         // StatsBerechnen writes into the stat fields. While one of them has the focus, that write
         // raises its TextChanged, which calls Stats() again; this flag ends that loop.
         private bool StatsLaeuft;
+        // The status label as the data loaders last wrote it, for Site_Switch to put back.
+        private string VersionStatus;
 
         /// <summary>
         /// Loads the base and per-level stats of the creature picked on the stats page into dbs
@@ -75,6 +77,10 @@ namespace aguide
                 FindViewById<TextView>(Resource.Id.hatchmultiEdit).Text = prefs.GetString("multihatch", "1");
                 FindViewById<TextView>(Resource.Id.maturemultiEdit).Text = prefs.GetString("multimature", "1");
                 FindViewById<CheckBox>(Resource.Id.cbeng).Checked = prefs.GetBoolean("TranslateDinoname", false);
+                singleplayerspinnerposi = prefs.GetInt("singleplayerspinnerchoice", 0);
+                // The box shows whether the torpor multiplier is still applied.
+                FindViewById<CheckBox>(Resource.Id.checkboxtorporx).Checked = torporxbackup != 1;
+                FindViewById<TextView>(Resource.Id.text1_2).Text = VersionStatus;
             }
             catch (Exception ex)
             {

@@ -187,10 +187,11 @@ namespace AndroidHost
         static void Walk(View v, StringBuilder sb)
         {
             if (v.Visibility != ViewStates.Visible) return;
-            if (v.Id != View.NoId)
+            string text = v.Describe();
+            // A view without an id is shown only when it has something to show, such as a label.
+            if (v.Id != View.NoId || text != "")
             {
-                string line = (Res.Name("id", v.Id) ?? v.Id.ToString()) + " " + v.GetType().Name;
-                string text = v.Describe();
+                string line = (v.Id == View.NoId ? "-" : Res.Name("id", v.Id) ?? v.Id.ToString()) + " " + v.GetType().Name;
                 if (text != "") line += ": " + text.Replace("\n", "\\n");
                 if (!v.Enabled) line += " (disabled)";
                 if (v.IsFocused) line += " (focused)";

@@ -15,7 +15,7 @@ namespace aguide.Tests
     {
         static void Pick(string dino, string level) => Do("pick searchableSpinner " + dino, "type levelEdit " + level);
 
-        static bool Shown(int id) => View<View>(id).Visibility == ViewStates.Visible;
+        static bool Shown(int id) => View<View>(id).IsShown;
 
         // J05: a pick shows the creature's diet, favourite food, food names and pictures, and resets the custom results.
         [Fact]
@@ -59,6 +59,9 @@ namespace aguide.Tests
             Assert.Equal("Torpor: 15407\nTorpor rate: -9.66/s\nAwake in: 00:26:34\nFull torpor:\n00:51:28 (386 Narcotics)", Text(Resource.Id.breedingname2).Split("\n").Take(5).Aggregate((a, b) => a + "\n" + b));
             Assert.Equal(("172", "1557", "130", "00:25:41"), (Text(Resource.Id.slingamount), Text(Resource.Id.maceamount), Text(Resource.Id.tripwireamount), Text(Resource.Id.tusotime)));
             Assert.Equal("Effectiveness: 96.09% \nLevel after taming: 150 --> 222 (+72 bonus levels) \nMax level: 222 --> 310 (+88 XP levels)", Text(Resource.Id.breedingtimes));
+            // The summary shows while the breeding times (their header closed at start) are folded.
+            Assert.True(Shown(Resource.Id.breedingtimes) && Shown(Resource.Id.breedingname2));
+            Assert.False(Shown(Resource.Id.hatchmultiEdit));
             Assert.Equal("-5200", Text(Resource.Id.foodtotalText));
 
             // Parasaur level 1: foodrate 0.339504, baseaffinity 1650, affinityperlevel 90, basetorpor 150, basetorporrate -0.6, ineffectbyaff 1.5;
@@ -93,6 +96,7 @@ namespace aguide.Tests
             Assert.Equal("00:10:00", Text(Resource.Id.totalfoodText1));
             Assert.Equal("-30", Text(Resource.Id.foodtotalText));
             Assert.Equal("Total food: 30 / Food rate: -0", Text(Resource.Id.tributegesTextView));
+            Assert.True(Shown(Resource.Id.breedingtimes));
         }
 
         // J07: kibble and saddle recipes from the data.
@@ -141,6 +145,7 @@ namespace aguide.Tests
         public void J10_BreedingTimes()
         {
             Start();
+            Do("tap breedingTextView");
             Assert.False(Shown(Resource.Id.linearLayout1));   // Achatina: hideBreeding2
             Do("pick searchableSpinner Rex");
             Assert.True(Shown(Resource.Id.linearLayout1));
@@ -178,7 +183,8 @@ namespace aguide.Tests
         }
 
         // J14: custom counts recalculate (Rex 150, 100 raw meat: 100*50/0.277752 s, 5000/25925 = 19.29 %, 100 times
-        // e -= e^2*0.5/50/2/100 -> 66.58 %, floor(150*0.5*0.6658) = 49) and are capped (999 -> 519, the others "0").
+        // e -= e^2*0.5/50/2/100 -> 66.58 %, floor(150*0.5*0.6658) = 49), are capped (999 -> 519, the others "0") and
+        // follow a level change (level 100: 5000/18425 = 27.14 %, floor(100*0.5*0.6658) = 33).
         [Fact]
         public void J14_CustomCountsRecalculateAndRespectCaps()
         {
@@ -191,17 +197,21 @@ namespace aguide.Tests
             Do("type UPkat 999");
             Assert.Equal(("519", "0", "100"), (Text(Resource.Id.UPkat), Text(Resource.Id.IPkat), Text(Resource.Id.nummerbox1)));
             Assert.Equal("25:57:08", Text(Resource.Id.cutext3));
+            Do("type UPkat 100", "type levelEdit 100");
+            Assert.Equal(("27.14", "66.58", "33"), (Text(Resource.Id.nummerbox1), Text(Resource.Id.nummerbox2), Text(Resource.Id.nummerbox3)));
         }
 
         // J15: an add button adds what the mix still lacks of that food: the creature's whole amount on an empty mix
-        // (Rex 150: 65 kibbles), ceil((25925 - 100*50) / 400) = 53 after 100 raw meat, nothing once the mix is complete.
+        // (Rex 150: 65 kibbles, with the mix's results those of the single-food rows), ceil((25925 - 100*50) / 400) = 53
+        // after 100 raw meat, nothing once the mix is complete.
         [Fact]
         public void J15_AddFoodAddsCreaturesAmount()
         {
             Start();
             Pick("Rex", "150");
             Do("tap btnAddFood1");
-            Assert.Equal("65", Text(Resource.Id.IPkat));
+            Assert.Equal(("65", "05:12:01", "100", "96.09", "72"), (Text(Resource.Id.IPkat), Text(Resource.Id.cutext1),
+                Text(Resource.Id.nummerbox1), Text(Resource.Id.nummerbox2), Text(Resource.Id.nummerbox3)));
             Do("tap btnAddFood1");
             Assert.Equal("65", Text(Resource.Id.IPkat));
             Do("type IPkat 0", "type UPkat 100", "tap btnAddFood1");

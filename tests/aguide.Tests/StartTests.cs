@@ -27,7 +27,7 @@ namespace aguide.Tests
 
             string screen = Do("tap jsonLabTamingSettings", "menu home", "screen");
             foreach (var line in new[] { "levelEdit EditText: 1", "tamingenter EditText: 1", "foodrateenter EditText: 1", "wilddmgEdit EditText: 100",
-                "tamedmgEdit EditText: 100", "hatchmultiEdit EditText: 1", "maturemultiEdit EditText: 1", "languagepicker Spinner: en",
+                "tamedmgEdit EditText: 100", "languagepicker Spinner: en",
                 "menu nav_home: Taming", "menu nav_maps: Maps", "menu nav_for_inf: Update consent" })
                 Assert.Contains(line + "\n", screen);
             Assert.Equal(14, screen.Split('\n').Count(l => l.StartsWith("  menu nav_")));
@@ -63,7 +63,7 @@ namespace aguide.Tests
             Start(dir);
             var fields = new[] { ("levelEdit", Resource.Id.levelEdit, "150"), ("tamingenter", Resource.Id.tamingenter, "3"), ("foodrateenter", Resource.Id.foodrateenter, "2"),
                 ("wilddmgEdit", Resource.Id.wilddmgEdit, "120"), ("tamedmgEdit", Resource.Id.tamedmgEdit, "130"), ("hatchmultiEdit", Resource.Id.hatchmultiEdit, "5"), ("maturemultiEdit", Resource.Id.maturemultiEdit, "6") };
-            Do("tap jsonLabTamingSettings");
+            Do("tap jsonLabTamingSettings", "pick searchableSpinner Rex", "tap breedingTextView");
             Do(fields.Select(f => "type " + f.Item1 + " " + f.Item3).ToArray());
             Do("menu nav_maps");
 

@@ -36,6 +36,7 @@ namespace aguide.Tests
             Assert.Equal("4 pts (13%)", Text(Resource.Id.textStatsLeftMelee2));
             // Unspent: 30 - 5 - 10 - 0 - 3 - 6 - 4 = 2, 7%.
             Assert.Equal("2 pts (7%)", Text(Resource.Id.textStatsLeftHealth));
+            Assert.Contains("- TextView: Health\n", Do("screen"));
         }
 
         // J41 rules: a new pick resets to the base values (also while a stat field has the focus, whose
@@ -81,27 +82,36 @@ namespace aguide.Tests
             Assert.Equal("Trainee LvL left: 0", Text(Resource.Id.textViewLvlleft));
         }
 
-        // The home page's views as the screen shows them. text1_2 (the data status, written only by the
-        // data loaders) and textView7 (shared by the XP, a label and the egg temperature; the last
-        // writer differs between a user's pick and a refill) are left out, and so is the focus.
+        // The home page's views as the screen shows them. textView7 (shared by the XP, a label and the egg
+        // temperature; the last writer differs between a user's pick and a refill) is left out, and so is the focus.
         static string Home() => string.Join("\n", Do("screen").Split('\n').Skip(1)
             .Where(l => !l.TrimStart().Split(' ')[0].EndsWith(":"))
-            .Where(l => !l.StartsWith("text1_2 ") && !l.StartsWith("textView7 "))
+            .Where(l => !l.StartsWith("textView7 "))
             .Select(l => l.Replace(" (focused)", "")));
 
-        // J38: back home by the drawer and by back shows the creature, level and results as they were.
+        // J38: back home by the drawer, by back and from the wiki shows the page as it was: creature, level,
+        // singleplayer choice and its rates, torpor box, data status and results.
         [Fact]
         public void J38_HomeKeepsCreatureLevelAndResults()
         {
             Start();
-            Do("pick searchableSpinner Rex", "type levelEdit 150");
+            Do("pick searchableSpinner Rex", "type levelEdit 150", "tap jsonLabTamingSettings", "tap checkBoxSingleplayer",
+                "pick spinnerexmaps Singleplayer x3 Taming / x2 Damage", "tap checkboxtorporx");
             string before = Home();
             Assert.Contains("levelEdit EditText: 150", before);
+            Assert.Contains("tamingenter EditText: 3", before);
+            Assert.Contains("checkboxtorporx CheckBox: [x]", before);
+            Assert.Contains("text1_2 TextView: Status: Cache", before);
 
             Do("menu nav_dinotrainee", "menu nav_home");
             Assert.Equal(before, Home());
 
             Do("menu nav_maps", "back");
+            Assert.Equal(before, Home());
+
+            Do("type levelEdit 77");
+            before = Home();
+            Do("tap buttonwiki", "back");
             Assert.Equal(before, Home());
             // The inputs are wired again.
             Do("type levelEdit 100");
