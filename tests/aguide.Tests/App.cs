@@ -65,6 +65,14 @@ namespace aguide.Tests
             return s;
         }
 
+        // Whether a view is on the screen: it and every parent visible.
+        public static bool Shown(int id)
+        {
+            bool shown = false;
+            Device.Run(() => shown = Activity.FindViewById(id).IsShown);
+            return shown;
+        }
+
         public static void Until(Func<bool> condition, int seconds = 20)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);

@@ -15,8 +15,6 @@ namespace aguide.Tests
     {
         static void Pick(string dino, string level) => Do("pick searchableSpinner " + dino, "type levelEdit " + level);
 
-        static bool Shown(int id) => View<View>(id).IsShown;
-
         // J05: a pick shows the creature's diet, favourite food, food names and pictures, and resets the custom results.
         [Fact]
         public void J05_PickShowsCreatureAndResetsCustomResults()

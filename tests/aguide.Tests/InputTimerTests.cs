@@ -21,13 +21,6 @@ namespace aguide.Tests
             Assert.Equal("9", Text(Resource.Id.editTextFood1));
         }
 
-        static bool Shown(int id)
-        {
-            bool shown = false;
-            Device.Run(() => shown = Activity.FindViewById(id).IsShown);
-            return shown;
-        }
-
         // What a text view shows from now on, each text with the number of sounds played before it. A timer's tick
         // sets its texts, then may ring: a ring shows in the count of the next text.
         static List<(string text, int sounds)> Watch(int id)

@@ -13,8 +13,6 @@ namespace aguide.Tests
     // The drawer pages, the web buttons, the store links, premium, consent, ads and the exit dialog.
     public class PagesTests
     {
-        static bool Shown(int id) => View<View>(id).Visibility == ViewStates.Visible;
-
         static int Logged(string entry) { lock (Device.Log) return Device.Log.Count(l => l.StartsWith(entry)); }
 
         static bool PremiumItemShown() => ((MenuItem)View<NavigationView>(Resource.Id.navView).Menu.GetItem(10)).IsVisible;
