@@ -40,7 +40,7 @@ namespace aguide
             {
                 // Any failure here, including names shorter than 17 characters or a name missing
                 // from the data, is swallowed, and jsondino2 keeps its previous value.
-                if (dinonameDinoStat != "" || dinonameDinoStat != null)
+                if (dinonameDinoStat != "" && dinonameDinoStat != null)
                 {
                     // The first 17 characters are dropped, and the rest is used as the key into
                     // the stats data.
@@ -234,9 +234,9 @@ namespace aguide
 
                     // Points in a stat are the gain over the base divided by the per-level gain,
                     // rounded. Math.Round rounds halves to even, so 2.5 becomes 2 and 3.5 becomes
-                    // 4. Parsing uses the invariant culture, so '.' is the decimal separator
-                    // whatever the device locale.
-                    var StatsDiff = Math.Round((Convert.ToDouble(editTextHealthDinoStat.Text, CultureInfo.InvariantCulture) - HealthBase) / HealthPerLVL, 0);
+                    // 4. A comma is read as the decimal separator, as is '.', whatever the device
+                    // locale.
+                    var StatsDiff = Math.Round((Convert.ToDouble(editTextHealthDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - HealthBase) / HealthPerLVL, 0);
                     // The share is measured against level minus one, the number of points the
                     // creature has had. Example: level 31 gives 30 points; health base 100, per
                     // level 20, current 200 gives 5 points, and 5 / 30 * 100 = 16.67, which rounds
@@ -260,7 +260,7 @@ namespace aguide
                         imgPunkteHealth.SetColorFilter(Color.Green);
                     }
 
-                    var StatsDiff2 = Math.Round((Convert.ToDouble(editTextStaminaDinoStat.Text, CultureInfo.InvariantCulture) - StaminaBase) / StaminaPerLVL, 0);
+                    var StatsDiff2 = Math.Round((Convert.ToDouble(editTextStaminaDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - StaminaBase) / StaminaPerLVL, 0);
                     var StatsDiffPro2 = Math.Round((StatsDiff2 / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
                     txtstatsLeftStaminaThisStat.Text = StatsDiff2.ToString() + " pts (" + StatsDiffPro2.ToString() + "%)";
 
@@ -281,7 +281,7 @@ namespace aguide
                     // adds nothing to the sum below.
                     if (OxygenBase != 0)
                     {
-                        StatsDiffOxy = Math.Round((Convert.ToDouble(editTextOxygenDinoStat.Text, CultureInfo.InvariantCulture) - OxygenBase) / OxygenPerLVL, 0);
+                        StatsDiffOxy = Math.Round((Convert.ToDouble(editTextOxygenDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - OxygenBase) / OxygenPerLVL, 0);
                         var StatsDiffProOxy = Math.Round((StatsDiffOxy / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
                         txtstatsLeftOxygenThisStat.Text = StatsDiffOxy.ToString() + " pts (" + StatsDiffProOxy.ToString() + "%)";
                         tableRowNo02.Visibility = ViewStates.Visible;
@@ -306,7 +306,7 @@ namespace aguide
                         txtstatsLeftOxygenThisStat.Text = StatsDiffOxy.ToString() + " pts (" + StatsDiffProOxy.ToString() + "%)";
                         tableRowNo02.Visibility = ViewStates.Gone;
                     }
-                    var StatsDiffFood = Math.Round((Convert.ToDouble(editTextFoodDinoStat.Text, CultureInfo.InvariantCulture) - FoodBase) / FoodPerLVL, 0);
+                    var StatsDiffFood = Math.Round((Convert.ToDouble(editTextFoodDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - FoodBase) / FoodPerLVL, 0);
                     var StatsDiffProFood = Math.Round((StatsDiffFood / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
                     txtstatsLeftFoodThisStat.Text = StatsDiffFood.ToString() + " pts (" + StatsDiffProFood.ToString() + "%)";
 
@@ -323,7 +323,7 @@ namespace aguide
                         imgPunkteFood.SetColorFilter(Color.Green);
                     }
 
-                    var StatsDiffWeight = Math.Round((Convert.ToDouble(editTextWeightDinoStat.Text, CultureInfo.InvariantCulture) - WeightBase) / WeightPerLVL, 0);
+                    var StatsDiffWeight = Math.Round((Convert.ToDouble(editTextWeightDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - WeightBase) / WeightPerLVL, 0);
                     var StatsDiffProWeight = Math.Round((StatsDiffWeight / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
                     txtstatsLeftWeightThisStat.Text = StatsDiffWeight.ToString() + " pts (" + StatsDiffProWeight.ToString() + "%)";
 
@@ -340,7 +340,7 @@ namespace aguide
                         imgPunkteWeight.SetColorFilter(Color.Green);
                     }
 
-                    var StatsDiffMelee = Math.Round((Convert.ToDouble(editTextMeleeDinoStat.Text, CultureInfo.InvariantCulture) - MeleeBase) / MeleePerLVL, 0);
+                    var StatsDiffMelee = Math.Round((Convert.ToDouble(editTextMeleeDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - MeleeBase) / MeleePerLVL, 0);
                     var StatsDiffProMelee = Math.Round((StatsDiffMelee / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
                     txtstatsLeftMeleeThisStat.Text = StatsDiffMelee.ToString() + " pts (" + StatsDiffProMelee.ToString() + "%)";
 

@@ -574,13 +574,13 @@ namespace aguide
                     if (isNPA)
                     {
                         MarcTron.Plugin.CrossMTAdmob.Current.UserPersonalizedAds = false;
-                        MarcTron.Plugin.CrossMTAdmob.Current.UseRestrictedDataProcessing = false;
+                        MarcTron.Plugin.CrossMTAdmob.Current.UseRestrictedDataProcessing = true;
                         MarcTron.Plugin.CrossMTAdmob.Current.LoadInterstitial("YOUR_INTERSTITIAL_AD_UNIT_ID");
                     }
                     else
                     {
                         MarcTron.Plugin.CrossMTAdmob.Current.UserPersonalizedAds = true;
-                        MarcTron.Plugin.CrossMTAdmob.Current.UseRestrictedDataProcessing = true;
+                        MarcTron.Plugin.CrossMTAdmob.Current.UseRestrictedDataProcessing = false;
                         MarcTron.Plugin.CrossMTAdmob.Current.LoadInterstitial("YOUR_INTERSTITIAL_AD_UNIT_ID");
                     }
                 }

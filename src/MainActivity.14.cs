@@ -350,9 +350,8 @@ namespace aguide
                     string word2 = "";
                     // The stored list is comma-separated and may span lines; newlines become
                     // spaces before the split. For example "\nA,\nB" turns into " A, B" and splits
-                    // into " A" and " B". Each entry keeps the space that followed its comma or
-                    // newline, which is why the match below prepends a space. An entry with no
-                    // leading space never matches.
+                    // into " A" and " B". Each entry is trimmed and given one leading space, as the
+                    // match below prepends a space.
                     var foodforArray = ((string)outputDinoData["textViewKibbleFor"]).Replace("\n"," ").Split(",");
                     // Convert string array to list
                     var foodforlist = new List<string>(foodforArray.Length);
@@ -362,12 +361,11 @@ namespace aguide
                     //Werte im Array werden an "," aufgeteilt und in "word" geschrieben
                     foreach (var str in foodforlist)
                     {
-                        word = str.ToString();
+                        word = " " + str.Trim();
                         foreach (var item in kibblefortrans)
                         {
                             // Only an entry that equals a space plus an item of kibblefortrans
-                            // matches. Case and spacing must agree exactly, and a trailing space
-                            // in the data also blocks a match.
+                            // matches. Case and inner spacing must agree exactly.
                             word2 = " " + item.ToString();
                             //Vergleicht "word" mit den Werten in "kibblefortrans"
                             if (word == word2)

@@ -512,6 +512,9 @@ namespace aguide
 
         public class MyWebViewClient : WebViewClient
         {
+            // Online, a failed page is loaded once more; a second failure shows the error page.
+            private bool reloaded;
+
             [System.Obsolete]
             public override bool ShouldOverrideUrlLoading(WebView view, string url)
             {
@@ -544,12 +547,13 @@ namespace aguide
 
                 if (errorCode != Android.Webkit.ClientError.Unknown)
                 {
-                    if (currentNetworkAccess == NetworkAccess.None)
+                    if (currentNetworkAccess == NetworkAccess.None || reloaded)
                     {
                         view.LoadUrl("file:///android_asset/Content/error.html");
                     }
                     else
                     {
+                        reloaded = true;
                         view.Reload();
                     }
                 }
@@ -560,14 +564,15 @@ namespace aguide
 
                 var currentNetworkAccess = Connectivity.NetworkAccess;
 
-                if (error.ErrorCode != Android.Webkit.ClientError.Unknown)
+                if (request.IsForMainFrame && error.ErrorCode != Android.Webkit.ClientError.Unknown)
                 {
-                    if (currentNetworkAccess == NetworkAccess.None)
+                    if (currentNetworkAccess == NetworkAccess.None || reloaded)
                     {
                         view.LoadUrl("file:///android_asset/Content/error.html");
                     }
                     else
                     {
+                        reloaded = true;
                         view.Reload();
                     }
                 }
@@ -612,7 +617,7 @@ namespace aguide
 
             public override void OnReceivedError(WebView view, IWebResourceRequest request, WebResourceError error)
             {
-                if (error.ErrorCode != Android.Webkit.ClientError.Unknown)
+                if (request.IsForMainFrame && error.ErrorCode != Android.Webkit.ClientError.Unknown)
                 {
                     view.LoadUrl("file:///android_asset/Content/errorr.html");
                 }

@@ -418,10 +418,12 @@ namespace aguide
             NumberProgressBar fooddeadstatus = FindViewById<NumberProgressBar>(Resource.Id.numberProgressBarStarve);
             EditText vibratebackground = FindViewById<EditText>(Resource.Id.Untangam);
 
-            if (txtfood.Text != "" && txtMaxfood.Text != "" && Timerstarted2 == false)
+            // Text that is no number starts nothing, as an empty field does.
+            if (txtfood.Text != "" && txtMaxfood.Text != "" && Timerstarted2 == false
+                && double.TryParse(txtMaxfood.Text, out double maxFood) && double.TryParse(txtfood.Text, out double currentFood))
             {
-                newMaxFood = Convert.ToDouble(txtMaxfood.Text);
-                newCurrentFood = Convert.ToDouble(txtfood.Text);
+                newMaxFood = maxFood;
+                newCurrentFood = currentFood;
                 // Ticks every 1000 ms. System.Timers.Timer raises Elapsed on a thread-pool thread,
                 // not the UI thread.
                 timer2 = new System.Timers.Timer();
@@ -489,9 +491,9 @@ namespace aguide
         }
 
         /// <summary>
-        /// Starts the torpor timer only when the supply field is filled, no torpor timer is running
-        /// and TimerNotAllow is false. GiveNacrosBool is cleared so no dose counts as pending at
-        /// the start.
+        /// Starts the torpor timer only when the supply field holds a number, no torpor timer is
+        /// running and TimerNotAllow is false. GiveNacrosBool is cleared so no dose counts as
+        /// pending at the start.
         /// </summary>
         [Java.Interop.Export("btnTimerStartClick")]
         public void btnTimerStartClick(View v)
@@ -499,9 +501,9 @@ namespace aguide
             EditText txtGestN = FindViewById<EditText>(Resource.Id.editTextSupply);
             EditText vibrate = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
 
-            if (txtGestN.Text != "" && Timerstarted == false && TimerNotAllow == false)
+            if (txtGestN.Text != "" && Timerstarted == false && TimerNotAllow == false && double.TryParse(txtGestN.Text, out double supply))
             {
-                newtoporges = Convert.ToDouble(txtGestN.Text);
+                newtoporges = supply;
                 timer1 = new System.Timers.Timer();
                 timer1.Interval = 1000;
                 timer1.Elapsed += OnTimeEvent;
@@ -532,8 +534,7 @@ namespace aguide
             EditText txtGivenN = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
             NumberProgressBar barmaxtor = FindViewById<NumberProgressBar>(Resource.Id.numberProgressBarMaxTorpor);
 
-            // Does nothing while the supply field is empty, even if the timer is running.
-            if (txtGestN.Text != "" && Timerstarted == true)
+            if (Timerstarted == true)
             {
                 timer1.Stop();
                 naccrostake.Text = MaxNacros + "0";

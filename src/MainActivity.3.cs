@@ -29,12 +29,11 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.IPkat);
 
             double added = 0;
-            // An empty field counts as zero, and the field is set to "0" first so the parse below
-            // has text to read.
-            if (FoodDuration.Text != "")
+            // An empty field, or one that holds no whole number, counts as zero, and the field is
+            // set to "0" first so the parse below has text to read.
+            if (int.TryParse(FoodDuration.Text, out _))
             {
-                // Non-numeric text in the field makes Convert.ToInt32 throw here, before the field
-                // is changed. With "12" in the field and customfood1 at 5, the field becomes "17".
+                // With "12" in the field and customfood1 at 5, the field becomes "17".
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood1);
             }
             else
@@ -56,7 +55,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.SPkat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood2);
             }
@@ -77,7 +76,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.UPkat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood3);
             }
@@ -98,7 +97,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.WndKat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood4);
             }
@@ -119,7 +118,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.WnsKat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood5);
             }
@@ -140,7 +139,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.PncKat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood6);
             }
@@ -161,7 +160,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.UgsKat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood7);
             }
@@ -182,7 +181,7 @@ namespace aguide
             EditText FoodDuration = FindViewById<EditText>(Resource.Id.AIPkat);
 
             double added = 0;
-            if (FoodDuration.Text != "")
+            if (int.TryParse(FoodDuration.Text, out _))
             {
                 added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood8);
             }

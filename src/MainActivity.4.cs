@@ -261,9 +261,9 @@ double food3Aff)
             // same two multipliers are applied.
             try
             {
-                if (multipliergesaecht.Text != "" && Convert.ToDouble(multipliergesaecht.Text, System.Globalization.CultureInfo.InvariantCulture) != 0)
+                if (multipliergesaecht.Text != "" && Convert.ToDouble(multipliergesaecht.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) != 0)
                 {
-                    multipliergesaecht1 = Convert.ToDouble(multipliergesaecht.Text, System.Globalization.CultureInfo.InvariantCulture) * SingleplayerMulti * EvoTamingMulti;
+                    multipliergesaecht1 = Convert.ToDouble(multipliergesaecht.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * SingleplayerMulti * EvoTamingMulti;
                 }
                 else
                 {
@@ -273,10 +273,9 @@ double food3Aff)
             }
             catch (Exception ex)
             {
-                // On a parse failure the fallback is a fixed 4, and the singleplayer and evo
-                // multipliers are not applied. This differs from the empty or zero case just
+                // On a parse failure the fallback is the same as in the empty or zero case just
                 // above.
-                multipliergesaecht1 = 4;
+                multipliergesaecht1 = 1 * SingleplayerMulti * EvoTamingMulti;
                 multipliergesaecht.Text = "1";
             }
 
@@ -290,9 +289,9 @@ double food3Aff)
             // parsed.
             try
             {
-                if (tributewert.Text != "" && Convert.ToDouble(tributewert.Text, System.Globalization.CultureInfo.InvariantCulture) != 0)
+                if (tributewert.Text != "" && Convert.ToDouble(tributewert.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) != 0)
                 {
-                    multipliergesaecht2 = Convert.ToDouble(tributewert.Text, System.Globalization.CultureInfo.InvariantCulture);
+                    multipliergesaecht2 = Convert.ToDouble(tributewert.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
                     foodratemultisave = multipliergesaecht2;
                 }

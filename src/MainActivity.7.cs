@@ -580,16 +580,16 @@ namespace aguide
                 catch (Exception ex)
                 {
                 }
-                // A new MediaPlayer is created on every tick while the alarm is armed. The bell
-                // starts on each tick whose formatted buffer equals the formatted alarm value. It
-                // does not start if the buffer skips past that text.
+                // The bell starts on each tick whose formatted buffer equals the formatted alarm
+                // value, with a MediaPlayer created for that ring. It does not start if the buffer
+                // skips past that text.
                 if (AlarmNarcoStart == true)
                 {
                     try
                     {
-                        _player = global::Android.Media.MediaPlayer.Create(this, Resource.Raw.bell_sound);
                         if (zeitdifferenz(AlarmNarco) == torporbuffertimer)
                         {
+                            _player = global::Android.Media.MediaPlayer.Create(this, Resource.Raw.bell_sound);
                             _player.Start();
                         }
                     }
@@ -718,11 +718,11 @@ namespace aguide
                 {
                     try
                     {
-                        _player = global::Android.Media.MediaPlayer.Create(this, Resource.Raw.bell_sound);
                         // This uses the same text match as the torpor alarm, compared against the
                         // shown starve time.
                         if (this.zeitdifferenz(AlarmStarve) == textViewStarvedInValue.Text)
                         {
+                            _player = global::Android.Media.MediaPlayer.Create(this, Resource.Raw.bell_sound);
                             _player.Start();
                         }
                     }

@@ -120,9 +120,9 @@ namespace aguide
 
                 // A zero multiplier would make the division below infinite, so empty or zero input
                 // falls back to 1 and the field is rewritten to show it.
-                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture) != 0))
+                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
                 {
-                    hatchmulti = Convert.ToDouble(breedingmaturation.Text, CultureInfo.InvariantCulture);
+                    hatchmulti = Convert.ToDouble(breedingmaturation.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
                     hatchmultisave = hatchmulti;
                 }
                 else
@@ -135,10 +135,10 @@ namespace aguide
                     maturemulti = 1;
                     breedinghatch.Text = "1";
                 }
-                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture) != 0))
+                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
                 {
 
-                    maturemulti = Convert.ToDouble(breedinghatch.Text, CultureInfo.InvariantCulture);
+                    maturemulti = Convert.ToDouble(breedinghatch.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
                     maturemultisave = maturemulti;
                 }
                 else

@@ -347,8 +347,8 @@ namespace aguide
             // OnCreate replaces it, so a client held by an earlier instance is left in place and
             // never disposed.
             httpClient = new HttpClient(clientHandler);
-            // These interstitial events are subscribed on every OnCreate and never unsubscribed.
-            // If the activity is recreated, each event gets one more handler.
+            // These interstitial events are subscribed on every OnCreate and unsubscribed in
+            // OnDestroy, so a recreated activity's handlers are the only ones left.
             MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialLoaded += new EventHandler(Current_OnInterstitialLoaded);
             MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialOpened += new EventHandler(Current_OnInterstitialOpened);
             MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialClosed += new EventHandler(Current_OnInterstitialClosed);
@@ -546,7 +546,7 @@ namespace aguide
                 bool OutputBoolean2 = prefs.GetBoolean("NPA", false);
                 bool OutputBoolean3 = prefs.GetBoolean("TranslateDinoname", false);
 
-                int OutputInt7 = prefs.GetInt("singleplayerdmgmulti", 0);
+                int OutputInt7 = prefs.GetInt("singleplayerdmgmulti", 1);
                 int OutputInt8 = prefs.GetInt("singleplayerspinnerchoice", 0);
 
 
@@ -613,11 +613,9 @@ namespace aguide
                 acknowledge = "xxx";
                 DeleteJsonFirst = true;
 
-                // The fallback here is 1, while a missing key in the try path gives 0. Which
-                // default applies depends on whether the read threw.
+                // The same 1 as a missing key in the try path.
                 singleplayerdmgmulti = 1;
-                // The fallback sets the singleplayer spinner directly, but singleplayerspinnerposi
-                // keeps its earlier value.
+                singleplayerspinnerposi = 0;
                 spinnerexmaps.SetSelection(0);
 
                 Dictionary<string, string> keyValuePairs = new Dictionary<string, string>
@@ -677,6 +675,9 @@ namespace aguide
             // base.OnDestroy runs before the banner is destroyed here, the reverse of the usual
             // teardown order. Any failure is swallowed.
             base.OnDestroy();
+            MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialLoaded -= Current_OnInterstitialLoaded;
+            MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialOpened -= Current_OnInterstitialOpened;
+            MarcTron.Plugin.CrossMTAdmob.Current.OnInterstitialClosed -= Current_OnInterstitialClosed;
             try
             {
                 if (adView != null)
@@ -716,15 +717,18 @@ namespace aguide
                     }
 
 
+                    // A saved DinoPosition past the end of a shorter list starts again at the
+                    // first creature.
+                    if (DinoPosition >= dinosnew.Count)
+                        DinoPosition = 0;
+
                     searchableSpinner = (SpinnerSearch)FindViewById(Resource.Id.searchableSpinner);
                     searchableSpinner.SetItems(dinosnew, DinoPosition, null);
-                    // This handler is added each time Spinner() runs. If Spinner() runs more than
-                    // once, such as after a reload, each selection fires spinner_ItemSelected once
-                    // per run.
+                    // Spinner() runs again after a reload, so the handler is removed before it is
+                    // added, and each selection fires spinner_ItemSelected once.
+                    searchableSpinner.ItemSelected -= spinner_ItemSelected;
                     searchableSpinner.ItemSelected += spinner_ItemSelected;
 
-                    // If the saved DinoPosition is past the end of a shorter list, this throws.
-                    // The catch then resets the position to 0 and saves it.
                     string somesomename = "Selected Dino is " + dinolisteid[searchableSpinner.Items[DinoPosition].Id];
                     dinoname = somesomename;
                     lang.DinoName = somesomename;

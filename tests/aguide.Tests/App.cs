@@ -73,6 +73,15 @@ namespace aguide.Tests
             return shown;
         }
 
+        // A web view's page (main frame) or one of its images or scripts fails to load, the device online.
+        public static void FailLoad(int id, bool mainFrame)
+        {
+            var web = View<Android.Webkit.WebView>(id);
+            Device.Run(() => web.WebViewClient.OnReceivedError(web, new Request(mainFrame), new Android.Webkit.WebResourceError((Android.Webkit.ClientError)(-8))));
+        }
+
+        record Request(bool IsForMainFrame) : Android.Webkit.IWebResourceRequest { public Android.Net.Uri Url => null; }
+
         public static void Until(Func<bool> condition, int seconds = 20)
         {
             var end = DateTime.UtcNow.AddSeconds(seconds);

@@ -150,6 +150,8 @@ namespace aguide.Tests
             Assert.Equal("Temperature: 26 °C", Text(Resource.Id.textView6));
             Do("type hatchmultiEdit 2");
             Assert.Equal("Incubation: 00d 02h 30m", Text(Resource.Id.breedingtotaltimeincubation));
+            Do("type hatchmultiEdit 2,5");   // a decimal comma
+            Assert.Equal("Incubation: 00d 02h 00m", Text(Resource.Id.breedingtotaltimeincubation));
         }
 
         // J11: taming XP = XP*Evo/100*10*(level-1) + XP*Evo, Evo = 2: Rex 150 -> 1.6*10*149 + 160 = 2544; Parasaur 1 -> 36.
@@ -213,6 +215,8 @@ namespace aguide.Tests
             Assert.Equal("65", Text(Resource.Id.IPkat));
             Do("type IPkat 0", "type UPkat 100", "tap btnAddFood1");
             Assert.Equal(("53", "100"), (Text(Resource.Id.IPkat), Text(Resource.Id.nummerbox1)));
+            Do("type IPkat 1.5", "tap btnAddFood1");   // no whole number: counts as 0
+            Assert.Equal("53", Text(Resource.Id.IPkat));
         }
 
         // J16: the taming-skill spinner (mobile mode) multiplies the affinity per item: Rex 150 mobile kibble (300 affinity),
@@ -296,7 +300,7 @@ namespace aguide.Tests
         }
 
         // Empty or invalid fields: level "", "0" or "x" -> level 1 at the next calculation (Rex 1: 7150 / 2 / 400 -> 9);
-        // taming multiplier "abc" -> the fixed fallback 4 without the evo multiplier, field "1" (Rex 150: 51850 / 4 / 400 -> 33).
+        // taming multiplier "abc" -> field "1", computed as 1 (Rex 150: 65, as with "1").
         [Fact]
         public void EmptyOrInvalidFieldsFallBack()
         {
@@ -314,7 +318,7 @@ namespace aguide.Tests
             }
             Pick("Rex", "150");
             Do("tap jsonLabTamingSettings", "type tamingenter abc");
-            Assert.Equal(("1", "33"), (Text(Resource.Id.tamingenter), Text(Resource.Id.editTextFood1)));
+            Assert.Equal(("1", "65"), (Text(Resource.Id.tamingenter), Text(Resource.Id.editTextFood1)));
         }
     }
 }

@@ -60,6 +60,8 @@ namespace aguide.Tests
             Assert.Equal("02:36:00", Text(Resource.Id.totalfoodText1));
             Do("type tamingenter 3");
             Assert.Equal("22", Text(Resource.Id.editTextFood1));
+            Do("type tamingenter 1,5");   // a decimal comma: 51850 / 3 / 400 -> 44
+            Assert.Equal("44", Text(Resource.Id.editTextFood1));
             Do("type wilddmgEdit 200", "type tamedmgEdit 200");
             Assert.Equal("86", Text(Resource.Id.slingamount));
             Assert.Equal("688", Text(Resource.Id.fistsamount));
@@ -216,6 +218,9 @@ namespace aguide.Tests
             Assert.Equal("100", Text(Resource.Id.editTextSupply));
             Assert.Equal("", Text(Resource.Id.bufferTimertextview));
             Assert.Equal("0", Text(Resource.Id.textViewSupply));
+            Do("pick searchableSpinner Rex", "type editTextSupply .", "tap btnTimerStart1");   // no number: no timer
+            Thread.Sleep(1500);
+            Assert.Equal(".", Text(Resource.Id.editTextSupply));
         }
 
         // J25: one narcotic given with no box adds 5 torpor a tick instead of the drain; with two boxes checked nothing is given.
@@ -286,6 +291,9 @@ namespace aguide.Tests
             Assert.Equal(new[] { "00:13:11", "00:13:10" }, Texts(starve).Take(2));
             Do("type editTextMaxFood 2000");
             Assert.Equal("1280", Text(Resource.Id.textViewTotalFoodRemaining));
+            Do("type editTextfood .", "tap btnStarveTimerStart1");   // no number: no timer
+            Thread.Sleep(1500);
+            Assert.Equal(".", Text(Resource.Id.editTextfood));
         }
 
         // J28: the starve alarm rings when the time to starve reaches the minute typed.

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using AndroidHost;
 using SearchableSpinner.Droid.Controls;
 using Xunit;
 using static aguide.Tests.App;
@@ -9,6 +10,16 @@ namespace aguide.Tests
     public class LanguageTests
     {
         static string[] Names() => View<SpinnerSearch>(Resource.Id.searchableSpinner).Items.Select(i => i.Name).ToArray();
+
+        // How often picking the shown creature again sets cusfodEdit (its handler, then its calculation).
+        static int PickRuns()
+        {
+            int runs = 0;
+            var field = View<Android.Widget.TextView>(Resource.Id.cusfodEdit);
+            Device.Run(() => field.TextChanged += (s, e) => runs++);
+            Do("pick searchableSpinner " + Text(Resource.Id.searchableSpinner));
+            return runs;
+        }
 
         // The drawer's titles as the screen shows them while it is open.
         static string Drawer()
@@ -26,6 +37,7 @@ namespace aguide.Tests
             string dir = Directory.CreateTempSubdirectory("aguide").FullName;
             Start(dir);
             Assert.Equal("Level", Text(Resource.Id.levelofdino));
+            int runs = PickRuns();
             Assert.Equal("drawable/en", Text(Resource.Id.imgFlag));
             Assert.Contains("menu nav_home: Taming", Drawer());
             Assert.Contains("Parasaur", Names());
@@ -37,6 +49,7 @@ namespace aguide.Tests
             Assert.Equal("drawable/ru", Text(Resource.Id.imgFlag));
             Assert.Contains("menu nav_home: Приручение", Drawer());
             Assert.Equal("Любимый корм: Сладкий овощной пирог", Text(Resource.Id.dinonamenachfrage));
+            Assert.Equal(runs, PickRuns());   // the reload filled the picker again: its handler still runs once
 
             Do("menu nav_dinostats", "quit");
             Start(dir, consent: false);

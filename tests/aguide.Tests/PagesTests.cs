@@ -191,6 +191,13 @@ namespace aguide.Tests
             Assert.StartsWith("Breeding Calculator", Text(Resource.Id.BreedingCredits));
             Do("menu nav_tools");
             Assert.Equal("https://toolsite.example/apps/moretools/tools.html", Text(Resource.Id.tools_view));
+
+            // Online, a failed image leaves the page, a failed page is loaded once more, and a second failure shows the error page.
+            FailLoad(Resource.Id.tools_view, false);
+            FailLoad(Resource.Id.tools_view, true);
+            Assert.Equal("https://toolsite.example/apps/moretools/tools.html", Text(Resource.Id.tools_view));
+            FailLoad(Resource.Id.tools_view, true);
+            Assert.Equal("file:///android_asset/Content/error.html", Text(Resource.Id.tools_view));
         }
 
         // J47: the rate item opens the store app, or the store's web page when no store app is installed.

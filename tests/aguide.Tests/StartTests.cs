@@ -31,6 +31,12 @@ namespace aguide.Tests
                 "menu nav_home: Taming", "menu nav_maps: Maps", "menu nav_for_inf: Update consent" })
                 Assert.Contains(line + "\n", screen);
             Assert.Equal(14, screen.Split('\n').Count(l => l.StartsWith("  menu nav_")));
+
+            // A saved position past the end of the list: the first creature, the picker and the languages ready.
+            Launch(Dir("<int name=\"DinoPosition\" value=\"9\" />"), null);
+            Until(() => Names().Length > 0);
+            Assert.Equal(("Achatina", "en"), (Text(Resource.Id.searchableSpinner), Text(Resource.Id.languagepicker)));
+            Do("pick searchableSpinner Rex");
         }
 
         // J02: after the delay the server's data is cached and its version shown; the next start (without the server) shows its creatures.
@@ -83,12 +89,16 @@ namespace aguide.Tests
             Assert.Equal(Bundled, Names());
         }
 
-        // J04: the start loads the promo panel.
+        // J04: the start loads the promo panel; a failed page shows the error page, a failed image does not.
         [Fact]
         public void J04_PromoPanelLoads()
         {
             Start();
             Assert.Equal("https://android.appsite.example/inappark.html", Text(Resource.Id.localinapp));
+            FailLoad(Resource.Id.localinapp, false);
+            Assert.Equal("https://android.appsite.example/inappark.html", Text(Resource.Id.localinapp));
+            FailLoad(Resource.Id.localinapp, true);
+            Assert.Equal("file:///android_asset/Content/errorr.html", Text(Resource.Id.localinapp));
         }
 
         // J31: the first pick after the start fetches the message of the day into the two marquee lines.

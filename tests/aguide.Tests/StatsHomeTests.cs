@@ -58,6 +58,8 @@ namespace aguide.Tests
             Assert.Equal("100", Text(Resource.Id.editTextStaminaDinoStat));
             Assert.Equal("0 pts (0%)", Text(Resource.Id.textStatsLeftStamina2));
             Assert.Equal("2 pts (7%)", Text(Resource.Id.textStatsLeftHealth2));
+            Do("type editTextHealthDinoStat 120,0");   // a decimal comma
+            Assert.Equal("3 pts (10%)", Text(Resource.Id.textStatsLeftHealth2));
 
             Do("type editTextLevelDinoStat 0");
             Assert.Equal("0 pts (0%)", Text(Resource.Id.textStatsLeftHealth));
