@@ -13,7 +13,7 @@ namespace aguide
         public string Language = "en";
         public string Art;
         public string DinoName;
-        public bool hide, hideKibble, hideSaddle, hideStarve, hideNarco, hideBreeding;
+        public bool hideSummary, hideKibble, hideSaddle, hideStarve, hideNarco, hideBreeding;
 
         // Texts, filled by Languages_switch. The lines match the groups of the tables below.
         public string LevelText, DinoChoice, textViewfoodrate, textViewtamingmulti, textViewKnock, textViewWeapon, textViewMelee, textViewCurrentTorpor;
@@ -63,7 +63,7 @@ namespace aguide
 
             // Section headers show whether their section is open (▼) or hidden (►).
             textViewSaddle = Kopf(hideSaddle, t[i++]); textViewKibbleRezepte = Kopf(hideKibble, t[i++]); TamingSettings = t[i++]; textViewStarveTimer = Kopf(hideStarve, t[i++]);
-            textViewNarcoticTimer = Kopf(hideNarco, t[i++]); textViewsum = Kopf(hide, t[i++]); textViewtimesofbreeding = Kopf(hideBreeding, t[i++]);
+            textViewNarcoticTimer = Kopf(hideNarco, t[i++]); textViewsum = Kopf(hideSummary, t[i++]); textViewtimesofbreeding = Kopf(hideBreeding, t[i++]);
 
             FavorsFood = t[i++]; TotalFood = t[i++]; FoodRate = t[i++]; Effectiveness = t[i++]; LvLAfter = t[i++]; BonusLvL = t[i++]; MaxLvL = t[i++]; XPLvL = t[i++]; Torpor = t[i++]; narcos = t[i++]; berrys = t[i++]; biotoxin = t[i++]; Name_Mushroom = t[i++]; XPtext = t[i++];
             baby_time = t[i++]; juvenile_time = t[i++]; adolescent = t[i++]; temprange = t[i++]; total_incubation = t[i++]; total_pregnancy = t[i++]; total_breeding = t[i++];

@@ -26,24 +26,24 @@ namespace aguide
         {
             // Each of the eight add buttons has its own copy of this logic, differing only in the
             // field id and the customfoodN value added.
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.IPkat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.IPkat);
 
             double added = 0;
             // An empty field, or one that holds no whole number, counts as zero, and the field is
             // set to "0" first so the parse below has text to read.
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
                 // With "12" in the field and customfood1 at 5, the field becomes "17".
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood1);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood1);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood1);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood1);
             }
             // The sum is written back before Berechnungen runs, so the recalculation reads the new
             // value.
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -52,19 +52,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood2")]
         public void btnAddFood2(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.SPkat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.SPkat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood2);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood2);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood2);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood2);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -73,19 +73,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood3")]
         public void btnAddFood3(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.UPkat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.UPkat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood3);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood3);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood3);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood3);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -94,19 +94,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood4")]
         public void btnAddFood4(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.WndKat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.WndKat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood4);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood4);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood4);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood4);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -115,19 +115,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood5")]
         public void btnAddFood5(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.WnsKat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.WnsKat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood5);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood5);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood5);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood5);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -136,19 +136,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood6")]
         public void btnAddFood6(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.PncKat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.PncKat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood6);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood6);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood6);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood6);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -157,19 +157,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood7")]
         public void btnAddFood7(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.UgsKat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.UgsKat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood7);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood7);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood7);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood7);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -178,19 +178,19 @@ namespace aguide
         [Java.Interop.Export("btnAddFood8")]
         public void btnAddFood8(View v)
         {
-            EditText FoodDuration = FindViewById<EditText>(Resource.Id.AIPkat);
+            EditText foodAmountEdit = FindViewById<EditText>(Resource.Id.AIPkat);
 
             double added = 0;
-            if (int.TryParse(FoodDuration.Text, out _))
+            if (int.TryParse(foodAmountEdit.Text, out _))
             {
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood8);
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood8);
             }
             else
             {
-                FoodDuration.Text = "0";
-                added = Convert.ToInt32(FoodDuration.Text) + Convert.ToInt32(customfood8);
+                foodAmountEdit.Text = "0";
+                added = Convert.ToInt32(foodAmountEdit.Text) + Convert.ToInt32(customfood8);
             }
-            FoodDuration.Text = added.ToString();
+            foodAmountEdit.Text = added.ToString();
 
             Berechnungen();
             food_verstecken();
@@ -205,7 +205,7 @@ namespace aguide
         [Java.Interop.Export("btnAlarmNarco")]
         public void btnAlarmNarco(View v)
         {
-            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.editTextAlarmNarco);
+            EditText alarmMinutesEdit = FindViewById<EditText>(Resource.Id.editTextAlarmNarco);
             Button btnNarcoStart = FindViewById<Button>(Resource.Id.btnAlarmNarco);
 
             // Hides the soft keyboard, using the button's window token.
@@ -216,9 +216,9 @@ namespace aguide
             {
                 // Arms only when the field has text and the alarm is not already armed. Pressing
                 // while armed, or with an empty field, takes the reset branch.
-                if (FoodDurationAlarm.Text != "" && AlarmNarcoStart != true)
+                if (alarmMinutesEdit.Text != "" && AlarmNarcoStart != true)
                 {
-                    AlarmNarco = Convert.ToInt32(FoodDurationAlarm.Text);
+                    AlarmNarco = Convert.ToInt32(alarmMinutesEdit.Text);
                     // The entered minutes are stored multiplied by 60, so 15 becomes 900.
                     AlarmNarco = AlarmNarco * 60;
                     AlarmNarcoStart = true;
@@ -227,7 +227,7 @@ namespace aguide
                 else
                 {
                     // A reset always leaves the field at "1" and the value at 60, i.e. one minute.
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmNarco = 60;
                     btnNarcoStart.SetTextColor(Color.White);
                     AlarmNarcoStart = false;
@@ -238,16 +238,16 @@ namespace aguide
                 // The parse is the only step before the flag change that can fail, so
                 // AlarmNarcoStart still holds its state from before the press. Invalid text on an
                 // idle alarm arms it with the one-minute default.
-                if (FoodDurationAlarm.Text != "" && AlarmNarcoStart != true)
+                if (alarmMinutesEdit.Text != "" && AlarmNarcoStart != true)
                 {
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmNarco = 60;
                     AlarmNarcoStart = true;
                     btnNarcoStart.SetTextColor(Color.Red);
                 }
                 else
                 {
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmNarco = 60;
                     btnNarcoStart.SetTextColor(Color.White);
                     AlarmNarcoStart = false;
@@ -261,7 +261,7 @@ namespace aguide
         [Java.Interop.Export("btnAlarmStarve")]
         public void btnAlarmStarve(View v)
         {
-            EditText FoodDurationAlarm = FindViewById<EditText>(Resource.Id.editTextAlarmStarve);
+            EditText alarmMinutesEdit = FindViewById<EditText>(Resource.Id.editTextAlarmStarve);
             Button btnStarveStart = FindViewById<Button>(Resource.Id.btnAlarmStarve);
 
             InputMethodManager inputManager = (InputMethodManager)GetSystemService(Context.InputMethodService);
@@ -269,16 +269,16 @@ namespace aguide
 
             try
             {
-                if (FoodDurationAlarm.Text != "" && AlarmStarveStart != true)
+                if (alarmMinutesEdit.Text != "" && AlarmStarveStart != true)
                 {
-                    AlarmStarve = Convert.ToInt32(FoodDurationAlarm.Text);
+                    AlarmStarve = Convert.ToInt32(alarmMinutesEdit.Text);
                     AlarmStarve = AlarmStarve * 60;
                     AlarmStarveStart = true;
                     btnStarveStart.SetTextColor(Color.Red);
                 }
                 else
                 {
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmStarve = 60;
                     btnStarveStart.SetTextColor(Color.White);
                     AlarmStarveStart = false;
@@ -286,16 +286,16 @@ namespace aguide
             }
             catch (Exception)
             {
-                if (FoodDurationAlarm.Text != "" && AlarmStarveStart != true)
+                if (alarmMinutesEdit.Text != "" && AlarmStarveStart != true)
                 {
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmStarve = 60;
                     AlarmStarveStart = true;
                     btnStarveStart.SetTextColor(Color.Red);
                 }
                 else
                 {
-                    FoodDurationAlarm.Text = "1";
+                    alarmMinutesEdit.Text = "1";
                     AlarmStarve = 60;
                     btnStarveStart.SetTextColor(Color.White);
                     AlarmStarveStart = false;

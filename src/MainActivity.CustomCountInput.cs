@@ -76,7 +76,7 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx1 = FindViewById<EditText>(Resource.Id.Kategorie);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.Kategorie);
             // All parsing, resetting and recalculation sits in this try, so any failure, including
             // one thrown by food_verstecken or Berechnungen, is dropped without a message.
             try
@@ -90,19 +90,19 @@ namespace aguide
                     // Convert.ToInt32 throws on an empty field, on non-digits and on values beyond
                     // Int32. The empty catch swallows that, so a cleared field skips the clamp,
                     // the reset and the recalculation, and customcalc keeps its old value.
-                    if (Convert.ToInt32(ipkat.Text) > Convert.ToInt32(maxxx1.Text))
+                    if (Convert.ToInt32(ipkat.Text) > Convert.ToInt32(maxCount.Text))
                     {
                         // Setting Text here raises TextChanged on this still-focused field, so
                         // TextChange1 re-enters. The clamped value equals the maximum, so the
                         // inner pass skips the clamp, does the reset below and recalculates. The
                         // outer pass then repeats the reset and recalculation. With a maximum of
                         // 10, typing 15 leaves "10" and zeroes the other seven fields.
-                        ipkat.Text = maxxx1.Text;
+                        ipkat.Text = maxCount.Text;
                     }
                     // This compares text, not numbers, so "05" against a maximum of "5" does not
                     // count as full. The check for more than zero keeps a maximum of 0 from wiping
                     // the other categories.
-                    if (ipkat.Text == maxxx1.Text && Convert.ToInt32(ipkat.Text) > 0)
+                    if (ipkat.Text == maxCount.Text && Convert.ToInt32(ipkat.Text) > 0)
                     {
                         spkat.Text = "0";
                         upkat.Text = "0";
@@ -136,18 +136,18 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx2 = FindViewById<EditText>(Resource.Id.KategorieCount);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieCount);
             try
             {
                 if (spkat.HasFocus)
                 {
                     // A blank or non-numeric field, or a blank maximum, throws here and the edit
                     // is ignored.
-                    if (Convert.ToInt32(spkat.Text) > Convert.ToInt32(maxxx2.Text))
+                    if (Convert.ToInt32(spkat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        spkat.Text = maxxx2.Text;
+                        spkat.Text = maxCount.Text;
                     }
-                    if (spkat.Text == maxxx2.Text && Convert.ToInt32(spkat.Text) > 0)
+                    if (spkat.Text == maxCount.Text && Convert.ToInt32(spkat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         upkat.Text = "0";
@@ -178,16 +178,16 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx3 = FindViewById<EditText>(Resource.Id.KategorieBase);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieBase);
             try
             {
                 if (upkat.HasFocus)
                 {
-                    if (Convert.ToInt32(upkat.Text) > Convert.ToInt32(maxxx3.Text))
+                    if (Convert.ToInt32(upkat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        upkat.Text = maxxx3.Text;
+                        upkat.Text = maxCount.Text;
                     }
-                    if (upkat.Text == maxxx3.Text && Convert.ToInt32(upkat.Text) > 0)
+                    if (upkat.Text == maxCount.Text && Convert.ToInt32(upkat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";
@@ -218,16 +218,16 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx4 = FindViewById<EditText>(Resource.Id.KategorieMeister);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieMeister);
             try
             {
                 if (wndkat.HasFocus)
                 {
-                    if (Convert.ToInt32(wndkat.Text) > Convert.ToInt32(maxxx4.Text))
+                    if (Convert.ToInt32(wndkat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        wndkat.Text = maxxx4.Text;
+                        wndkat.Text = maxCount.Text;
                     }
-                    if (wndkat.Text == maxxx4.Text && Convert.ToInt32(wndkat.Text) > 0)
+                    if (wndkat.Text == maxCount.Text && Convert.ToInt32(wndkat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";
@@ -258,16 +258,16 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx5 = FindViewById<EditText>(Resource.Id.KategorieAssistent);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieAssistent);
             try
             {
                 if (wnskat.HasFocus)
                 {
-                    if (Convert.ToInt32(wnskat.Text) > Convert.ToInt32(maxxx5.Text))
+                    if (Convert.ToInt32(wnskat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        wnskat.Text = maxxx5.Text;
+                        wnskat.Text = maxCount.Text;
                     }
-                    if (wnskat.Text == maxxx5.Text && Convert.ToInt32(wnskat.Text) > 0)
+                    if (wnskat.Text == maxCount.Text && Convert.ToInt32(wnskat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";
@@ -298,16 +298,16 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx6 = FindViewById<EditText>(Resource.Id.KategorieMaster);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieMaster);
             try
             {
                 if (pnckat.HasFocus)
                 {
-                    if (Convert.ToInt32(pnckat.Text) > Convert.ToInt32(maxxx6.Text))
+                    if (Convert.ToInt32(pnckat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        pnckat.Text = maxxx6.Text;
+                        pnckat.Text = maxCount.Text;
                     }
-                    if (pnckat.Text == maxxx6.Text && Convert.ToInt32(pnckat.Text) > 0)
+                    if (pnckat.Text == maxCount.Text && Convert.ToInt32(pnckat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";
@@ -338,16 +338,16 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx7 = FindViewById<EditText>(Resource.Id.KategorieGroße);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieGroße);
             try
             {
                 if (ugskat.HasFocus)
                 {
-                    if (Convert.ToInt32(ugskat.Text) > Convert.ToInt32(maxxx7.Text))
+                    if (Convert.ToInt32(ugskat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        ugskat.Text = maxxx7.Text;
+                        ugskat.Text = maxCount.Text;
                     }
-                    if (ugskat.Text == maxxx7.Text && Convert.ToInt32(ugskat.Text) > 0)
+                    if (ugskat.Text == maxCount.Text && Convert.ToInt32(ugskat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";
@@ -378,18 +378,18 @@ namespace aguide
             EditText pnckat = FindViewById<EditText>(Resource.Id.PncKat);
             EditText ugskat = FindViewById<EditText>(Resource.Id.UgsKat);
             EditText aipkat = FindViewById<EditText>(Resource.Id.AIPkat);
-            EditText maxxx8 = FindViewById<EditText>(Resource.Id.KategorieAI);
+            EditText maxCount = FindViewById<EditText>(Resource.Id.KategorieAI);
             try
             {
                 if (aipkat.HasFocus)
                 {
-                    if (Convert.ToInt32(aipkat.Text) > Convert.ToInt32(maxxx8.Text))
+                    if (Convert.ToInt32(aipkat.Text) > Convert.ToInt32(maxCount.Text))
                     {
-                        aipkat.Text = maxxx8.Text;
+                        aipkat.Text = maxCount.Text;
                     }
                     // Here too the match is on the raw text, and a maximum of 0 never triggers the
                     // reset.
-                    if (aipkat.Text == maxxx8.Text && Convert.ToInt32(aipkat.Text) > 0)
+                    if (aipkat.Text == maxCount.Text && Convert.ToInt32(aipkat.Text) > 0)
                     {
                         ipkat.Text = "0";
                         spkat.Text = "0";

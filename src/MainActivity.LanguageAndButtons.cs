@@ -43,9 +43,9 @@ namespace aguide
         /// </summary>
         void sprachen_switch()
         {
-            TextView txtptwobonus = FindViewById<TextView>(Resource.Id.textView2knock);
-            TextView txtpthreebonus = FindViewById<TextView>(Resource.Id.textView3knock);
-            TextView txtpfourbonus = FindViewById<TextView>(Resource.Id.textView4knock);
+            TextView txtknock = FindViewById<TextView>(Resource.Id.textView2knock);
+            TextView txtweapon = FindViewById<TextView>(Resource.Id.textView3knock);
+            TextView txtmelee = FindViewById<TextView>(Resource.Id.textView4knock);
             TextView txttwofoodrate = FindViewById<TextView>(Resource.Id.tvfoodrate2);
             TextView txttwomultitame = FindViewById<TextView>(Resource.Id.tvtamingmulti2);
             TextView dinochoice = FindViewById<TextView>(Resource.Id.textView5);
@@ -63,8 +63,8 @@ namespace aguide
             TextView textViewFavKibble = FindViewById<TextView>(Resource.Id.textview);
             TextView textViewproduces = FindViewById<TextView>(Resource.Id.textview_);
             TextView txtdinogive = FindViewById<TextView>(Resource.Id.textView7);
-            TextView hatchmulti = FindViewById<TextView>(Resource.Id.hatchmulti);
-            TextView maturemulti = FindViewById<TextView>(Resource.Id.maturemulti);
+            TextView hatchmultitv = FindViewById<TextView>(Resource.Id.hatchmulti);
+            TextView maturemultitv = FindViewById<TextView>(Resource.Id.maturemulti);
             ImageView narco1 = FindViewById<ImageView>(Resource.Id.tpstne);
             ImageView bio1 = FindViewById<ImageView>(Resource.Id.tpsbne);
             ImageView asc1 = FindViewById<ImageView>(Resource.Id.tpsane);
@@ -86,8 +86,8 @@ namespace aguide
             TextView textViewalarm3 = FindViewById<TextView>(Resource.Id.textView4163);
             TextView textViewalarm4 = FindViewById<TextView>(Resource.Id.textView4165);
             Button btnAlarmSet2 = FindViewById<Button>(Resource.Id.btnAlarmStarve);
-            Button btn2starveStart = FindViewById<Button>(Resource.Id.btnTimerStart1);
-            Button btn2starveStop = FindViewById<Button>(Resource.Id.btnTimerStop1);
+            Button btnTorporStart = FindViewById<Button>(Resource.Id.btnTimerStart1);
+            Button btnTorporStop = FindViewById<Button>(Resource.Id.btnTimerStop1);
             Button btnStarveStart = FindViewById<Button>(Resource.Id.btnStarveTimerStart1);
             Button btnStarveStop = FindViewById<Button>(Resource.Id.btnStarveTimerStop1);
             Button button3rdparty = FindViewById<Button>(Resource.Id.button3rdparty);
@@ -101,9 +101,9 @@ namespace aguide
             dinochoice.Text = lang.DinoChoice;
             txttwofoodrate.Text = lang.textViewfoodrate;
             txttwomultitame.Text = lang.textViewtamingmulti;
-            txtptwobonus.Text = lang.textViewKnock;
-            txtpthreebonus.Text = lang.textViewWeapon;
-            txtpfourbonus.Text = lang.textViewMelee;
+            txtknock.Text = lang.textViewKnock;
+            txtweapon.Text = lang.textViewWeapon;
+            txtmelee.Text = lang.textViewMelee;
             torp.Text = lang.textViewCurrentTorpor;
             btngivenarco.Text = lang.buttonGiveNacro;
             giveamounttv.Text = lang.textViewNarcoGive;
@@ -117,8 +117,8 @@ namespace aguide
             textViewFavKibble.Text = lang.textViewFavoriteKibble;
             textViewproduces.Text = lang.textViewproducesKibble;
             txtdinogive.Text = lang.textViewAddRemoveFood;
-            hatchmulti.Text = lang.hatchmultitext;
-            maturemulti.Text = lang.maturemultitext;
+            hatchmultitv.Text = lang.hatchmultitext;
+            maturemultitv.Text = lang.maturemultitext;
             textViewcarryable.Text = lang.textViewCarryable;
             textviewgathering.Text = lang.textViewGathering;
             toggleeng.Text = lang.dinonametranslate;
@@ -131,8 +131,8 @@ namespace aguide
             textViewalarm4.Text = lang.AlarmMin;
             btnAlarmSet2.Text = lang.AlarmSet;
 
-            btn2starveStart.Text = lang.Start;
-            btn2starveStop.Text = lang.Stop;
+            btnTorporStart.Text = lang.Start;
+            btnTorporStop.Text = lang.Stop;
             btnStarveStart.Text = lang.Start;
             btnStarveStop.Text = lang.Stop;
 
@@ -224,8 +224,7 @@ namespace aguide
             // The item text itself is the language key, so entries in lang_array must match the
             // case labels exactly. For a text matching no case, the flag, Foodnamelang and
             // DinoArrayLangPosition keep their previous values.
-            string toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            toggleString = toast;
+            toggleString = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
             lang.Language = toggleString;
             lang.Languages_switch();
             sprachen_switch();
@@ -416,7 +415,7 @@ namespace aguide
             EditText txtfood = FindViewById<EditText>(Resource.Id.editTextfood);
             EditText txtMaxfood = FindViewById<EditText>(Resource.Id.editTextMaxFood);
             NumberProgressBar fooddeadstatus = FindViewById<NumberProgressBar>(Resource.Id.numberProgressBarStarve);
-            EditText vibratebackground = FindViewById<EditText>(Resource.Id.Untangam);
+            EditText untangam = FindViewById<EditText>(Resource.Id.Untangam);
 
             // Text that is no number starts nothing, as an empty field does.
             if (txtfood.Text != "" && txtMaxfood.Text != "" && Timerstarted2 == false
@@ -455,16 +454,16 @@ namespace aguide
                 {
                     // Moves focus off the input fields before the keyboard is hidden. A failure
                     // here is ignored so the keyboard is still closed.
-                    vibratebackground.RequestFocus();
+                    untangam.RequestFocus();
                 }
                 catch (Exception)
                 {
 
                 }
                 //close keyboard
-                Button btn34 = FindViewById<Button>(Resource.Id.btnStarveTimerStart1);
+                Button btnStarveStart = FindViewById<Button>(Resource.Id.btnStarveTimerStart1);
                 InputMethodManager inputManager = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                inputManager.HideSoftInputFromWindow(btn34.WindowToken, HideSoftInputFlags.None);
+                inputManager.HideSoftInputFromWindow(btnStarveStart.WindowToken, HideSoftInputFlags.None);
             }
 
         }
@@ -499,7 +498,7 @@ namespace aguide
         public void btnTimerStartClick(View v)
         {
             EditText txtGestN = FindViewById<EditText>(Resource.Id.editTextSupply);
-            EditText vibrate = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
+            EditText txtGivenN = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
 
             if (txtGestN.Text != "" && Timerstarted == false && TimerNotAllow == false && double.TryParse(txtGestN.Text, out double supply))
             {
@@ -513,15 +512,15 @@ namespace aguide
                 GiveNacrosBool = false;
                 try
                 {
-                    vibrate.RequestFocus();
+                    txtGivenN.RequestFocus();
                 }
                 catch (Exception)
                 {
                 }
                 //close keyboard
-                Button btn14 = FindViewById<Button>(Resource.Id.btnTimerStart1);
+                Button btnTimerStart = FindViewById<Button>(Resource.Id.btnTimerStart1);
                 InputMethodManager inputManager = (InputMethodManager)GetSystemService(Context.InputMethodService);
-                inputManager.HideSoftInputFromWindow(btn14.WindowToken, HideSoftInputFlags.None);
+                inputManager.HideSoftInputFromWindow(btnTimerStart.WindowToken, HideSoftInputFlags.None);
             }
 
         }
@@ -725,14 +724,14 @@ namespace aguide
         public void btnSummary(View v)
         {
             TextView textViewHide = FindViewById<TextView>(Resource.Id.textView44);
-            if (hide == false)
+            if (hideSummary == false)
             {
-                hide = true;
+                hideSummary = true;
                 Berechnungen();
             }
             else
             {
-                hide = false;
+                hideSummary = false;
                 Berechnungen();
             }
         }

@@ -62,8 +62,8 @@ double food3Aff)
             ImageView food7ImageView = FindViewById<ImageView>(Resource.Id.food7PictureView);
             ImageView food8ImageView = FindViewById<ImageView>(Resource.Id.food8PictureView);
             TextView textView10 = FindViewById<TextView>(Resource.Id.textView10);
-            CheckBox checkbox1 = FindViewById<CheckBox>(Resource.Id.checkBoxSingleplayer);
-            CheckBox checkbox2 = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
+            CheckBox checkBoxSingleplayer = FindViewById<CheckBox>(Resource.Id.checkBoxSingleplayer);
+            CheckBox checkBoxAffinityboost = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
             TextView tatsacheAffinity = FindViewById<TextView>(Resource.Id.tatsacheAffinity);
 
 
@@ -90,12 +90,12 @@ double food3Aff)
             // leaves both the checkbox and its multiplier unchanged from the previous call.
             if (Single == "no")
             {
-                checkbox1.Checked = false;
+                checkBoxSingleplayer.Checked = false;
                 SingleplayerMulti = 1;
             }
             else if (Single == "yes")
             {
-                checkbox1.Checked = true;
+                checkBoxSingleplayer.Checked = true;
                 SingleplayerMulti = SingleplayerMultiJson;
             }
 
@@ -103,14 +103,14 @@ double food3Aff)
             // "no" forces it to 0, so the affinity is unchanged.
             if (Affinity == "no")
             {
-                checkbox2.Checked = false;
+                checkBoxAffinityboost.Checked = false;
                 Affinityboost = 0;
                 tatsacheAffinity.SetTextColor(Color.ParseColor("red"));
                 tatsacheAffinity.Text = "Without - Desmodus Sanguine Elixir (+30% taming) - Check Settings";
             }
             else if (Affinity == "yes")
             {
-                checkbox2.Checked = true;
+                checkBoxAffinityboost.Checked = true;
                 Affinityboost = AffinityboostJson;
                 tatsacheAffinity.SetTextColor(Color.ParseColor("green"));
                 tatsacheAffinity.Text = "With - Desmodus Sanguine Elixir (+30% taming) - Check Settings";
@@ -127,21 +127,21 @@ double food3Aff)
             EditText foodTotal2amount = FindViewById<EditText>(Resource.Id.editTextFood2);
             EditText foodTotal3amount = FindViewById<EditText>(Resource.Id.editTextFood3);
             EditText WaitTimeNar = FindViewById<EditText>(Resource.Id.WaitTimeNar);
-            TextView time1 = FindViewById<TextView>(Resource.Id.totalfoodText1);
-            TextView time2 = FindViewById<TextView>(Resource.Id.totalfoodText2);
-            TextView time7 = FindViewById<TextView>(Resource.Id.totalfoodText3);
-            TextView lvl_slider = FindViewById<TextView>(Resource.Id.levelEdit);
+            TextView totalfoodText1 = FindViewById<TextView>(Resource.Id.totalfoodText1);
+            TextView totalfoodText2 = FindViewById<TextView>(Resource.Id.totalfoodText2);
+            TextView totalfoodText3 = FindViewById<TextView>(Resource.Id.totalfoodText3);
+            TextView levelEdit = FindViewById<TextView>(Resource.Id.levelEdit);
             TextView WaitTimeBero = FindViewById<TextView>(Resource.Id.WaitTimeBero);
             TextView WaitTimePsilo = FindViewById<TextView>(Resource.Id.WaitTimePsilo);
             TextView wateztimeMetha = FindViewById<TextView>(Resource.Id.wateztimeMetha);
             EditText FoodTotal4amount = FindViewById<EditText>(Resource.Id.editTextFood4);
-            TextView time8 = FindViewById<TextView>(Resource.Id.totalfoodText4);
+            TextView totalfoodText4 = FindViewById<TextView>(Resource.Id.totalfoodText4);
             EditText foodTotal5amount = FindViewById<EditText>(Resource.Id.editTextFood5);
-            TextView timeTotalOne = FindViewById<TextView>(Resource.Id.totalfoodText5);
+            TextView totalfoodText5 = FindViewById<TextView>(Resource.Id.totalfoodText5);
             EditText foodTotal6amount = FindViewById<EditText>(Resource.Id.editTextFood6);
-            TextView timeTotalTwo = FindViewById<TextView>(Resource.Id.totalfoodText6);
-            TextView timeTotalThree = FindViewById<TextView>(Resource.Id.totalfoodText7);
-            TextView timeTotalFour = FindViewById<TextView>(Resource.Id.totalfoodText8);
+            TextView totalfoodText6 = FindViewById<TextView>(Resource.Id.totalfoodText6);
+            TextView totalfoodText7 = FindViewById<TextView>(Resource.Id.totalfoodText7);
+            TextView totalfoodText8 = FindViewById<TextView>(Resource.Id.totalfoodText8);
             TextView foodTotal7amount = FindViewById<TextView>(Resource.Id.editTextFood7);
             TextView foodTotal8amount = FindViewById<TextView>(Resource.Id.editTextFood8);
             TextView ArtName = FindViewById<TextView>(Resource.Id.dinonamenachfrage);
@@ -150,10 +150,10 @@ double food3Aff)
             TextView breedingName = FindViewById<TextView>(Resource.Id.breedingName);
             EditText TorporGesamtangezeigt = FindViewById<EditText>(Resource.Id.editTextSupply);
             TextView torporrestzeit = FindViewById<TextView>(Resource.Id.bufferTimertextview);
-            TextView textView22 = FindViewById<TextView>(Resource.Id.textViewSupply);
-            EditText totalamount = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
+            TextView textViewNarcoGiveMax = FindViewById<TextView>(Resource.Id.textViewSupply);
+            EditText editTextGiveNacro = FindViewById<EditText>(Resource.Id.editTextRemoveNarco);
             ProgressBars.NumberProgressBar torporrestzeitbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarMaxTorpor);
-            ProgressBars.NumberProgressBar dinoattacktextbalken = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarStarve);
+            ProgressBars.NumberProgressBar progressBarStarve = FindViewById<ProgressBars.NumberProgressBar>(Resource.Id.numberProgressBarStarve);
             TextView foodtotalText = FindViewById<TextView>(Resource.Id.foodtotalText);
             // Clear the result texts so that a failure further down never leaves output from the
             // previous creature on screen.
@@ -163,10 +163,10 @@ double food3Aff)
             breedingname2.Text = "";
             TorporGesamtangezeigt.Text = "";
             torporrestzeit.Text = "";
-            totalamount.Text = "0";
+            editTextGiveNacro.Text = "0";
             // The empty-text checks further down all compare against "0" and "00:00:00", so these
             // defaults must keep that exact form.
-            textView22.Text = MaxNacros + "0";
+            textViewNarcoGiveMax.Text = MaxNacros + "0";
 
 
             //--------------------------------------
@@ -180,22 +180,22 @@ double food3Aff)
                 // The field is rewritten to "1" so the UI shows the level actually used. lvlsave
                 // keeps the 1-based level for the bonus-level text. Negative numbers are not
                 // caught here and pass through unchanged.
-                if (lvl_slider.Text != "" && Convert.ToInt32(lvl_slider.Text) != 0)
+                if (levelEdit.Text != "" && Convert.ToInt32(levelEdit.Text) != 0)
                 {
-                    LvL = Convert.ToInt32(lvl_slider.Text);
+                    LvL = Convert.ToInt32(levelEdit.Text);
                     lvlsave = LvL;
                 }
                 else
                 {
                     LvL = 1;
-                    lvl_slider.Text = "1";
+                    levelEdit.Text = "1";
                     lvlsave = 1;
                 }
             }
             catch (Exception ex)
             {
                 LvL = 1;
-                lvl_slider.Text = "1";
+                levelEdit.Text = "1";
                 lvlsave = 1;
             }
 
@@ -209,8 +209,7 @@ double food3Aff)
             double neededKibbles8 = 0;
 
             double affinitytemp = 0;
-            double newAffinity = 0;
-            double round = 0;
+            double bonuslevels = 0;
             double foodtotal1 = 0;
             double foodtotal2 = 0;
             double foodtotal3 = 0;
@@ -221,8 +220,8 @@ double food3Aff)
             double foodtotal8 = 0;
             double foodtotalfortribute = 0;
             double torpor = 0;
-            double r2 = 0;
-            double narscalexxx = 0;
+            double toporrate = 0;
+            double narscale = 0;
             double narweg = 0;
             double berryscale = 0;
             double berryweg = 0;
@@ -230,53 +229,53 @@ double food3Aff)
             double narcobweg = 0;
             double ascerbicscale = 0;
             double ascerbicweg = 0;
-            double threesec = 0;
+            double threeascerbic = 0;
             double threenarco = 0;
             double threebeere = 0;
             double threedrug = 0;
 
             string timetor = "";
-            string time3 = "";
-            string time4 = "";
-            string time5 = "";
-            string time6 = "";
+            string timenarco = "";
+            string timebeere = "";
+            string timedrug = "";
+            string timeascerbic = "";
 
             double effectiveness = 100;
-            double b = 0;
+            double bufferseconds = 0;
 
             TextView tributewert = FindViewById<TextView>(Resource.Id.foodrateenter);
-            TextView multipliergesaecht = FindViewById<TextView>(Resource.Id.tamingenter);
-            double multipliergesaecht1 = 1;
-            double multipliergesaecht2 = 1;
+            TextView tamingenter = FindViewById<TextView>(Resource.Id.tamingenter);
+            double tamingmulti = 1;
+            double foodratemulti = 1;
 
             // A leading separator such as ".5" is reset to "1" before parsing rather than read as
             // 0.5.
-            if (multipliergesaecht.Text.StartsWith(",") || multipliergesaecht.Text.StartsWith("."))
+            if (tamingenter.Text.StartsWith(",") || tamingenter.Text.StartsWith("."))
             {
-                multipliergesaecht.Text = "1";
+                tamingenter.Text = "1";
             }
 
-            // multipliergesaecht1 is the effective taming speed: the user value times
+            // tamingmulti is the effective taming speed: the user value times
             // SingleplayerMulti and EvoTamingMulti. An empty field or 0 falls back to 1 before the
             // same two multipliers are applied.
             try
             {
-                if (multipliergesaecht.Text != "" && Convert.ToDouble(multipliergesaecht.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) != 0)
+                if (tamingenter.Text != "" && Convert.ToDouble(tamingenter.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) != 0)
                 {
-                    multipliergesaecht1 = Convert.ToDouble(multipliergesaecht.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * SingleplayerMulti * EvoTamingMulti;
+                    tamingmulti = Convert.ToDouble(tamingenter.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) * SingleplayerMulti * EvoTamingMulti;
                 }
                 else
                 {
-                    multipliergesaecht1 = 1 * SingleplayerMulti * EvoTamingMulti;
-                    multipliergesaecht.Text = "1";
+                    tamingmulti = 1 * SingleplayerMulti * EvoTamingMulti;
+                    tamingenter.Text = "1";
                 }
             }
             catch (Exception ex)
             {
                 // On a parse failure the fallback is the same as in the empty or zero case just
                 // above.
-                multipliergesaecht1 = 1 * SingleplayerMulti * EvoTamingMulti;
-                multipliergesaecht.Text = "1";
+                tamingmulti = 1 * SingleplayerMulti * EvoTamingMulti;
+                tamingenter.Text = "1";
             }
 
             if (tributewert.Text.StartsWith(",") || tributewert.Text.StartsWith("."))
@@ -291,24 +290,23 @@ double food3Aff)
             {
                 if (tributewert.Text != "" && Convert.ToDouble(tributewert.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture) != 0)
                 {
-                    multipliergesaecht2 = Convert.ToDouble(tributewert.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                    foodratemulti = Convert.ToDouble(tributewert.Text.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 
-                    foodratemultisave = multipliergesaecht2;
+                    foodratemultisave = foodratemulti;
                 }
                 else
                 {
-                    multipliergesaecht2 = 1;
+                    foodratemulti = 1;
                     tributewert.Text = "1";
                 }
             }
             catch (Exception ex)
             {
-                multipliergesaecht2 = 1;
+                foodratemulti = 1;
                 tributewert.Text = "1";
             }
             //Affinity
-            affinitytemp = (LvL * affinityperlevel + baseaffinity) / 100 * (100 - Affinityboost) / multipliergesaecht1;
-            newAffinity = affinitytemp;
+            affinitytemp = (LvL * affinityperlevel + baseaffinity) / 100 * (100 - Affinityboost) / tamingmulti;
             //Kibbleberechnung 1
             try
             {
@@ -468,7 +466,7 @@ double food3Aff)
                 // not an exception.
                 if (foodTotal1amount.Text != "0")
                 {
-                    foodtotal1 = neededKibbles1 * (food1 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal1 = neededKibbles1 * (food1 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -484,7 +482,7 @@ double food3Aff)
             {
                 if (foodTotal2amount.Text != "0")
                 {
-                    foodtotal2 = neededKibbles2 * (food2 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal2 = neededKibbles2 * (food2 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -500,7 +498,7 @@ double food3Aff)
             {
                 if (foodTotal3amount.Text != "0")
                 {
-                    foodtotal3 = neededKibbles3 * (food3 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal3 = neededKibbles3 * (food3 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -516,7 +514,7 @@ double food3Aff)
             {
                 if (FoodTotal4amount.Text != "0")
                 {
-                    foodtotal4 = neededKibbles4 * (food4 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal4 = neededKibbles4 * (food4 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -532,7 +530,7 @@ double food3Aff)
             {
                 if (foodTotal5amount.Text != "0")
                 {
-                    foodtotal5 = neededKibbles5 * (food5 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal5 = neededKibbles5 * (food5 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -550,7 +548,7 @@ double food3Aff)
             {
                 if (foodTotal6amount.Text != "0")
                 {
-                    foodtotal6 = neededKibbles6 * (food6 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal6 = neededKibbles6 * (food6 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -566,7 +564,7 @@ double food3Aff)
             {
                 if (foodTotal7amount.Text != "0")
                 {
-                    foodtotal7 = neededKibbles7 * (food7 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal7 = neededKibbles7 * (food7 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -582,7 +580,7 @@ double food3Aff)
             {
                 if (foodTotal8amount.Text != "0")
                 {
-                    foodtotal8 = neededKibbles8 * (food8 / nonviolentfoodmulti) / (foodrate * multipliergesaecht2);
+                    foodtotal8 = neededKibbles8 * (food8 / nonviolentfoodmulti) / (foodrate * foodratemulti);
                 }
                 else
                 {
@@ -619,13 +617,13 @@ double food3Aff)
                     torpor = Math.Ceiling(basetopor + basetopor * toporperlevel * LvL);
                     TorporGesamtangezeigt.Text = torpor.ToString();
                     // The decay rate grows as a power of the level on top of the base rate. At
-                    // level 1 (LvL 0) it equals basetoporrate. b is torpor divided by the negated
-                    // rate, so the rate is expected to be negative for b to be a positive time.
-                    r2 = basetoporrate + (Math.Pow(LvL, 0.800403041) / (22.39671632 / basetoporrate));
+                    // level 1 (LvL 0) it equals basetoporrate. bufferseconds is torpor divided by the negated
+                    // rate, so the rate is expected to be negative for bufferseconds to be a positive time.
+                    toporrate = basetoporrate + (Math.Pow(LvL, 0.800403041) / (22.39671632 / basetoporrate));
                     newtoporgesvergleich = torpor;
-                    newtoporrate = r2;
-                    b = torpor / -r2;
-                    timetor = zeitdifferenz(b);
+                    newtoporrate = toporrate;
+                    bufferseconds = torpor / -toporrate;
+                    timetor = zeitdifferenz(bufferseconds);
                     torporrestzeit.Text = lang.BufferText + timetor;
                     newbuffervergleich = timetor;
 
@@ -649,12 +647,12 @@ double food3Aff)
                     threenarco = Math.Ceiling(torpor / 40);
                     threebeere = Math.Ceiling(torpor / 7.5);
                     threedrug = Math.Ceiling(torpor / 80);
-                    threesec = Math.Ceiling(torpor / 25);
+                    threeascerbic = Math.Ceiling(torpor / 25);
 
-                    time3 = zeitdifferenz(8 * threenarco);
-                    time4 = zeitdifferenz(3 * threebeere);
-                    time5 = zeitdifferenz(16 * threedrug);
-                    time6 = zeitdifferenz(2 * threesec);
+                    timenarco = zeitdifferenz(8 * threenarco);
+                    timebeere = zeitdifferenz(3 * threebeere);
+                    timedrug = zeitdifferenz(16 * threedrug);
+                    timeascerbic = zeitdifferenz(2 * threeascerbic);
                 }
                 catch (Exception ex)
                 {
@@ -662,57 +660,57 @@ double food3Aff)
                     // TimerNotAllow then marks the timer as unusable.
                     TimerNotAllow = true;
                     torpor = 0;
-                    r2 = 0;
-                    b = 0;
+                    toporrate = 0;
+                    bufferseconds = 0;
                     timetor = "0";
                     threenarco = 0;
                     threebeere = 0;
                     threedrug = 0;
-                    threesec = 0;
-                    time3 = "0";
-                    time4 = "0";
-                    time5 = "0";
-                    time6 = "0";
+                    threeascerbic = 0;
+                    timenarco = "0";
+                    timebeere = "0";
+                    timedrug = "0";
+                    timeascerbic = "0";
                 }
             }
             else
             {
                 TimerNotAllow = true;
                 torpor = 0;
-                r2 = 0;
-                b = 0;
+                toporrate = 0;
+                bufferseconds = 0;
                 timetor = "0";
                 threenarco = 0;
                 threebeere = 0;
                 threedrug = 0;
-                threesec = 0;
-                time3 = "0";
-                time4 = "0";
-                time5 = "0";
-                time6 = "0";
+                threeascerbic = 0;
+                timenarco = "0";
+                timebeere = "0";
+                timedrug = "0";
+                timeascerbic = "0";
             }
             
             //Timeberechnung Food/KPH+
-            time1.Text = zeitdifferenz(foodtotal1);
-            time2.Text = zeitdifferenz(foodtotal2);
-            time7.Text = zeitdifferenz(foodtotal3);
-            time8.Text = zeitdifferenz(foodtotal4);
-            timeTotalOne.Text = zeitdifferenz(foodtotal5);
-            timeTotalTwo.Text = zeitdifferenz(foodtotal6);
-            timeTotalThree.Text = zeitdifferenz(foodtotal7);
-            timeTotalFour.Text = zeitdifferenz(foodtotal8);
+            totalfoodText1.Text = zeitdifferenz(foodtotal1);
+            totalfoodText2.Text = zeitdifferenz(foodtotal2);
+            totalfoodText3.Text = zeitdifferenz(foodtotal3);
+            totalfoodText4.Text = zeitdifferenz(foodtotal4);
+            totalfoodText5.Text = zeitdifferenz(foodtotal5);
+            totalfoodText6.Text = zeitdifferenz(foodtotal6);
+            totalfoodText7.Text = zeitdifferenz(foodtotal7);
+            totalfoodText8.Text = zeitdifferenz(foodtotal8);
 
             // Phoenix gets a one-second display time on the first six food rows only. Rows 7 and 8
             // keep their computed times. This must run before the visibility checks so those rows
             // stay shown.
             if (dinoname == "Selected Dino is Phoenix")
             {
-                time1.Text = "00:00:01";
-                time2.Text = "00:00:01";
-                time7.Text = "00:00:01";
-                time8.Text = "00:00:01";
-                timeTotalOne.Text = "00:00:01";
-                timeTotalTwo.Text = "00:00:01";
+                totalfoodText1.Text = "00:00:01";
+                totalfoodText2.Text = "00:00:01";
+                totalfoodText3.Text = "00:00:01";
+                totalfoodText4.Text = "00:00:01";
+                totalfoodText5.Text = "00:00:01";
+                totalfoodText6.Text = "00:00:01";
             }
 
             LinearLayout noShowingShit1 = FindViewById<LinearLayout>(Resource.Id.noShowingShit1);
@@ -726,28 +724,28 @@ double food3Aff)
 
             // A row is hidden exactly when its time shows "00:00:00". This depends on
             // zeitdifferenz formatting zero that way.
-            if (time1.Text == "00:00:00") noShowingShit1.Visibility = ViewStates.Gone;
+            if (totalfoodText1.Text == "00:00:00") noShowingShit1.Visibility = ViewStates.Gone;
             else noShowingShit1.Visibility = ViewStates.Visible;
 
-            if (time2.Text == "00:00:00") noShowingShit2.Visibility = ViewStates.Gone;
+            if (totalfoodText2.Text == "00:00:00") noShowingShit2.Visibility = ViewStates.Gone;
             else noShowingShit2.Visibility = ViewStates.Visible;
 
-            if (time7.Text == "00:00:00") noShowingShit3.Visibility = ViewStates.Gone;
+            if (totalfoodText3.Text == "00:00:00") noShowingShit3.Visibility = ViewStates.Gone;
             else noShowingShit3.Visibility = ViewStates.Visible;
 
-            if (time8.Text == "00:00:00") noShowingShit4.Visibility = ViewStates.Gone;
+            if (totalfoodText4.Text == "00:00:00") noShowingShit4.Visibility = ViewStates.Gone;
             else noShowingShit4.Visibility = ViewStates.Visible;
 
-            if (timeTotalOne.Text == "00:00:00") noShowingShit5.Visibility = ViewStates.Gone;
+            if (totalfoodText5.Text == "00:00:00") noShowingShit5.Visibility = ViewStates.Gone;
             else noShowingShit5.Visibility = ViewStates.Visible;
 
-            if (timeTotalTwo.Text == "00:00:00") noShowingShit6.Visibility = ViewStates.Gone;
+            if (totalfoodText6.Text == "00:00:00") noShowingShit6.Visibility = ViewStates.Gone;
             else noShowingShit6.Visibility = ViewStates.Visible;
 
-            if (timeTotalThree.Text == "00:00:00") noShowingShit7.Visibility = ViewStates.Gone;
+            if (totalfoodText7.Text == "00:00:00") noShowingShit7.Visibility = ViewStates.Gone;
             else noShowingShit7.Visibility = ViewStates.Visible;
 
-            if (timeTotalFour.Text == "00:00:00") noShowingShit8.Visibility = ViewStates.Gone;
+            if (totalfoodText8.Text == "00:00:00") noShowingShit8.Visibility = ViewStates.Gone;
             else noShowingShit8.Visibility = ViewStates.Visible;
 
             //Ausgewaehltes Futter
@@ -820,34 +818,34 @@ double food3Aff)
                 //Effectiveness
                 for (int i = 0; i < selectedKibbles; i++)
                 {
-                    effectiveness -= Math.Pow(effectiveness, 2) * ineffectbyaff / (selectedFoodAff * nonviolenttamemulti) / multipliergesaecht1 / 100;
+                    effectiveness -= Math.Pow(effectiveness, 2) * ineffectbyaff / (selectedFoodAff * nonviolenttamemulti) / tamingmulti / 100;
                 }
                 effectiveness = Math.Round(effectiveness, 2);
                 // Bonus levels = floor(level * 0.5 * effectiveness%). LvL + 1 restores the 1-based
                 // level. Example: level 150 at 80% gives floor(60) = 60.
-                round = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
+                bonuslevels = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
 
                 // For each narcotic: the upper value is the count that offsets all decay over the
                 // food time. The lower value subtracts the torpor already stored and is clamped at
-                // 0. The divisor is the item's torpor plus the decay during its feed time; r2 is
+                // 0. The divisor is the item's torpor plus the decay during its feed time; toporrate is
                 // negative, which makes the divisor larger.
-                narscalexxx = Math.Ceiling(selectedFoodtotal * -r2 / (40 - r2 * 8));
-                narweg = Math.Max(Math.Ceiling((selectedFoodtotal * -r2 - torpor) / (40 - r2 * 8)), 0);
+                narscale = Math.Ceiling(selectedFoodtotal * -toporrate / (40 - toporrate * 8));
+                narweg = Math.Max(Math.Ceiling((selectedFoodtotal * -toporrate - torpor) / (40 - toporrate * 8)), 0);
 
-                berryscale = Math.Ceiling(selectedFoodtotal * -r2 / (7.5 - r2 * 3));
-                berryweg = Math.Max(Math.Ceiling((selectedFoodtotal * -r2 - torpor) / (7.5 - r2 * 3)), 0);
+                berryscale = Math.Ceiling(selectedFoodtotal * -toporrate / (7.5 - toporrate * 3));
+                berryweg = Math.Max(Math.Ceiling((selectedFoodtotal * -toporrate - torpor) / (7.5 - toporrate * 3)), 0);
 
-                narcobscale = Math.Ceiling(selectedFoodtotal * -r2 / (80 - r2 * 16));
-                narcobweg = Math.Max(Math.Ceiling((selectedFoodtotal * -r2 - torpor) / (80 - r2 * 16)), 0);
+                narcobscale = Math.Ceiling(selectedFoodtotal * -toporrate / (80 - toporrate * 16));
+                narcobweg = Math.Max(Math.Ceiling((selectedFoodtotal * -toporrate - torpor) / (80 - toporrate * 16)), 0);
 
-                ascerbicscale = Math.Ceiling(selectedFoodtotal * -r2 / (25 - r2 * 2));
-                ascerbicweg = Math.Max(Math.Ceiling((selectedFoodtotal * -r2 - torpor) / (25 - r2 * 2)), 0);
+                ascerbicscale = Math.Ceiling(selectedFoodtotal * -toporrate / (25 - toporrate * 2));
+                ascerbicweg = Math.Max(Math.Ceiling((selectedFoodtotal * -toporrate - torpor) / (25 - toporrate * 2)), 0);
             }
 
             try
             {
                 narweg = Math.Ceiling(narweg);
-                narscalexxx = Math.Ceiling(narscalexxx);
+                narscale = Math.Ceiling(narscale);
                 berryweg = Math.Ceiling(berryweg);
                 berryscale = Math.Ceiling(berryscale);
                 narcobweg = Math.Ceiling(narcobweg);
@@ -858,7 +856,7 @@ double food3Aff)
             catch (Exception ex)
             {
                 narweg = 0;
-                narscalexxx = 0;
+                narscale = 0;
                 berryweg = 0;
                 berryscale = 0;
                 narcobweg = 0;
@@ -874,7 +872,7 @@ double food3Aff)
             {
                 try
                 {
-                   WaitTimeNar.Text = System.Convert.ToString(narweg) + "-" + System.Convert.ToString(narscalexxx);
+                   WaitTimeNar.Text = System.Convert.ToString(narweg) + "-" + System.Convert.ToString(narscale);
                 }   
                 catch (Exception ex)
                 {
@@ -885,7 +883,7 @@ double food3Aff)
             {
                 try
                 {
-                    WaitTimeNar.Text = "0" + "-" + System.Convert.ToString(narscalexxx); 
+                    WaitTimeNar.Text = "0" + "-" + System.Convert.ToString(narscale); 
                 }   
                 catch (Exception ex)
                 {
@@ -1040,34 +1038,34 @@ double food3Aff)
             tripwireamount.Text = "0";
             teksamount.Text = "0";
 
-            double attacksomething1 = 0;
-            double attacksomething2 = 0;
-            double attacksomething3 = 0;
-            double attacksomething4 = 0;
-            double attacksomethingdart = 0;
-            double attacksomething5 = 0;
-            double attacksomething6 = 0;
-            double attacksomething7 = 0;
-            double attacksomething8 = 0;
-            double attacksomething9 = 0;
-            double attacksomething10 = 0;
-            double attacksomething11 = 0;
-            double attacksomething12 = 0;
-            double attacksomething13 = 0;
-            double attacksomething14 = 0;
-            double attacksomething15 = 0;
-            double attacksomething16 = 0;
-            double attacksomething17 = 0;
-            double attacksomething18 = 0;
-            double attacksomething19 = 0;
-            double attacksomething20 = 0;
-            double attacksomething21 = 0;
-            double attacksomething22 = 0;
-            double attacksomething23 = 0;
-            double attacksomething24 = 0;
-            double attacksomething25 = 0;
-            double attacksomething26 = 0;
-            double attacksomethingteks = 0;
+            double bowHits = 0;
+            double compHits = 0;
+            double crossbowHits = 0;
+            double dartHits = 0;
+            double dartSuperHits = 0;
+            double slingHits = 0;
+            double woodClubHits = 0;
+            double fistsHits = 0;
+            double prodHits = 0;
+            double boomerHits = 0;
+            double longbowHits = 0;
+            double hammerHits = 0;
+            double harpoonHits = 0;
+            double arthHits = 0;
+            double pachyLeftHits = 0;
+            double pachyRightHits = 0;
+            double pulmoHits = 0;
+            double frogLeftHits = 0;
+            double frogRightHits = 0;
+            double equusHits = 0;
+            double thornyHits = 0;
+            double basiliskHits = 0;
+            double bowToxicantHits = 0;
+            double compoundToxicantHits = 0;
+            double crossbowToxicantHits = 0;
+            double recurveHits = 0;
+            double tripwireHits = 0;
+            double tekBowHits = 0;
 
             // These are the built-in hit values, used whenever the JSON read fails. The same
             // literals are repeated in the catch below and must be kept in step with them.
@@ -1228,103 +1226,102 @@ double food3Aff)
                 {
                     //Projectiles
                     //Slingshot
-                    attacksomething1 = Math.Ceiling(torpor / bow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    slingamount.Text = Convert.ToString(attacksomething1);
+                    bowHits = Math.Ceiling(torpor / bow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    slingamount.Text = Convert.ToString(bowHits);
                     //Lancebow
-                    attacksomething2 = Math.Ceiling(torpor / comp / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    compamount.Text = Convert.ToString(attacksomething2);
+                    compHits = Math.Ceiling(torpor / comp / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    compamount.Text = Convert.ToString(compHits);
                     //Crossbow
-                    attacksomething3 = Math.Ceiling(torpor / crossbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    stickyamount.Text = Convert.ToString(attacksomething3);
+                    crossbowHits = Math.Ceiling(torpor / crossbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    stickyamount.Text = Convert.ToString(crossbowHits);
                     //Dart
-                    attacksomething4 = Math.Ceiling(torpor / dart / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    dartamount.Text = Convert.ToString(attacksomething4);
+                    dartHits = Math.Ceiling(torpor / dart / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    dartamount.Text = Convert.ToString(dartHits);
                     //Sling
-                    attacksomething5 = Math.Ceiling(torpor / sling / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    sirinxyamount.Text = Convert.ToString(attacksomething5);
+                    slingHits = Math.Ceiling(torpor / sling / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    sirinxyamount.Text = Convert.ToString(slingHits);
                     //WoodenClub
-                    attacksomething6 = Math.Ceiling(torpor / wood_Club / (weapondmgpercent * 0.66 / 100) / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
-                    maceamount.Text = Convert.ToString(attacksomething6);
+                    woodClubHits = Math.Ceiling(torpor / wood_Club / (weapondmgpercent * 0.66 / 100) / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
+                    maceamount.Text = Convert.ToString(woodClubHits);
                     //Fists
-                    attacksomething7 = Math.Ceiling(torpor / fists / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
-                    fistsamount.Text = Convert.ToString(attacksomething7);
+                    fistsHits = Math.Ceiling(torpor / fists / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
+                    fistsamount.Text = Convert.ToString(fistsHits);
                     //Prod
-                    attacksomething8 = Math.Ceiling(torpor / prod / (weapondmgpercent * 0.8 / 100) / attackx * torporxbackup);
-                    spearamount.Text = Convert.ToString(attacksomething8);
+                    prodHits = Math.Ceiling(torpor / prod / (weapondmgpercent * 0.8 / 100) / attackx * torporxbackup);
+                    spearamount.Text = Convert.ToString(prodHits);
                     //Boomeranf
-                    attacksomething9 = Math.Ceiling(torpor / boomer / attackx * torporxbackup);
-                    boomeramount.Text = Convert.ToString(attacksomething9);
+                    boomerHits = Math.Ceiling(torpor / boomer / attackx * torporxbackup);
+                    boomeramount.Text = Convert.ToString(boomerHits);
                     //DartSpecal
-                    attacksomethingdart = Math.Ceiling(torpor / dart_super / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    dartuberamount.Text = Convert.ToString(attacksomethingdart);
+                    dartSuperHits = Math.Ceiling(torpor / dart_super / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    dartuberamount.Text = Convert.ToString(dartSuperHits);
                     //Longbow
-                    attacksomething10 = Math.Ceiling(torpor / longbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    longbowamount.Text = Convert.ToString(attacksomething10);
+                    longbowHits = Math.Ceiling(torpor / longbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    longbowamount.Text = Convert.ToString(longbowHits);
                     //Hammer
-                    attacksomething11 = Math.Ceiling(torpor / hammer / (weapondmgpercent * 0.66 / 100) / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
-                    hammeramount.Text = Convert.ToString(attacksomething11);
+                    hammerHits = Math.Ceiling(torpor / hammer / (weapondmgpercent * 0.66 / 100) / (weapondmgpercentmelee * 0.8 / 100) / attackx * torporxbackup);
+                    hammeramount.Text = Convert.ToString(hammerHits);
                     //Harpoon
-                    attacksomething12 = Math.Ceiling(torpor / harpoon / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    harpoonamount.Text = Convert.ToString(attacksomething12);
+                    harpoonHits = Math.Ceiling(torpor / harpoon / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    harpoonamount.Text = Convert.ToString(harpoonHits);
                     //Arthro
-                    attacksomething13 = Math.Ceiling(torpor / Arth / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    arthroamount.Text = Convert.ToString(attacksomething13);
+                    arthHits = Math.Ceiling(torpor / Arth / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    arthroamount.Text = Convert.ToString(arthHits);
                     //Pachy1
-                    attacksomething14 = Math.Ceiling(torpor / Pachy_left / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
-                    pachyleftamount.Text = Convert.ToString(attacksomething14);
+                    pachyLeftHits = Math.Ceiling(torpor / Pachy_left / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
+                    pachyleftamount.Text = Convert.ToString(pachyLeftHits);
                     //Pachy2
-                    attacksomething15 = Math.Ceiling(torpor / Pachy_right / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
-                    pachyrightamount.Text = Convert.ToString(attacksomething15);
+                    pachyRightHits = Math.Ceiling(torpor / Pachy_right / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
+                    pachyrightamount.Text = Convert.ToString(pachyRightHits);
                     //Pulmo
-                    attacksomething16 = Math.Ceiling(torpor / Pulmo / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    pulmoamount.Text = Convert.ToString(attacksomething16);
+                    pulmoHits = Math.Ceiling(torpor / Pulmo / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    pulmoamount.Text = Convert.ToString(pulmoHits);
                     //Frog1
-                    attacksomething17 = Math.Ceiling(torpor / Frog_left / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    frogleftamount.Text = Convert.ToString(attacksomething17);
+                    frogLeftHits = Math.Ceiling(torpor / Frog_left / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    frogleftamount.Text = Convert.ToString(frogLeftHits);
                     //Frog2
-                    attacksomething18 = Math.Ceiling(torpor / Frog_right / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    frogrightamount.Text = Convert.ToString(attacksomething18);
+                    frogRightHits = Math.Ceiling(torpor / Frog_right / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    frogrightamount.Text = Convert.ToString(frogRightHits);
 
                     //Equus
-                    attacksomething19 = Math.Ceiling(torpor / Equus / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
-                    equusamount.Text = Convert.ToString(attacksomething19);
+                    equusHits = Math.Ceiling(torpor / Equus / (weapondmgpercentmelee * 0.6 / 100) / attackx * torporxbackup);
+                    equusamount.Text = Convert.ToString(equusHits);
                     //Thorny
-                    attacksomething20 = Math.Ceiling(torpor / Thorny / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    thornyamount.Text = Convert.ToString(attacksomething20);
+                    thornyHits = Math.Ceiling(torpor / Thorny / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    thornyamount.Text = Convert.ToString(thornyHits);
                     //Basilisk
-                    attacksomething21 = Math.Ceiling(torpor / Basilisk / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
-                    basiliskamount.Text = Convert.ToString(attacksomething21);
+                    basiliskHits = Math.Ceiling(torpor / Basilisk / (weapondmgpercentmelee / 100) / attackx * torporxbackup);
+                    basiliskamount.Text = Convert.ToString(basiliskHits);
                     //BowToxicant
-                    attacksomething22 = Math.Ceiling(torpor / bowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    bowtoxictamount.Text = Convert.ToString(attacksomething22);
+                    bowToxicantHits = Math.Ceiling(torpor / bowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    bowtoxictamount.Text = Convert.ToString(bowToxicantHits);
                     //Compound
-                    attacksomething23 = Math.Ceiling(torpor / crbowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    compoundamount.Text = Convert.ToString(attacksomething23);
+                    compoundToxicantHits = Math.Ceiling(torpor / crbowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    compoundamount.Text = Convert.ToString(compoundToxicantHits);
                     //Crossbow
-                    attacksomething24 = Math.Ceiling(torpor / xbowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    crossbowtoxictamount.Text = Convert.ToString(attacksomething24);
+                    crossbowToxicantHits = Math.Ceiling(torpor / xbowAltern / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    crossbowtoxictamount.Text = Convert.ToString(crossbowToxicantHits);
                     //Tuso
-                    TimeSpan timeFromSeconds = TimeSpan.FromSeconds(Math.Ceiling(torpor / Tuso / (1) / attackx * torporxbackup));
-                    string time = timeFromSeconds.ToString("hh\\:mm\\:ss");
-                    tusotime.Text = time;
+                    TimeSpan timeFromSeconds = TimeSpan.FromSeconds(Math.Ceiling(torpor / Tuso / attackx * torporxbackup));
+                    tusotime.Text = timeFromSeconds.ToString("hh\\:mm\\:ss");
                     //Recurve
-                    attacksomething25 = Math.Ceiling(torpor / recurveboew / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    recurveamount.Text = Convert.ToString(attacksomething25);
+                    recurveHits = Math.Ceiling(torpor / recurveboew / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    recurveamount.Text = Convert.ToString(recurveHits);
                     //Tripwire
-                    attacksomething26 = Math.Ceiling(torpor / tripwire / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    tripwireHits = Math.Ceiling(torpor / tripwire / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
                     // Tripwire counts are always shown as even: an odd count is rounded up by one.
-                    if (attacksomething26 % 2 == 0)
+                    if (tripwireHits % 2 == 0)
                     {
-                        tripwireamount.Text = Convert.ToString(attacksomething26);
+                        tripwireamount.Text = Convert.ToString(tripwireHits);
                     }
                     else
                     {
-                        // attacksomething is an odd natural number
-                        tripwireamount.Text = Convert.ToString(attacksomething26 + 1);
+                        // tripwireHits is an odd natural number
+                        tripwireamount.Text = Convert.ToString(tripwireHits + 1);
                     }
                     //Teks
-                    attacksomethingteks = Math.Ceiling(torpor / teksbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
-                    teksamount.Text = Convert.ToString(attacksomethingteks);
+                    tekBowHits = Math.Ceiling(torpor / teksbow / projectiledamage / (weapondmgpercent / 100) / attackx * torporxbackup);
+                    teksamount.Text = Convert.ToString(tekBowHits);
 
 
                 }
@@ -1411,7 +1408,7 @@ double food3Aff)
             lang.hideKibble = hideKibble;
             lang.hideStarve = hideStarve;
             lang.hideNarco = hideNarco;
-            lang.hide = hide;
+            lang.hideSummary = hideSummary;
             lang.hideBreeding = hideBreeding;
 
             // Languages_switch is called a second time because the texts depend on the hide flags
@@ -1476,7 +1473,7 @@ double food3Aff)
             {
                 textViewStarveTimer.Text = lang.textViewStarveTimer;
                 tabletextViewStarveTimerMiddle.Visibility = ViewStates.Gone;
-                dinoattacktextbalken.Visibility = ViewStates.Gone;
+                progressBarStarve.Visibility = ViewStates.Gone;
                 tabletextViewStarveTimerBottom.Visibility = ViewStates.Gone;
                 tabletextViewStarveTimerTop.Visibility = ViewStates.Gone;
             }
@@ -1484,7 +1481,7 @@ double food3Aff)
             {
                 textViewStarveTimer.Text = lang.textViewStarveTimer;
                 tabletextViewStarveTimerMiddle.Visibility = ViewStates.Visible;
-                dinoattacktextbalken.Visibility = ViewStates.Visible;
+                progressBarStarve.Visibility = ViewStates.Visible;
                 tabletextViewStarveTimerBottom.Visibility = ViewStates.Visible;
                 tabletextViewStarveTimerTop.Visibility = ViewStates.Visible;
             }
@@ -1530,7 +1527,7 @@ double food3Aff)
             TableLayout tabletextViewDinoAttackMiddle = FindViewById<TableLayout>(Resource.Id.tabletextViewDinoAttackMiddle);
             TableLayout tabletextViewDinoAttackBottom = FindViewById<TableLayout>(Resource.Id.tabletextViewDinoAttackBottom);
 
-            if (hide)
+            if (hideSummary)
             {
                 attackTextView.Text = lang.textViewsum;
                 tabletextViewDinoAttackMiddle.Visibility = ViewStates.Gone;
@@ -1671,8 +1668,8 @@ double food3Aff)
             {
                 // The maximum level adds BonusLevel on top of the level after taming. lvlsave is
                 // the 1-based level entered.
-                breedingtimes.Text = lang.Effectiveness + effectiveness + "% \n" + lang.LvLAfter + lvlsave + " --> " + (lvlsave + round) + " (+" + round + " " + lang.BonusLvL + ")"
-                    + " \n" + lang.MaxLvL + ((round + lvlsave) + " --> " + (round + lvlsave + BonusLevel) + " (+" + BonusLevel + " " + lang.XPLvL + ")");
+                breedingtimes.Text = lang.Effectiveness + effectiveness + "% \n" + lang.LvLAfter + lvlsave + " --> " + (lvlsave + bonuslevels) + " (+" + bonuslevels + " " + lang.BonusLvL + ")"
+                    + " \n" + lang.MaxLvL + ((bonuslevels + lvlsave) + " --> " + (bonuslevels + lvlsave + BonusLevel) + " (+" + BonusLevel + " " + lang.XPLvL + ")");
             }
             catch (Exception ed3)
             {
@@ -1683,7 +1680,7 @@ double food3Aff)
             {
                 // lang.Torpor is a format string that takes seven arguments, indices 0 to 6. A
                 // template with a higher index throws, and "Format Error" is shown instead.
-                breedingname2.Text = String.Format(lang.Torpor, torpor, Math.Round(r2, 2), timetor, time3 + " (" + threenarco + " " + lang.narcos + ")", time4 + " (" + threebeere + " " + lang.berrys + ")", time5 + " (" + threedrug + " " + lang.biotoxin + ")", time6 + " (" + threesec + " Ascerbic " + lang.Name_Mushroom + ")");
+                breedingname2.Text = String.Format(lang.Torpor, torpor, Math.Round(toporrate, 2), timetor, timenarco + " (" + threenarco + " " + lang.narcos + ")", timebeere + " (" + threebeere + " " + lang.berrys + ")", timedrug + " (" + threedrug + " " + lang.biotoxin + ")", timeascerbic + " (" + threeascerbic + " Ascerbic " + lang.Name_Mushroom + ")");
             }
             catch (Exception ed3)
             {
@@ -1696,10 +1693,10 @@ double food3Aff)
             {
                 try
                 {
-                    breedingtimes.Text = String.Format("", round);
-                    tributetext.Text = String.Format("");
-                    breedingname2.Text = String.Format("", Array.Empty<object>());
-                    breedingName.Text = String.Format("", Array.Empty<object>());
+                    breedingtimes.Text = "";
+                    tributetext.Text = "";
+                    breedingname2.Text = "";
+                    breedingName.Text = "";
                     breedingtimes.Visibility = ViewStates.Gone;
                     tributetext.Visibility = ViewStates.Gone;
                     breedingname2.Visibility = ViewStates.Gone;
@@ -1722,9 +1719,9 @@ double food3Aff)
             {
                 try
                 {
-                    breedingtimes.Text = String.Format("", Array.Empty<object>());
-                    tributetext.Text = String.Format("", Array.Empty<object>());
-                    breedingName.Text = String.Format("", Array.Empty<object>());
+                    breedingtimes.Text = "";
+                    tributetext.Text = "";
+                    breedingName.Text = "";
                     breedingName.Visibility = ViewStates.Gone;
                     breedingtimes.Visibility = ViewStates.Gone;
                     tributetext.Visibility = ViewStates.Gone;
@@ -1741,9 +1738,9 @@ double food3Aff)
             }
 
 
-            // LvL is passed here already decremented, which makes it 0-based, while newAffinity
+            // LvL is passed here already decremented, which makes it 0-based, while affinitytemp
             // used the 1-based level.
-            foodchangercalc(food1Aff, food2Aff, food3Aff, food4Aff, food5Aff, food6Aff, food7Aff, food8Aff, newAffinity, Art, food1, food2, food3, food4, food5, food6, food7, food8, foodrate, multipliergesaecht2, ineffectbyaff, multipliergesaecht1, LvL, r2, torpor, nonviolenttamemulti, nonviolentfoodmulti, basetopor);
+            foodchangercalc(food1Aff, food2Aff, food3Aff, food4Aff, food5Aff, food6Aff, food7Aff, food8Aff, affinitytemp, Art, food1, food2, food3, food4, food5, food6, food7, food8, foodrate, foodratemulti, ineffectbyaff, tamingmulti, LvL, toporrate, torpor, nonviolenttamemulti, nonviolentfoodmulti, basetopor);
         }
     }
 }

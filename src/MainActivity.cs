@@ -73,7 +73,7 @@ namespace aguide
         bool NewDinostats;
 
         //Layout hide or not
-        bool hide;
+        bool hideSummary;
         bool hideKibble;
         bool hideSaddle;
         public SearchableSpinner.Droid.Controls.SpinnerSearch searchableSpinner { get; set; }
@@ -437,19 +437,19 @@ namespace aguide
 
                 TextView levelEdit = FindViewById<TextView>(Resource.Id.levelEdit);
                 TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateenter);
-                TextView damageEdit = FindViewById<TextView>(Resource.Id.tamingenter);
+                TextView tamingmultiEdit = FindViewById<TextView>(Resource.Id.tamingenter);
                 TextView wilddmgEdit = FindViewById<TextView>(Resource.Id.wilddmgEdit);
                 TextView tamedmgEdit = FindViewById<TextView>(Resource.Id.tamedmgEdit);
                 TextView hatchmultiEdit = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
                 TextView maturemultiEdit = FindViewById<TextView>(Resource.Id.maturemultiEdit);
-                CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.cbeng);
+                CheckBox toggleeng = FindViewById<CheckBox>(Resource.Id.cbeng);
                 Spinner spinnerexmaps = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
 
                 // The multipliers are stored as raw text from the fields and are not parsed here.
                 // An empty or non-numeric entry is saved as it is and restored unchanged.
                 prefEditor.PutString("lvl", levelEdit.Text);
                 prefEditor.PutString("multi1", foodrateEdit.Text);
-                prefEditor.PutString("multi2", damageEdit.Text);
+                prefEditor.PutString("multi2", tamingmultiEdit.Text);
                 prefEditor.PutString("wdmg", wilddmgEdit.Text);
                 prefEditor.PutString("mdmg", tamedmgEdit.Text);
                 prefEditor.PutString("multihatch", hatchmultiEdit.Text);
@@ -474,7 +474,7 @@ namespace aguide
 
                 prefEditor.PutBoolean("Showed", HasShowedConsent);
                 prefEditor.PutBoolean("NPA", isNPA);
-                prefEditor.PutBoolean("TranslateDinoname", checkBox1.Checked);
+                prefEditor.PutBoolean("TranslateDinoname", toggleeng.Checked);
 
 
 
@@ -507,73 +507,73 @@ namespace aguide
             // lookup returns null, the catch itself throws.
             TextView levelEdit = FindViewById<TextView>(Resource.Id.levelEdit);
             TextView foodrateEdit = FindViewById<TextView>(Resource.Id.foodrateenter);
-            TextView damageEdit = FindViewById<TextView>(Resource.Id.tamingenter);
+            TextView tamingmultiEdit = FindViewById<TextView>(Resource.Id.tamingenter);
             TextView wilddmgEdit = FindViewById<TextView>(Resource.Id.wilddmgEdit);
             TextView tamedmgEdit = FindViewById<TextView>(Resource.Id.tamedmgEdit);
             TextView hatchmultiEdit = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
             TextView maturemultiEdit = FindViewById<TextView>(Resource.Id.maturemultiEdit);
-            CheckBox checkBox1 = FindViewById<CheckBox>(Resource.Id.cbeng);
+            CheckBox toggleeng = FindViewById<CheckBox>(Resource.Id.cbeng);
             Spinner spinnerexmaps = FindViewById<Spinner>(Resource.Id.spinnerexmaps);
 
             try
             {
                 var prefs = Android.App.Application.Context.GetSharedPreferences("acalcsettings", Android.Content.FileCreationMode.Private);
-                string OutputString = prefs.GetString("lvl", "1");
-                string OutputString1 = prefs.GetString("multi1", "1");
-                string OutputString2 = prefs.GetString("multi2", "1");
-                string OutputString5 = prefs.GetString("wdmg", "100");
-                string OutputString6 = prefs.GetString("mdmg", "100");
-                string OutputString7 = prefs.GetString("multihatch", "1");
-                string OutputString8 = prefs.GetString("multimature", "1");
-                string OutputString9 = prefs.GetString("tooglenew", "en");
+                string savedLevel = prefs.GetString("lvl", "1");
+                string savedFoodRate = prefs.GetString("multi1", "1");
+                string savedTamingMulti = prefs.GetString("multi2", "1");
+                string savedWildDmg = prefs.GetString("wdmg", "100");
+                string savedTameDmg = prefs.GetString("mdmg", "100");
+                string savedHatchMulti = prefs.GetString("multihatch", "1");
+                string savedMatureMulti = prefs.GetString("multimature", "1");
+                string savedLanguage = prefs.GetString("tooglenew", "en");
 
 
-                int OutputInt = prefs.GetInt("DinoPosition", 0);
+                int savedDinoPosition = prefs.GetInt("DinoPosition", 0);
                 // The default is position 1, not 0, and the catch block below uses the same value.
                 // The two must be kept in step.
-                int OutputInt2 = prefs.GetInt("LangPosition", 1);
-                int OutputInt3 = prefs.GetInt("DinoArryLangPosition", 1);
+                int savedLangPosition = prefs.GetInt("LangPosition", 1);
+                int savedDinoArrayLangPosition = prefs.GetInt("DinoArryLangPosition", 1);
 
-                int OutputInt4 = prefs.GetInt("RateCount2", 1);
-                string OutputInt5 = prefs.GetString("DinoarrayVersion", "1");
+                int savedRateCount = prefs.GetInt("RateCount2", 1);
+                string savedDinoarrayVersion = prefs.GetString("DinoarrayVersion", "1");
 
-                string OutputString10 = prefs.GetString("Affinity", "no");
-                string OutputString11 = prefs.GetString("Single", "no");
-                string OutputString12 = prefs.GetString("Mobile", "no");
-                string OutputString13 = prefs.GetString("SwitchConsole", "no");
+                string savedAffinity = prefs.GetString("Affinity", "no");
+                string savedSingle = prefs.GetString("Single", "no");
+                string savedMobile = prefs.GetString("Mobile", "no");
+                string savedSwitchConsole = prefs.GetString("SwitchConsole", "no");
 
-                bool OutputBoolean = prefs.GetBoolean("Showed", false);
-                bool OutputBoolean2 = prefs.GetBoolean("NPA", false);
-                bool OutputBoolean3 = prefs.GetBoolean("TranslateDinoname", false);
+                bool savedShowedConsent = prefs.GetBoolean("Showed", false);
+                bool savedNPA = prefs.GetBoolean("NPA", false);
+                bool savedTranslateDinoname = prefs.GetBoolean("TranslateDinoname", false);
 
-                int OutputInt7 = prefs.GetInt("singleplayerdmgmulti", 1);
-                int OutputInt8 = prefs.GetInt("singleplayerspinnerchoice", 0);
+                int savedSingleplayerDmgMulti = prefs.GetInt("singleplayerdmgmulti", 1);
+                int savedSingleplayerSpinnerPosition = prefs.GetInt("singleplayerspinnerchoice", 0);
 
 
-                levelEdit.Text = OutputString;
-                foodrateEdit.Text = OutputString1;
-                damageEdit.Text = OutputString2;
-                wilddmgEdit.Text = OutputString5;
-                tamedmgEdit.Text = OutputString6;
-                hatchmultiEdit.Text = OutputString7;
-                maturemultiEdit.Text = OutputString8;
-                toggleString = OutputString9;
+                levelEdit.Text = savedLevel;
+                foodrateEdit.Text = savedFoodRate;
+                tamingmultiEdit.Text = savedTamingMulti;
+                wilddmgEdit.Text = savedWildDmg;
+                tamedmgEdit.Text = savedTameDmg;
+                hatchmultiEdit.Text = savedHatchMulti;
+                maturemultiEdit.Text = savedMatureMulti;
+                toggleString = savedLanguage;
 
-                DinoPosition = OutputInt;
-                LangPosition = OutputInt2;
-                DinoArrayLangPosition = OutputInt3;
+                DinoPosition = savedDinoPosition;
+                LangPosition = savedLangPosition;
+                DinoArrayLangPosition = savedDinoArrayLangPosition;
 
-                RateCount = OutputInt4;
-                DinoarrayVersion = OutputInt5;
+                RateCount = savedRateCount;
+                DinoarrayVersion = savedDinoarrayVersion;
 
-                Affinity = OutputString10;
-                Single = OutputString11;
-                Mobile = OutputString12;
-                SwitchConsole = OutputString13;
+                Affinity = savedAffinity;
+                Single = savedSingle;
+                Mobile = savedMobile;
+                SwitchConsole = savedSwitchConsole;
 
-                HasShowedConsent = OutputBoolean;
-                isNPA = OutputBoolean2;
-                checkBox1.Checked = OutputBoolean3;
+                HasShowedConsent = savedShowedConsent;
+                isNPA = savedNPA;
+                toggleeng.Checked = savedTranslateDinoname;
 
 
                 acknowledge = prefs.GetString("ack", "xxx");
@@ -581,15 +581,15 @@ namespace aguide
                 // default to false.
                 DeleteJsonFirst = prefs.GetBoolean("DeleteJson", true);
 
-                singleplayerdmgmulti = OutputInt7;
+                singleplayerdmgmulti = savedSingleplayerDmgMulti;
 
-                singleplayerspinnerposi = OutputInt8;
+                singleplayerspinnerposi = savedSingleplayerSpinnerPosition;
             }
             catch (Exception ex)
             {
                 levelEdit.Text = "1";
                 foodrateEdit.Text = "1";
-                damageEdit.Text = "1";
+                tamingmultiEdit.Text = "1";
                 wilddmgEdit.Text = "100";
                 tamedmgEdit.Text = "100";
                 hatchmultiEdit.Text = "1";
@@ -608,7 +608,7 @@ namespace aguide
                 SwitchConsole = "no";
                 HasShowedConsent = false;
                 isNPA = false;
-                checkBox1.Checked = false;
+                toggleeng.Checked = false;
 
                 acknowledge = "xxx";
                 DeleteJsonFirst = true;
@@ -729,9 +729,9 @@ namespace aguide
                     searchableSpinner.ItemSelected -= spinner_ItemSelected;
                     searchableSpinner.ItemSelected += spinner_ItemSelected;
 
-                    string somesomename = "Selected Dino is " + dinolisteid[searchableSpinner.Items[DinoPosition].Id];
-                    dinoname = somesomename;
-                    lang.DinoName = somesomename;
+                    string selectedDinoText = "Selected Dino is " + dinolisteid[searchableSpinner.Items[DinoPosition].Id];
+                    dinoname = selectedDinoText;
+                    lang.DinoName = selectedDinoText;
 
                     // Languages are set up only on a normal load. A reload triggered by a language
                     // change skips this to avoid rebuilding the language spinner.
@@ -782,7 +782,7 @@ namespace aguide
             TextView cutext7 = FindViewById<TextView>(Resource.Id.cutext7);
             TextView cutext8 = FindViewById<TextView>(Resource.Id.cutext8);
 
-            CheckBox mycheckbox = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
+            CheckBox checkBoxAffinityboost = FindViewById<CheckBox>(Resource.Id.checkBoxAffinityboost);
 
             nummerbox1.Text = "0";
             nummerbox2.Text = "0";
@@ -800,18 +800,18 @@ namespace aguide
 
             cusfodEdit.Text = "0";
 
-            mycheckbox.Checked = false;
+            checkBoxAffinityboost.Checked = false;
 
 
 
             try
             {
-                string somesomename = "Selected Dino is " + dinolisteid[searchableSpinner.GetSelectedItem().Id];
-                dinoname = somesomename;
-                lang.DinoName = somesomename;
+                string selectedDinoText = "Selected Dino is " + dinolisteid[searchableSpinner.GetSelectedItem().Id];
+                dinoname = selectedDinoText;
+                lang.DinoName = selectedDinoText;
                 // The selected item's Id is its list index, so it is stored directly as the
                 // position saved on the next saveset().
-                DinoPosition = System.Convert.ToInt32(searchableSpinner.GetSelectedItem().Id);
+                DinoPosition = searchableSpinner.GetSelectedItem().Id;
             }
             catch (Exception)
             {
@@ -862,18 +862,18 @@ namespace aguide
             CarryBoolAuslesen();
             Berechnungen();
 
-            TextView unten2 = FindViewById<TextView>(Resource.Id.textViewtotalxptext2); //EvoXP
+            TextView txtxp = FindViewById<TextView>(Resource.Id.textViewtotalxptext2); //EvoXP
 
             try
             {
                 // XP = base × m/100 × 10 × (level − 1) + base × m, where m is EvoTamingMulti. For
                 // example, base 10, m 1 and level 5 give 0.1×10×4 + 10 = 14.
-                unten2.Text = string.Format(lang.XPtext + "{0}",
+                txtxp.Text = string.Format(lang.XPtext + "{0}",
                       (((XP_json * EvoTamingMulti / 100) * 10) * (lvlsave - 1)) + ((XP_json * EvoTamingMulti)));
             }
             catch (Exception)
             {
-                unten2.Text = "Format Error";
+                txtxp.Text = "Format Error";
             }
 
             Foodnamen();
