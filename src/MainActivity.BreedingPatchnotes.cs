@@ -96,8 +96,8 @@ namespace aguide
             var breedingtotaltimeincubation = FindViewById<TextView>(Resource.Id.breedingtotaltimeincubation);
             var textView6 = FindViewById<TextView>(Resource.Id.textView6);
             var textView7 = FindViewById<TextView>(Resource.Id.textView7);
-            var breedinghatch = FindViewById<TextView>(Resource.Id.maturemultiEdit);
-            var breedingmaturation = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
+            var maturemultiEdit = FindViewById<TextView>(Resource.Id.maturemultiEdit);
+            var hatchmultiEdit = FindViewById<TextView>(Resource.Id.hatchmultiEdit);
             var breedingbabytimetext = FindViewById<TextView>(Resource.Id.breedingbabytimetext);
             var breedingjuvenilstimetext = FindViewById<TextView>(Resource.Id.breedingjuvenilstimetext);
             var breedingadoleszenttimetext = FindViewById<TextView>(Resource.Id.breedingadoleszenttimetext);
@@ -112,39 +112,39 @@ namespace aguide
             {
                 // A leading separator is replaced with 1 here; the check below then reads "1" and
                 // keeps that value.
-                if (breedingmaturation.Text.StartsWith(",") || breedingmaturation.Text.StartsWith("."))
+                if (hatchmultiEdit.Text.StartsWith(",") || hatchmultiEdit.Text.StartsWith("."))
                 {
                     hatchmulti = 1;
-                    breedingmaturation.Text = "1";
+                    hatchmultiEdit.Text = "1";
                 }
 
                 // A zero multiplier would make the division below infinite, so empty or zero input
                 // falls back to 1 and the field is rewritten to show it.
-                if ((breedingmaturation.Text != "") && (Convert.ToDouble(breedingmaturation.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
+                if ((hatchmultiEdit.Text != "") && (Convert.ToDouble(hatchmultiEdit.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
                 {
-                    hatchmulti = Convert.ToDouble(breedingmaturation.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
+                    hatchmulti = Convert.ToDouble(hatchmultiEdit.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
                     hatchmultisave = hatchmulti;
                 }
                 else
                 {
                     hatchmulti = 1;
-                    breedingmaturation.Text = "1";
+                    hatchmultiEdit.Text = "1";
                 }
-                if (breedinghatch.Text.StartsWith(",") || breedinghatch.Text.StartsWith("."))
+                if (maturemultiEdit.Text.StartsWith(",") || maturemultiEdit.Text.StartsWith("."))
                 {
                     maturemulti = 1;
-                    breedinghatch.Text = "1";
+                    maturemultiEdit.Text = "1";
                 }
-                if ((breedinghatch.Text != "") && (Convert.ToDouble(breedinghatch.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
+                if ((maturemultiEdit.Text != "") && (Convert.ToDouble(maturemultiEdit.Text.Replace(',', '.'), CultureInfo.InvariantCulture) != 0))
                 {
 
-                    maturemulti = Convert.ToDouble(breedinghatch.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
+                    maturemulti = Convert.ToDouble(maturemultiEdit.Text.Replace(',', '.'), CultureInfo.InvariantCulture);
                     maturemultisave = maturemulti;
                 }
                 else
                 {
                     maturemulti = 1;
-                    breedinghatch.Text = "1";
+                    maturemultiEdit.Text = "1";
                 }
             }
             catch (Exception)
@@ -152,10 +152,10 @@ namespace aguide
                 // Any parse failure resets both multipliers and both fields to 1, so the stage
                 // times below never use a half-read value.
                 hatchmulti = 1;
-                breedingmaturation.Text = "1";
+                hatchmultiEdit.Text = "1";
                 hatchmultisave = hatchmulti;
                 maturemulti = 1;
-                breedinghatch.Text = "1";
+                maturemultiEdit.Text = "1";
                 maturemultisave = maturemulti;
             }
             try
@@ -165,9 +165,9 @@ namespace aguide
                 string name = dinoname.Remove(0, 17);
                 JObject jsondino = (JObject)jsondinodata[name];
                 hideBreeding2 = (bool)jsondino["hideBreeding2"];
-                var textView5 = FindViewById<TextView>(Resource.Id.breedingTextView);
+                var breedingTextView = FindViewById<TextView>(Resource.Id.breedingTextView);
                 var linearLayout1 = FindViewById<LinearLayout>(Resource.Id.linearLayout1);
-                textView5.Text = lang.textViewtimesofbreeding;
+                breedingTextView.Text = lang.textViewtimesofbreeding;
                 if (!hideBreeding2)
                 {
 
@@ -177,8 +177,8 @@ namespace aguide
                     baby_time3 = ((int)jsondino["baby_time3"]) / maturemulti;
                     juvenile_time3 = ((int)jsondino["juvenile_time3"]) / maturemulti;
                     adolescent_time3 = ((int)jsondino["adolescent_time3"]) / maturemulti;
-                    // Incubation uses hatchmulti from the hatch field (looked up as breedingmaturation),
-                    // the growth stages maturemulti from the mature field (looked up as breedinghatch).
+                    // Incubation uses hatchmulti from the hatch field (looked up as hatchmultiEdit),
+                    // the growth stages maturemulti from the mature field (looked up as maturemultiEdit).
                     incubation_time = ((int)jsondino["incubation_time"]) / hatchmulti;
                     incubation = (bool)jsondino["incubation"];
                     temprangeValueMin = (string)jsondino["temprangeValueMin"];
@@ -214,18 +214,18 @@ namespace aguide
                 }
                 // Each label is paired with a colour by index: baby, juvenile, adolescent in that
                 // order, shading from light to dark green.
-                string[] format = new string[] { lang.baby_time + " " + baby_time2, lang.juvenile_time + " " + juvenile_time2, lang.adolescent + " " + adolescent2 };
-                string[] format1 = new string[] { "#01DF01", "#04B404", "#21610B" };
+                string[] stageTexts = new string[] { lang.baby_time + " " + baby_time2, lang.juvenile_time + " " + juvenile_time2, lang.adolescent + " " + adolescent2 };
+                string[] stageColors = new string[] { "#01DF01", "#04B404", "#21610B" };
 
-                breedingbabytimetext.Text = format[0];
-                breedingjuvenilstimetext.Text = format[1];
-                breedingadoleszenttimetext.Text = format[2];
-                breedingbabytimecolor.SetBackgroundColor(Color.ParseColor(format1[0]));
-                breedingjuvenilstimecolor.SetBackgroundColor(Color.ParseColor(format1[1]));
-                breedingadoleszenttimecolor.SetBackgroundColor(Color.ParseColor(format1[2]));
-                breedingbabytimecolor2.SetBackgroundColor(Color.ParseColor(format1[0]));
-                breedingjuvenilstimecolor2.SetBackgroundColor(Color.ParseColor(format1[1]));
-                breedingadoleszenttimecolor2.SetBackgroundColor(Color.ParseColor(format1[2]));
+                breedingbabytimetext.Text = stageTexts[0];
+                breedingjuvenilstimetext.Text = stageTexts[1];
+                breedingadoleszenttimetext.Text = stageTexts[2];
+                breedingbabytimecolor.SetBackgroundColor(Color.ParseColor(stageColors[0]));
+                breedingjuvenilstimecolor.SetBackgroundColor(Color.ParseColor(stageColors[1]));
+                breedingadoleszenttimecolor.SetBackgroundColor(Color.ParseColor(stageColors[2]));
+                breedingbabytimecolor2.SetBackgroundColor(Color.ParseColor(stageColors[0]));
+                breedingjuvenilstimecolor2.SetBackgroundColor(Color.ParseColor(stageColors[1]));
+                breedingadoleszenttimecolor2.SetBackgroundColor(Color.ParseColor(stageColors[2]));
                 // Eggs show a temperature range and an incubation total; otherwise the same time
                 // is labelled as pregnancy.
                 if (incubation == true)

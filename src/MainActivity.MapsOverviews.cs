@@ -24,8 +24,7 @@ namespace aguide
         private void spinner_Maps_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) //Dino Spawn Maps
         {
             Spinner spinner = (Spinner)sender;
-            string toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            toggleString = toast;
+            toggleString = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
             mapsnew = false;
             isamap = false;
             // Sets mapsnew and isamap only when "maps" has an entry for toggleString. If there is
@@ -481,8 +480,7 @@ namespace aguide
         private void spinner_Carry_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) //Spinner - Selektion für Maps, Overview
         {
             Spinner spinner = (Spinner)sender;
-            string toast = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
-            toggleString = toast;
+            toggleString = string.Format("{0}", spinner.GetItemAtPosition(e.Position));
 
             try //overviews in jsonmap
             {
@@ -556,7 +554,7 @@ namespace aguide
                     // lookup below then throws and is reported as "Spinner Error".
                     List<SpinnerItem> spinnerItems = new();
                     int i = 0;
-                    foreach (string state in dinospinner)
+                    foreach (string dinoName in dinospinner)
                     {
                         spinnerItems.Add(new SpinnerItem { Id = i, Name = dinospinner[i] });
                         i++;
@@ -569,8 +567,7 @@ namespace aguide
 
                     // The label is filled here for the preselected item, so it is correct before
                     // the user makes any pick.
-                    var toggleString2 = "Selected Dino is " + dinolisteid[searchableSpinnerDinoStats.Items[DinoPosition].Id];
-                    dinonameDinoStat = toggleString2;
+                    dinonameDinoStat = "Selected Dino is " + dinolisteid[searchableSpinnerDinoStats.Items[DinoPosition].Id];
                     searchableSpinnerDinoStats.Enabled = true; //Ja; wichtig bei Versten starten
                 }
                 catch (Exception ex)
@@ -587,14 +584,13 @@ namespace aguide
         /// Stats and then Trainee_Berechnungen run, in that order. A failure in any of these is
         /// reported to App Center as "Item Select Error".
         /// </summary>
-        private void spinnerDinoStat_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) //Dino Spinner, soll Dinoname: toggleString2 ändern
+        private void spinnerDinoStat_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e) //Dino Spinner, soll Dinoname: dinonameDinoStat ändern
         {
             try
             {
                 // GetSelectedItem().Id is the item's index in dinospinner, which is used here to
                 // index dinolisteid.
-                var toggleString2 = "Selected Dino is " + dinolisteid[searchableSpinnerDinoStats.GetSelectedItem().Id];
-                dinonameDinoStat = toggleString2;
+                dinonameDinoStat = "Selected Dino is " + dinolisteid[searchableSpinnerDinoStats.GetSelectedItem().Id];
                 ValueNotChange = true;
                 Stats();
                 Trainee_Berechnungen();
@@ -614,8 +610,8 @@ namespace aguide
                 // Failures here are ignored.
                 var myView = FindViewById<RelativeLayout>(Resource.Id.RelativeLayoutDinoSTAT);
                 myView.RequestFocus();
-                InputMethodManager imm1 = (InputMethodManager)GetSystemService(Android.Content.Context.InputMethodService);
-                imm1.HideSoftInputFromWindow(myView.WindowToken, 0);
+                InputMethodManager imm = (InputMethodManager)GetSystemService(Android.Content.Context.InputMethodService);
+                imm.HideSoftInputFromWindow(myView.WindowToken, 0);
             }
             catch (Exception)
             {

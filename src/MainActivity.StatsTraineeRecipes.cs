@@ -48,15 +48,13 @@ namespace aguide
                     var jsondinochecker = (JObject)jsondinostatsdata[cutPrefix];
                     if (jsondinochecker != null)
                     {
-                        var jtokenjondinocheck = (bool)jsondinochecker["jsondino"];
-                        
-                        jsondino2 = jtokenjondinocheck;
+                        jsondino2 = (bool)jsondinochecker["jsondino"];
                     }
                     
                 }
                 
             }
-            catch (Exception cc)
+            catch (Exception ex)
             {
 
             }
@@ -72,7 +70,7 @@ namespace aguide
             EditText lvlDinoStat = (EditText)FindViewById(Resource.Id.editTextLevelDinoStat);
 
 
-            TextView txtStatsLeftHealth = (TextView)FindViewById(Resource.Id.textStatsLeftHealth);
+            TextView txtStatsLeftAll = (TextView)FindViewById(Resource.Id.textStatsLeftHealth);
             TextView txtstatsLeftHealthThisStat = (TextView)FindViewById(Resource.Id.textStatsLeftHealth2);
 
             TextView txtStatsLeftStamina = (TextView)FindViewById(Resource.Id.textStatsLeftStamina);
@@ -136,7 +134,7 @@ namespace aguide
                 {
                     // Only the remaining-points label is reset here. The per-stat labels keep what
                     // they last showed.
-                    txtStatsLeftHealth.Text = "0 pts (0%)";
+                    txtStatsLeftAll.Text = "0 pts (0%)";
                     editTextHealthDinoStat.Text = HealthBase.ToString();
                     editTextStaminaDinoStat.Text = StaminaBase.ToString();
                     editTextOxygenDinoStat.Text = OxygenBase.ToString();
@@ -152,7 +150,7 @@ namespace aguide
                     imgPunkteAllLeft.SetColorFilter(Color.OrangeRed);
                 }
             }
-            catch (Exception Cs)
+            catch (Exception ex)
             {
 
             }
@@ -184,7 +182,7 @@ namespace aguide
 
                     // With every stat at its base, all level-minus-one points are shown as
                     // unspent, at 100%.
-                    txtStatsLeftHealth.Text = PointsWasLeft.ToString() + " pts (" + ThisLeftStats.ToString() + "%)";
+                    txtStatsLeftAll.Text = PointsWasLeft.ToString() + " pts (" + ThisLeftStats.ToString() + "%)";
                     txtstatsLeftHealthThisStat.Text = "0 pts (0%)";
                     txtstatsLeftStaminaThisStat.Text = "0 pts (0%)";
                     txtstatsLeftOxygenThisStat.Text = "0 pts (0%)";
@@ -236,43 +234,43 @@ namespace aguide
                     // rounded. Math.Round rounds halves to even, so 2.5 becomes 2 and 3.5 becomes
                     // 4. A comma is read as the decimal separator, as is '.', whatever the device
                     // locale.
-                    var StatsDiff = Math.Round((Convert.ToDouble(editTextHealthDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - HealthBase) / HealthPerLVL, 0);
+                    var StatsDiffHealth = Math.Round((Convert.ToDouble(editTextHealthDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - HealthBase) / HealthPerLVL, 0);
                     // The share is measured against level minus one, the number of points the
                     // creature has had. Example: level 31 gives 30 points; health base 100, per
                     // level 20, current 200 gives 5 points, and 5 / 30 * 100 = 16.67, which rounds
                     // to 17%. Level 1 never reaches this branch, so the divisor is never zero.
-                    var StatsDiffPro = Math.Round((StatsDiff / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
-                    txtstatsLeftHealthThisStat.Text = StatsDiff.ToString() + " pts (" + StatsDiffPro.ToString() + "%)";
+                    var StatsDiffProHealth = Math.Round((StatsDiffHealth / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
+                    txtstatsLeftHealthThisStat.Text = StatsDiffHealth.ToString() + " pts (" + StatsDiffProHealth.ToString() + "%)";
 
                     // The shares are whole numbers after rounding, so these three ranges cover
                     // every value with no gaps: 12 or less is orange-red, 13 to 16 is orange, 17
                     // or more is green. The same bands are used for every stat.
-                    if (StatsDiffPro <= 12)
+                    if (StatsDiffProHealth <= 12)
                     {
                         imgPunkteHealth.SetColorFilter(Color.OrangeRed);
                     }
-                    else if (StatsDiffPro >= 13 && StatsDiffPro <= 16)
+                    else if (StatsDiffProHealth >= 13 && StatsDiffProHealth <= 16)
                     {
                         imgPunkteHealth.SetColorFilter(Color.Orange);
                     }
-                    else if (StatsDiffPro >= 17)
+                    else if (StatsDiffProHealth >= 17)
                     {
                         imgPunkteHealth.SetColorFilter(Color.Green);
                     }
 
-                    var StatsDiff2 = Math.Round((Convert.ToDouble(editTextStaminaDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - StaminaBase) / StaminaPerLVL, 0);
-                    var StatsDiffPro2 = Math.Round((StatsDiff2 / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
-                    txtstatsLeftStaminaThisStat.Text = StatsDiff2.ToString() + " pts (" + StatsDiffPro2.ToString() + "%)";
+                    var StatsDiffStamina = Math.Round((Convert.ToDouble(editTextStaminaDinoStat.Text.Replace(',', '.'), CultureInfo.InvariantCulture) - StaminaBase) / StaminaPerLVL, 0);
+                    var StatsDiffProStamina = Math.Round((StatsDiffStamina / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
+                    txtstatsLeftStaminaThisStat.Text = StatsDiffStamina.ToString() + " pts (" + StatsDiffProStamina.ToString() + "%)";
 
-                    if (StatsDiffPro2 <= 12)
+                    if (StatsDiffProStamina <= 12)
                     {
                         imgPunkteStamina.SetColorFilter(Color.OrangeRed);
                     }
-                    else if (StatsDiffPro2 >= 13 && StatsDiffPro2 <= 16)
+                    else if (StatsDiffProStamina >= 13 && StatsDiffProStamina <= 16)
                     {
                         imgPunkteStamina.SetColorFilter(Color.Orange);
                     }
-                    else if (StatsDiffPro2 >= 17)
+                    else if (StatsDiffProStamina >= 17)
                     {
                         imgPunkteStamina.SetColorFilter(Color.Green);
                     }
@@ -360,9 +358,9 @@ namespace aguide
                     // Remaining points are level minus one less every stat's points. Oxygen adds 0
                     // when its base is 0. The result can go negative when the entered values hold
                     // more points than the level allows.
-                    PointsWasLeft = PointsWasLeft - StatsDiff - StatsDiff2 - StatsDiffOxy - StatsDiffFood - StatsDiffWeight - StatsDiffMelee;
+                    PointsWasLeft = PointsWasLeft - StatsDiffHealth - StatsDiffStamina - StatsDiffOxy - StatsDiffFood - StatsDiffWeight - StatsDiffMelee;
                     ThisLeftStatsPro = Math.Round((PointsWasLeft / (Convert.ToInt32(lvlDinoStat.Text) - 1)) * 100, 0);
-                    txtStatsLeftHealth.Text = PointsWasLeft.ToString() + " pts (" + ThisLeftStatsPro.ToString() + "%)";
+                    txtStatsLeftAll.Text = PointsWasLeft.ToString() + " pts (" + ThisLeftStatsPro.ToString() + "%)";
                     // This scale runs the other way from the per-stat bands: few unspent points is
                     // green. 8% or less is green, 9 to 19 is orange, 20 or more is orange-red. A
                     // negative remainder also shows green.
@@ -380,7 +378,7 @@ namespace aguide
                     }
                 }
             }
-            catch (Exception Cs)
+            catch (Exception ex)
             {
 
             }
@@ -612,7 +610,7 @@ namespace aguide
             TextView textYouroChieve = (TextView)FindViewById(Resource.Id.textViewYouroChieve);
             TextView textLevelLeft = (TextView)FindViewById(Resource.Id.textViewLvlleft);
             TextView textStartLvl = (TextView)FindViewById(Resource.Id.textViewStartLvl);
-            int PointsWasLeft = 0;
+            int TraineeLvlDone = 0;
             try
             {
 
@@ -629,18 +627,18 @@ namespace aguide
                         {
                             // IndexOf returns the first occurrence, so duplicate XP values always
                             // resolve to the lower index.
-                            PointsWasLeft = Array.IndexOf(trainee_array, value);
-                            textDone.Text = "Trainee LvL done: " + PointsWasLeft.ToString();
-                            textLevelLeft.Text = "Trainee LvL left: " + (BonusLevel - PointsWasLeft).ToString();
+                            TraineeLvlDone = Array.IndexOf(trainee_array, value);
+                            textDone.Text = "Trainee LvL done: " + TraineeLvlDone.ToString();
+                            textLevelLeft.Text = "Trainee LvL left: " + (BonusLevel - TraineeLvlDone).ToString();
                             // Example: current level 20 with a match at index 3 gives a start
                             // level of 17 and a final level of 17 + BonusLevel.
-                            textStartLvl.Text = "Tamed Start LvL was: " + (Convert.ToInt32(editTextCurrentLevel.Text) - PointsWasLeft).ToString();
-                            textYouroChieve.Text = "LvL after full training is: " + (Convert.ToInt32(editTextCurrentLevel.Text) - PointsWasLeft + BonusLevel).ToString();
+                            textStartLvl.Text = "Tamed Start LvL was: " + (Convert.ToInt32(editTextCurrentLevel.Text) - TraineeLvlDone).ToString();
+                            textYouroChieve.Text = "LvL after full training is: " + (Convert.ToInt32(editTextCurrentLevel.Text) - TraineeLvlDone + BonusLevel).ToString();
                         }
                     }
                 }
             }
-            catch (Exception Cs)
+            catch (Exception ex)
             {
                 textDone.Text = "Trainee LvL done: 0";
                 textLevelLeft.Text = "Trainee LvL left: 0";
@@ -675,7 +673,7 @@ namespace aguide
                     i++;
                 }
             }
-            catch (Exception ew)
+            catch (Exception ex)
             {
                 // The property tags the report so this failure can be told apart in App Center.
                 var properties = new Dictionary<string, string>
@@ -683,7 +681,7 @@ namespace aguide
                         { "DinoXP Array", "Error" },
                     };
 
-                Microsoft.AppCenter.Crashes.Crashes.TrackError(ew, properties);
+                Microsoft.AppCenter.Crashes.Crashes.TrackError(ex, properties);
             }
 
 
@@ -711,7 +709,7 @@ namespace aguide
 
 
             }
-            catch (Exception Ee)
+            catch (Exception ex)
             {
             }
         }
@@ -723,8 +721,7 @@ namespace aguide
 
             // The text of the chosen entry is also the key for its page in the "overviewsRecipes"
             // data.
-            string toast = string.Format("{0}", spinnerRecipes.GetItemAtPosition(e.Position));
-            toggleString = toast;
+            toggleString = string.Format("{0}", spinnerRecipes.GetItemAtPosition(e.Position));
             try
             {
 
@@ -765,7 +762,7 @@ namespace aguide
                 otherSide = true;
 
             }
-            catch (Exception Se)
+            catch (Exception ex)
             {
             }
 
@@ -794,7 +791,7 @@ namespace aguide
                 // Must come after the copy, since the adapter is built from overviewRecipes.
                 Spinner_Recipes();
             }
-            catch (Exception Re)
+            catch (Exception ex)
             {
             }
 

@@ -751,7 +751,7 @@ namespace aguide
                 SourceCode = await WebclientCheck.DownloadStringTaskAsync(Server("https://updates.example/apps/update/version.html"));
                 Link = await WebclientCheck.DownloadStringTaskAsync(Server("https://updates.example/apps/update/link.html"));
             }
-            catch (Exception evt)
+            catch (Exception ex)
             {
                 RunOnUiThread(() =>
                 {
@@ -832,7 +832,7 @@ namespace aguide
         public async void ForceUpdate()
         {
             string SourceCode = "";
-            int ForceUpdate = 0;
+            int ForceUpdateCode = 0;
             try
             {
                 var WebclientCheck = new global::System.Net.WebClient();
@@ -841,18 +841,18 @@ namespace aguide
                 {
                     try
                     {
-                        ForceUpdate = Convert.ToInt32(SourceCode);
+                        ForceUpdateCode = Convert.ToInt32(SourceCode);
                     }
                     catch (Exception ex)
                     {
                     }
                 }
-                if (ForceUpdate == 2)
+                if (ForceUpdateCode == 2)
                 {
                     UpdateRoutine();
                 }
             }
-            catch (Exception evt)
+            catch (Exception ex)
             {
                 RunOnUiThread(() =>
                 {
@@ -866,16 +866,14 @@ namespace aguide
             // TimeSpan.FromMinutes throws for NaN and for values that are too large. Example: 1500
             // gives "01d 01h 00m"; days are not capped.
             var t = TimeSpan.FromMinutes(intime);
-            string resultB = (string.Format("{0:00}d {1:00}h {2:00}m", t.Days, t.Hours, t.Minutes));
-            return resultB;
+            return string.Format("{0:00}d {1:00}h {2:00}m", t.Days, t.Hours, t.Minutes);
         }
         string zeitdifferenzMaturation(double intime)
         {
             // TotalHours is fractional and includes the days, and the format rounds it. 100
             // minutes gives "~02h" and 1500 minutes gives "~25h".
             var t = TimeSpan.FromMinutes(intime);
-            string resultM = (string.Format("~{0:00}h", t.TotalHours));
-            return resultM;
+            return string.Format("~{0:00}h", t.TotalHours);
         }
     }
 }
