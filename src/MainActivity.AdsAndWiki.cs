@@ -78,7 +78,7 @@ namespace aguide
 
 
                 RequestOptions requestOptions = new RequestOptions();
-                requestOptions.DontAnimate_T();
+                requestOptions.DontAnimate();
                 Glide.With(this).Load(img_string1).Apply(requestOptions).Into(img_pic1);
                 Glide.With(this).Load(img_string2).Apply(requestOptions).Into(img_pic2);
                 Glide.With(this).Load(img_string3).Apply(requestOptions).Into(img_pic3);
@@ -211,7 +211,7 @@ namespace aguide
                     try
                     {
                         var wikidatahandle = (JObject)jsondinostatsdata["Wiki"];
-                        var wikilink = wikidatahandle["WikiArrayEN"];
+                        var wikiArrayEN = wikidatahandle["WikiArrayEN"];
 
 
                         if (Wikilink.Contains(" "))
@@ -238,7 +238,7 @@ namespace aguide
                         // The page address is the WikiLinkEN prefix plus the built name. If the
                         // Wiki data is missing, the exception is swallowed and the WebView stays
                         // blank.
-                        localWebView.LoadUrl((string)wikilink["WikiLinkEN"] + Wikilink);
+                        localWebView.LoadUrl((string)wikiArrayEN["WikiLinkEN"] + Wikilink);
                     }
 
                     catch (Exception)
@@ -335,7 +335,7 @@ namespace aguide
                 {
 
                     var wikidatahandle = (JObject)jsondinostatsdata["Wiki"];
-                    var wikilink = wikidatahandle["WikiArrayEN"];
+                    var wikiArrayEN = wikidatahandle["WikiArrayEN"];
 
 
 
@@ -357,7 +357,7 @@ namespace aguide
 
                     Wikilink = sb.ToString();
 
-                    localWebView.LoadUrl((string)wikilink["WikiLinkEN"] + Wikilink);
+                    localWebView.LoadUrl((string)wikiArrayEN["WikiLinkEN"] + Wikilink);
                 }
                 catch (Exception) { }
 
@@ -476,9 +476,9 @@ namespace aguide
         private global::Android.Gms.Ads.AdSize getAdSize()
         {
             // Get the ad size with screen width.
-            DisplayInfo density = DeviceDisplay.MainDisplayInfo;
-            double widthPixels = density.Width;
-            double densityDpi = density.Density;
+            DisplayInfo displayInfo = DeviceDisplay.MainDisplayInfo;
+            double widthPixels = displayInfo.Width;
+            double density = displayInfo.Density;
 
             // The container width is 0 before the first layout pass, so the display width is used
             // instead. For example, 1080 px at density 2.625 gives an ad width of 411.
@@ -488,7 +488,7 @@ namespace aguide
                 adWidthPixels = widthPixels;
             }
 
-            int adWidth = (int)(adWidthPixels / densityDpi);
+            int adWidth = (int)(adWidthPixels / density);
 
             return AdSize.GetCurrentOrientationAnchoredAdaptiveBannerAdSize(this, adWidth);
         }
@@ -1053,14 +1053,14 @@ namespace aguide
 
                 // The downloaded text is split on "++". The first part goes to the first scroll
                 // line and the second part to the second one.
-                string[] differences = (await client.DownloadStringTaskAsync(Server(url))).Split("++");
+                string[] messageParts = (await client.DownloadStringTaskAsync(Server(url))).Split("++");
 
 
 
-                scrollTextstr1 = differences[0];
-                var scrollText88 = FindViewById<TextView>(Resource.Id.scrolltv);
-                scrollText88.Text = scrollTextstr1;
-                scrollText88.Selected = true;
+                scrollTextstr1 = messageParts[0];
+                var scrollText = FindViewById<TextView>(Resource.Id.scrolltv);
+                scrollText.Text = scrollTextstr1;
+                scrollText.Selected = true;
 
                 // A force update is triggered by this exact text or by any "0000" inside it.
                 if (scrollTextstr1 == "new important App release!" || scrollTextstr1.Contains("0000"))
@@ -1071,10 +1071,10 @@ namespace aguide
 
                 // Without a "++" in the text, this index throws after the first line has already
                 // been updated.
-                scrollTextstr2 = differences[1];
-                var scrollText99 = FindViewById<TextView>(Resource.Id.scrolltv2);
-                scrollText99.Text = scrollTextstr2;
-                scrollText99.Selected = true;
+                scrollTextstr2 = messageParts[1];
+                var scrollText2 = FindViewById<TextView>(Resource.Id.scrolltv2);
+                scrollText2.Text = scrollTextstr2;
+                scrollText2.Selected = true;
 
 
                 // A "***" in the second part sets the NewDinostats flag.
@@ -1130,7 +1130,7 @@ namespace aguide
             try
             {
                 RequestOptions requestOptions = new RequestOptions();
-                requestOptions.DontAnimate_T();
+                requestOptions.DontAnimate();
                 Glide.With(this).Load("https://app-content.example/apps/custompics/assets/" + RenameDossierPic + "_Icon.png").Apply(requestOptions).Into(iconview);
                 Glide.With(this).Load("https://app-content.example/apps/custompics/" + RenameDossierPic + "_Dossier_Custom.png").Apply(requestOptions).Into(imagedossier);
             }
@@ -1191,7 +1191,7 @@ namespace aguide
                 if (PicChange == false)
                 {
                     RequestOptions requestOptions = new RequestOptions();
-                    requestOptions.DontAnimate_T();
+                    requestOptions.DontAnimate();
                     Glide.With(this).Load("https://app-content.example/apps/custompics/" + RenameDossierPic + "_Dossier.jpg").Apply(requestOptions).Into(imagedossier);
                     PicChange = true;
                 }
@@ -1200,7 +1200,7 @@ namespace aguide
 
 
                     RequestOptions requestOptions = new RequestOptions();
-                    requestOptions.DontAnimate_T();
+                    requestOptions.DontAnimate();
                     Glide.With(this).Load("https://app-content.example/apps/custompics/" + RenameDossierPic + "_Dossier_Custom.png").Apply(requestOptions).Into(imagedossier);
                     PicChange = false;
                 }
@@ -1242,7 +1242,7 @@ namespace aguide
             try
             {
                 RequestOptions requestOptions = new RequestOptions();
-                requestOptions.DontAnimate_T();
+                requestOptions.DontAnimate();
                 Glide.With(this).Load("https://app-content.example/apps/custompics/assets/" + RenameDossierPic + "_Icon.png").Apply(requestOptions).Into(imagedossier);
             }
             catch (Exception) { }

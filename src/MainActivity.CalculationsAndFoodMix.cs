@@ -256,11 +256,11 @@ namespace aguide
                     double fortschritt = affinity > 0 ? Math.Min(erreicht / affinity * 100, 100) : 100;
                     // Bonus levels as in the single-food summary: floor(level * 0.5 *
                     // effectiveness%), with LvL + 1 giving the 1-based level back.
-                    double round = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
+                    double bonuslevels = Math.Floor((LvL + 1) * 0.5 * effectiveness / 100);
 
                     nummerbox1.Text = Math.Round(fortschritt, 2).ToString();
                     nummerbox2.Text = effectiveness.ToString();
-                    nummerbox3.Text = round.ToString();
+                    nummerbox3.Text = bonuslevels.ToString();
                     cusfodEdit.Text = Math.Round(futterGesamt, 2).ToString();
                 }
                 else

@@ -82,7 +82,7 @@ namespace aguide
             }
         }
 
-        private static async Task<string> GetURI(Uri u)
+        private static async Task<string> GetURI(Uri uri)
         {
             // Retries any failed request 30 times, 2 seconds apart, so one call can block for
             // about a minute before giving up.
@@ -105,7 +105,7 @@ namespace aguide
             var result = string.Empty;
             // If all retries fail, the exception from ExecuteAsync reaches the caller; a
             // non-success status instead returns an empty string, which makes JObject.Parse throw.
-            var response = await policy.ExecuteAsync(() => httpClient.GetAsync(u));
+            var response = await policy.ExecuteAsync(() => httpClient.GetAsync(uri));
             if(response.IsSuccessStatusCode)
             {
                 result = await response.Content.ReadAsStringAsync();
@@ -648,18 +648,18 @@ namespace aguide
         public void Spinner_Sorting()
         {
             int i = 0;
-            int i1 = 0;
-            int d = 0;
+            int unsortedIndex = 0;
+            int sortedIndex = 0;
             try
             {
-                // dinolisteid starts as the same array as dinolisteidori, so cars is filled from
+                // dinolisteid starts as the same array as dinolisteidori, so sortedIds is filled from
                 // the unsorted id order before dinolisteid is replaced.
                 dinolisteid = dinolisteidori;
 
                 ArrayList array = new ArrayList();
-                // cars[k] will hold the id of the creature whose name sits at position k after
+                // sortedIds[k] will hold the id of the creature whose name sits at position k after
                 // sorting, keeping ids paired with names.
-                string[] cars = new string[dinospinner.Length];
+                string[] sortedIds = new string[dinospinner.Length];
                 foreach (string s in dinospinner)
                 {
                     array.Add(s.ToString());
@@ -677,15 +677,15 @@ namespace aguide
 
 
                             // IndexOf returns the first match, so two creatures with the same
-                            // display name both write to the same slot in cars, and the other slot
+                            // display name both write to the same slot in sortedIds, and the other slot
                             // stays null.
-                            d = Array.IndexOf(array.ToArray(), o);
-                            cars[d] = dinolisteid[i1];
+                            sortedIndex = Array.IndexOf(array.ToArray(), o);
+                            sortedIds[sortedIndex] = dinolisteid[unsortedIndex];
                         }
                     }
-                    i1 = i1 + 1;
+                    unsortedIndex = unsortedIndex + 1;
                 }
-                dinolisteid = cars;
+                dinolisteid = sortedIds;
 
                 // Writes the sorted names back over dinospinner in place; only after this are
                 // names and dinolisteid in the same order.
@@ -713,9 +713,9 @@ namespace aguide
                 // Drops the first 17 characters of dinoname to get the key into jsondinodata; a
                 // name of 16 characters or fewer throws and falls through to the defaults in the
                 // catch.
-                string test = dinoname.Remove(0, 17);
+                string dinoKey = dinoname.Remove(0, 17);
 
-                JObject dinodatajson = (JObject)jsondinodata[test];
+                JObject dinodatajson = (JObject)jsondinodata[dinoKey];
 
                 image_food1_json = (string)dinodatajson["image_food1"];
                 image_food2_json = (string)dinodatajson["image_food2"];

@@ -374,11 +374,11 @@ namespace aguide
             catch (Exception ex)
             {
                 BonusLevel = 88;
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Bonus LvL", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
 
             try
@@ -390,11 +390,11 @@ namespace aguide
             catch (Exception ex)
             {
                 MobileTamingMulti = 0.875;
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Mobile Taming Multi", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
 
             //------------------------------
@@ -407,11 +407,11 @@ namespace aguide
             catch (Exception ex)
             {
                 SwitchTamingMulti = 0.500;
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Switch Taming Multi", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
 
             //------------------------------
@@ -424,11 +424,11 @@ namespace aguide
             catch (Exception ex)
             {
                 EvoTamingMulti = 4;
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Evo Taming Multi", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
             //------------------------------
             try
@@ -440,11 +440,11 @@ namespace aguide
             catch (Exception ex)
             {
                 torporx = 2.5;
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Torpor X", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
 
 
@@ -458,11 +458,11 @@ namespace aguide
             {
                 SingleplayerMultiJson = 2.5;
 
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"singleplayermulti", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
 
             try
@@ -475,11 +475,11 @@ namespace aguide
             {
                 AffinityboostJson = 30;
 
-                var nice = new Dictionary<string, string>
+                var properties = new Dictionary<string, string>
                 {
                     {"Affinityboost", "Error"}
                 };
-                Crashes.TrackError(ex, nice);
+                Crashes.TrackError(ex, properties);
             }
             
         }
@@ -494,7 +494,7 @@ namespace aguide
                 localinapp.Settings.JavaScriptEnabled = true;
                 localinapp.Settings.DomStorageEnabled = true;
                 localinapp.Settings.CacheMode = CacheModes.NoCache;
-                localinapp.SetWebViewClient(new MyWebViewClientt());
+                localinapp.SetWebViewClient(new InAppWebViewClient());
                 localinapp.LoadUrl("https://android.appsite.example/inappark.html");
             }
             catch (Exception)
@@ -579,7 +579,7 @@ namespace aguide
             }
         }
 
-        public class MyWebViewClientt : WebViewClient
+        public class InAppWebViewClient : WebViewClient
         {
             [System.Obsolete]
             public override bool ShouldOverrideUrlLoading(WebView view, string url)

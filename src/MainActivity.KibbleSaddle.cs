@@ -116,16 +116,14 @@ namespace aguide
             var textViewKibbleForX = FindViewById<TextView>(Resource.Id.textViewKibbleForX);
             try
             {
-                var dinoArray2 = dinoname;
-
                 // The lookup key is dinoname without its first 17 characters. A dinoname shorter
                 // than 17 characters throws here, the catch skips the whole kibble section, and
                 // those views keep whatever the previous creature left.
-                dinoArray2 = dinoArray2.Remove(0, 17);
+                var dinoKey = dinoname.Remove(0, 17);
 
                 // A key that is not in jsondinodata yields null. The first indexer call on it
                 // below then throws, and the kibble section stays as it was.
-                JObject outputDinoData = (JObject)jsondinodata[dinoArray2];
+                JObject outputDinoData = (JObject)jsondinodata[dinoKey];
 
                 // Both flags must be present booleans. A missing or non-boolean value throws
                 // before any kibble view is changed.
@@ -158,12 +156,12 @@ namespace aguide
 
                     // A missing image key casts to null, and the concatenation then gives just the
                     // base folder URL rather than throwing.
-                    var textViewEggFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewEggFavorite"];
-                    var textViewVeggieFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewVeggieFavorite"];
-                    var textViewJerkyFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewJerkyFavorite"];
-                    var textViewBerrieFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewBerrieFavorite"];
-                    var textViewFiberFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewFiberFavorite"];
-                    var textViewWaterFavoriteX = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewWaterFavorite"];
+                    var eggFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewEggFavorite"];
+                    var veggieFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewVeggieFavorite"];
+                    var jerkyFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewJerkyFavorite"];
+                    var berrieFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewBerrieFavorite"];
+                    var fiberFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewFiberFavorite"];
+                    var waterFavoriteUrl = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewWaterFavorite"];
 
                     // Amounts are shown exactly as stored strings. No number is parsed, so any
                     // text the data holds appears unchanged.
@@ -177,17 +175,17 @@ namespace aguide
                     // Disabling Glide's animation makes icons appear without a fade when the
                     // creature changes. The same options object serves all six loads.
                     RequestOptions optionsKibbleX = new RequestOptions();
-                    optionsKibbleX.DontAnimate_T();
+                    optionsKibbleX.DontAnimate();
 
                     // Loads are asynchronous and tied to this activity through Glide.With(this).
                     // Images arrive after this method returns, and a load that fails just leaves
                     // the view without the new image.
-                    Glide.With(this).Load(textViewEggFavoriteX).Apply(optionsKibbleX).Into(imageViewEggFavoriteX);
-                    Glide.With(this).Load(textViewVeggieFavoriteX).Apply(optionsKibbleX).Into(imageViewVeggieFavoriteX);
-                    Glide.With(this).Load(textViewJerkyFavoriteX).Apply(optionsKibbleX).Into(imageViewJerkyFavoriteX);
-                    Glide.With(this).Load(textViewBerrieFavoriteX).Apply(optionsKibbleX).Into(imageViewBerrieFavoriteX);
-                    Glide.With(this).Load(textViewFiberFavoriteX).Apply(optionsKibbleX).Into(imageViewFiberFavoriteX);
-                    Glide.With(this).Load(textViewWaterFavoriteX).Apply(optionsKibbleX).Into(imageViewWaterFavoriteX);
+                    Glide.With(this).Load(eggFavoriteUrl).Apply(optionsKibbleX).Into(imageViewEggFavoriteX);
+                    Glide.With(this).Load(veggieFavoriteUrl).Apply(optionsKibbleX).Into(imageViewVeggieFavoriteX);
+                    Glide.With(this).Load(jerkyFavoriteUrl).Apply(optionsKibbleX).Into(imageViewJerkyFavoriteX);
+                    Glide.With(this).Load(berrieFavoriteUrl).Apply(optionsKibbleX).Into(imageViewBerrieFavoriteX);
+                    Glide.With(this).Load(fiberFavoriteUrl).Apply(optionsKibbleX).Into(imageViewFiberFavoriteX);
+                    Glide.With(this).Load(waterFavoriteUrl).Apply(optionsKibbleX).Into(imageViewWaterFavoriteX);
 
                     var wordArrayEggX = (JArray)outputDinoData["textViewEggName"];
                     var wordArrayVeggieX = (JArray)outputDinoData["textViewVeggieName"];
@@ -302,12 +300,12 @@ namespace aguide
                         textViewAnzahlWaterX.Text = "";
                     }
 
-                    var textViewEggFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewEggFavorite2"];
-                    var textViewVeggieFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewVeggieFavorite2"];
-                    var textViewJerkyFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewJerkyFavorite2"];
-                    var textViewBerrieFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewBerrieFavorite2"];
-                    var textViewFiberFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewFiberFavorite2"];
-                    var textViewWaterFavorite2X = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewWaterFavorite2"];
+                    var eggFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewEggFavorite2"];
+                    var veggieFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewVeggieFavorite2"];
+                    var jerkyFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewJerkyFavorite2"];
+                    var berrieFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewBerrieFavorite2"];
+                    var fiberFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewFiberFavorite2"];
+                    var waterFavorite2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData["imageViewWaterFavorite2"];
 
                     textViewAnzahlEgg2X.Text = (string)outputDinoData["textViewAnzahlEgg2"];
                     textViewAnzahlVeggie2X.Text = (string)outputDinoData["textViewAnzahlVeggie2"];
@@ -318,14 +316,14 @@ namespace aguide
 
 
                     RequestOptions optionsKibble2X = new RequestOptions();
-                    optionsKibble2X.DontAnimate_T();
+                    optionsKibble2X.DontAnimate();
 
-                    Glide.With(this).Load(textViewEggFavorite2X).Apply(optionsKibble2X).Into(imageViewEggFavorite2X);
-                    Glide.With(this).Load(textViewVeggieFavorite2X).Apply(optionsKibble2X).Into(imageViewVeggieFavorite2X);
-                    Glide.With(this).Load(textViewJerkyFavorite2X).Apply(optionsKibble2X).Into(imageViewJerkyFavorite2X);
-                    Glide.With(this).Load(textViewBerrieFavorite2X).Apply(optionsKibble2X).Into(imageViewBerrieFavorite2X);
-                    Glide.With(this).Load(textViewFiberFavorite2X).Apply(optionsKibble2X).Into(imageViewFiberFavorite2X);
-                    Glide.With(this).Load(textViewWaterFavorite2X).Apply(optionsKibble2X).Into(imageViewWaterFavorite2X);
+                    Glide.With(this).Load(eggFavorite2Url).Apply(optionsKibble2X).Into(imageViewEggFavorite2X);
+                    Glide.With(this).Load(veggieFavorite2Url).Apply(optionsKibble2X).Into(imageViewVeggieFavorite2X);
+                    Glide.With(this).Load(jerkyFavorite2Url).Apply(optionsKibble2X).Into(imageViewJerkyFavorite2X);
+                    Glide.With(this).Load(berrieFavorite2Url).Apply(optionsKibble2X).Into(imageViewBerrieFavorite2X);
+                    Glide.With(this).Load(fiberFavorite2Url).Apply(optionsKibble2X).Into(imageViewFiberFavorite2X);
+                    Glide.With(this).Load(waterFavorite2Url).Apply(optionsKibble2X).Into(imageViewWaterFavorite2X);
 
                     var wordArrayEgg2X = (JArray)outputDinoData["textViewEggName2"];
                     var wordArrayVeggie2X = (JArray)outputDinoData["textViewVeggieName2"];
@@ -342,12 +340,12 @@ namespace aguide
                     textViewWaterName2X.Text = wordArrayWater2X[Foodnamelang].ToString();
 
                     //Konvertieren der Liste in Array
-                    int i2 = 0;
-                    int i3 = 0;
-                    int i4 = 0;
+                    int entryIndex = 0;
+                    int nameCount = 0;
+                    int kibbleIndex = 0;
                     string result = "";
                     string word = "";
-                    string word2 = "";
+                    string kibbleWord = "";
                     // The stored list is comma-separated and may span lines; newlines become
                     // spaces before the split. For example "\nA,\nB" turns into " A, B" and splits
                     // into " A" and " B". Each entry is trimmed and given one leading space, as the
@@ -356,7 +354,7 @@ namespace aguide
                     // Convert string array to list
                     var foodforlist = new List<string>(foodforArray.Length);
                     foodforlist.AddRange(foodforArray);
-                    string[] foodtransArray2 = new string[foodforArray.Length];
+                    string[] foodtransArray = new string[foodforArray.Length];
 
                     //Werte im Array werden an "," aufgeteilt und in "word" geschrieben
                     foreach (var str in foodforlist)
@@ -366,29 +364,29 @@ namespace aguide
                         {
                             // Only an entry that equals a space plus an item of kibblefortrans
                             // matches. Case and inner spacing must agree exactly.
-                            word2 = " " + item.ToString();
+                            kibbleWord = " " + item.ToString();
                             //Vergleicht "word" mit den Werten in "kibblefortrans"
-                            if (word == word2)
+                            if (word == kibbleWord)
                             {
                                 //Setzt die Nummer des Arrayplatzes herraus an dem der gleiche Wert wie "kibblefortrans" ist
-                                i4 = Array.IndexOf(kibblefortrans, item);
+                                kibbleIndex = Array.IndexOf(kibblefortrans, item);
 
                                 //Schreibt die ID des Arrayplatzes der bestimmten Sprache in die neue Liste
-                                foodtransArray2[i2] = jsonkibblestrans["dinoliste2"][dinolisteidori[i4].ToString()][DinoArrayLangPosition].ToString();
+                                foodtransArray[entryIndex] = jsonkibblestrans["dinoliste2"][dinolisteidori[kibbleIndex].ToString()][DinoArrayLangPosition].ToString();
                             }
                         }
 
                         //Zählt den Arrayplatz um pro Wert in "word" 1 hoch
-                        i2++;
+                        entryIndex++;
                     }
 
-                    //Schreibt die in in "foodtransArray2" in einen String um
-                    foreach (var str in foodtransArray2)
+                    //Schreibt die in in "foodtransArray" in einen String um
+                    foreach (var str in foodtransArray)
                     {
                         // The first name is preceded by a newline and the rest are joined with ",
                         // ". For example, the names "A" and "B" give "\nA, B", and the label then
                         // reads lang.Name_for followed by the list on its own line.
-                        if (i3 == 0)
+                        if (nameCount == 0)
                         {
                             result = "\n" + str.ToString();
                         }
@@ -396,7 +394,7 @@ namespace aguide
                         {
                             result = result + ", " + str.ToString();
                         }
-                        i3++;
+                        nameCount++;
                     }
 
                     // The text is only replaced when every entry was translated. Any failure above
@@ -495,13 +493,11 @@ namespace aguide
 
                 textViewSaddleUeberschriftX.Text = "-";
 
-                var dinoArray3 = dinoname;
-
                 // Same key derivation as the kibble section, repeated so this block does not
                 // depend on that one having succeeded.
-                dinoArray3 = dinoArray3.Remove(0, 17);
+                var dinoKey = dinoname.Remove(0, 17);
 
-                JObject outputDinoData2 = (JObject)jsondinodata[dinoArray3];
+                JObject outputDinoData2 = (JObject)jsondinodata[dinoKey];
 
                 // The carry flags are read before the saddle flags. A missing carry key throws
                 // here, and no saddle data is shown even if the saddle keys exist.
@@ -544,22 +540,22 @@ namespace aguide
                     textViewMat4NameX.Text = wordArrayMat4X[Foodnamelang].ToString();
                     textViewMat5NameX.Text = wordArrayMat5X[Foodnamelang].ToString();
 
-                    var imageViewMat1 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1"];
-                    var imageViewMat2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2"];
-                    var imageViewMat3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3"];
-                    var imageViewMat4 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4"];
-                    var imageViewMat5 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5"];
+                    var mat1Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1"];
+                    var mat2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2"];
+                    var mat3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3"];
+                    var mat4Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4"];
+                    var mat5Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5"];
 
                     RequestOptions optionsMat = new RequestOptions();
-                    optionsMat.DontAnimate_T();
+                    optionsMat.DontAnimate();
 
                     // Icons are requested for all five slots, even ones that stay hidden because
                     // their amount is empty.
-                    Glide.With(this).Load(imageViewMat1).Apply(optionsMat).Into(imageViewMat1X);
-                    Glide.With(this).Load(imageViewMat2).Apply(optionsMat).Into(imageViewMat2X);
-                    Glide.With(this).Load(imageViewMat3).Apply(optionsMat).Into(imageViewMat3X);
-                    Glide.With(this).Load(imageViewMat4).Apply(optionsMat).Into(imageViewMat4X);
-                    Glide.With(this).Load(imageViewMat5).Apply(optionsMat).Into(imageViewMat5X);
+                    Glide.With(this).Load(mat1Url).Apply(optionsMat).Into(imageViewMat1X);
+                    Glide.With(this).Load(mat2Url).Apply(optionsMat).Into(imageViewMat2X);
+                    Glide.With(this).Load(mat3Url).Apply(optionsMat).Into(imageViewMat3X);
+                    Glide.With(this).Load(mat4Url).Apply(optionsMat).Into(imageViewMat4X);
+                    Glide.With(this).Load(mat5Url).Apply(optionsMat).Into(imageViewMat5X);
 
                     // The check reads back the view's text rather than the JSON value, so it
                     // relies on the assignment above having run first.
@@ -633,20 +629,20 @@ namespace aguide
                     textViewMat4Name_2X.Text = wordArrayMat4_2X[Foodnamelang].ToString();
                     textViewMat5Name_2X.Text = wordArrayMat5_2X[Foodnamelang].ToString();
 
-                    var imageViewMat1_2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1_2"];
-                    var imageViewMat2_2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2_2"];
-                    var imageViewMat3_2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3_2"];
-                    var imageViewMat4_2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4_2"];
-                    var imageViewMat5_2 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5_2"];
+                    var mat1_2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1_2"];
+                    var mat2_2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2_2"];
+                    var mat3_2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3_2"];
+                    var mat4_2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4_2"];
+                    var mat5_2Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5_2"];
 
                     RequestOptions optionsMat2 = new RequestOptions();
-                    optionsMat2.DontAnimate_T();
+                    optionsMat2.DontAnimate();
 
-                    Glide.With(this).Load(imageViewMat1_2).Apply(optionsMat2).Into(imageViewMat1_2X);
-                    Glide.With(this).Load(imageViewMat2_2).Apply(optionsMat2).Into(imageViewMat2_2X);
-                    Glide.With(this).Load(imageViewMat3_2).Apply(optionsMat2).Into(imageViewMat3_2X);
-                    Glide.With(this).Load(imageViewMat4_2).Apply(optionsMat2).Into(imageViewMat4_2X);
-                    Glide.With(this).Load(imageViewMat5_2).Apply(optionsMat2).Into(imageViewMat5_2X);
+                    Glide.With(this).Load(mat1_2Url).Apply(optionsMat2).Into(imageViewMat1_2X);
+                    Glide.With(this).Load(mat2_2Url).Apply(optionsMat2).Into(imageViewMat2_2X);
+                    Glide.With(this).Load(mat3_2Url).Apply(optionsMat2).Into(imageViewMat3_2X);
+                    Glide.With(this).Load(mat4_2Url).Apply(optionsMat2).Into(imageViewMat4_2X);
+                    Glide.With(this).Load(mat5_2Url).Apply(optionsMat2).Into(imageViewMat5_2X);
 
                     // The heading is made visible before the per-row checks, so it shows even if
                     // all five amounts are empty.
@@ -713,20 +709,20 @@ namespace aguide
                     textViewMat4Name_3X.Text = wordArrayMat4_3X[Foodnamelang].ToString();
                     textViewMat5Name_3X.Text = wordArrayMat5_3X[Foodnamelang].ToString();
 
-                    var imageViewMat1_3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1_3"];
-                    var imageViewMat2_3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2_3"];
-                    var imageViewMat3_3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3_3"];
-                    var imageViewMat4_3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4_3"];
-                    var imageViewMat5_3 = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5_3"];
+                    var mat1_3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat1_3"];
+                    var mat2_3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat2_3"];
+                    var mat3_3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat3_3"];
+                    var mat4_3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat4_3"];
+                    var mat5_3Url = "https://assets.example/custompics/assets/" + (string)outputDinoData2["imageViewMat5_3"];
 
                     RequestOptions optionsMat3 = new RequestOptions();
-                    optionsMat3.DontAnimate_T();
+                    optionsMat3.DontAnimate();
 
-                    Glide.With(this).Load(imageViewMat1_3).Apply(optionsMat3).Into(imageViewMat1_3X);
-                    Glide.With(this).Load(imageViewMat2_3).Apply(optionsMat3).Into(imageViewMat2_3X);
-                    Glide.With(this).Load(imageViewMat3_3).Apply(optionsMat3).Into(imageViewMat3_3X);
-                    Glide.With(this).Load(imageViewMat4_3).Apply(optionsMat3).Into(imageViewMat4_3X);
-                    Glide.With(this).Load(imageViewMat5_3).Apply(optionsMat3).Into(imageViewMat5_3X);
+                    Glide.With(this).Load(mat1_3Url).Apply(optionsMat3).Into(imageViewMat1_3X);
+                    Glide.With(this).Load(mat2_3Url).Apply(optionsMat3).Into(imageViewMat2_3X);
+                    Glide.With(this).Load(mat3_3Url).Apply(optionsMat3).Into(imageViewMat3_3X);
+                    Glide.With(this).Load(mat4_3Url).Apply(optionsMat3).Into(imageViewMat4_3X);
+                    Glide.With(this).Load(mat5_3Url).Apply(optionsMat3).Into(imageViewMat5_3X);
 
                     // As with the platform saddle, the heading shows even when every material
                     // amount is empty.

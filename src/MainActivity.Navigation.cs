@@ -260,7 +260,7 @@ namespace aguide
                                 // object. If that object is absent, the cast yields null and the
                                 // read at the link lookup throws. That throw lands in the outer
                                 // catch after the layout has already changed.
-                                var test2 = (JObject)jsondinostatsdata["Dinostats"];
+                                var dinostatsEntry = (JObject)jsondinostatsdata["Dinostats"];
 
                                 SetContentView(Resource.Layout.NewDinostats);
 
@@ -277,7 +277,7 @@ namespace aguide
                                 localnewdinostats.Settings.JavaScriptEnabled = true;
                                 localnewdinostats.SetWebViewClient(new MyWebViewClient());
                                 localnewdinostats.SetBackgroundColor(Color.ParseColor("#061D21"));
-                                dinostatslink = (string)test2["First"];
+                                dinostatslink = (string)dinostatsEntry["First"];
                                 localnewdinostats.LoadUrl(dinostatslink);
 
                             }
@@ -750,15 +750,15 @@ namespace aguide
 
                 EditText MobileMulti = FindViewById<EditText>(Resource.Id.tamingenter);
                 TextView MobileMultiText = FindViewById<TextView>(Resource.Id.MobileMultiText);
-                Spinner test5 = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
+                Spinner skillSpinner = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
 
                 // The handler is attached before the adapter and selection are set. Android also
                 // reports the initial selection through ItemSelected, and firststartskills keeps
                 // that first report from starting a recalculation.
                 TamingSkillspinner.ItemSelected += TamingSkillSpinnerItemSelected;
-                var adapter2 = new ArrayAdapter(this, Android.Resource.Layout.SimpleSpinnerItem, TamingSkill);
-                adapter2.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                TamingSkillspinner.Adapter = adapter2;
+                var adapter = new ArrayAdapter(this, Android.Resource.Layout.SimpleSpinnerItem, TamingSkill);
+                adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                TamingSkillspinner.Adapter = adapter;
                 // The starting multiplier is set from entry 0 directly, so a value exists before
                 // the spinner's first callback arrives.
                 TamingSkillspinner.SetSelection(0);
@@ -770,9 +770,9 @@ namespace aguide
                 {
                     MobileChecker.Checked = false;
                     MobileMultiText.Visibility = ViewStates.Gone;
-                    // test5 is the TamingSkillspinner itself, found by the same id. The
+                    // skillSpinner is the TamingSkillspinner itself, found by the same id. The
                     // taming-skill choice is only visible when Mobile is "yes".
-                    test5.Visibility = ViewStates.Gone;
+                    skillSpinner.Visibility = ViewStates.Gone;
                 }
                 else if (Mobile == "yes")
                 {
@@ -783,7 +783,7 @@ namespace aguide
                     MobileMulti.Text = MobileTamingMulti.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                     MobileMultiText.Visibility = ViewStates.Visible;
-                    test5.Visibility = ViewStates.Visible;
+                    skillSpinner.Visibility = ViewStates.Visible;
                 }
 
                 if(SwitchConsole == "no")
@@ -882,12 +882,12 @@ namespace aguide
                 CheckBox MobileChecker = FindViewById<CheckBox>(Resource.Id.cbMobilecheck);
 
                 TextView MobileMultiText = FindViewById<TextView>(Resource.Id.MobileMultiText);
-                Spinner test5 = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
+                Spinner skillSpinner = FindViewById<Spinner>(Resource.Id.TamingSkillspinner);
 
                 Singleplayerspinner.ItemSelected += Spinner_Singleplayer_ItemSelected;
-                var adapter2 = new ArrayAdapter(this, Android.Resource.Layout.SimpleSpinnerItem, singleplayermultiVaules);
-                adapter2.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-                Singleplayerspinner.Adapter = adapter2;
+                var adapter = new ArrayAdapter(this, Android.Resource.Layout.SimpleSpinnerItem, singleplayermultiVaules);
+                adapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
+                Singleplayerspinner.Adapter = adapter;
                 // singleplayerspinnerposi restores the earlier choice. It must be a valid index
                 // into singleplayermultiVaules.
                 Singleplayerspinner.SetSelection(singleplayerspinnerposi);
@@ -907,7 +907,7 @@ namespace aguide
                     // last decides these views.
                     MobileChecker.Checked = false;
                     MobileMultiText.Visibility = ViewStates.Gone;
-                    test5.Visibility = ViewStates.Gone;
+                    skillSpinner.Visibility = ViewStates.Gone;
                 }
             }
             catch (Exception)
@@ -928,18 +928,18 @@ namespace aguide
                 // The extra, food and damage arrays run parallel to the spinner labels by
                 // position. An index missing from any of them throws before anything is written,
                 // so all three fields keep their old values.
-                double test5 = (double)singleplayerextramultiVaules[e.Position];
-                double test6 = (double)singleplayerfoodmultiVaules[e.Position];
-                double test7 = (double)singleplayerdmgmultiVaules[e.Position];
+                double extraMulti = (double)singleplayerextramultiVaules[e.Position];
+                double foodMulti = (double)singleplayerfoodmultiVaules[e.Position];
+                double dmgMulti = (double)singleplayerdmgmultiVaules[e.Position];
 
                 // The chosen singleplayer values go into the taming and food rate fields in
                 // invariant culture. Berechnungen then reads them like values the user typed.
-                extra.Text = test5.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                food.Text = test6.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                extra.Text = extraMulti.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                food.Text = foodMulti.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
                 // The damage multiplier is stored as int, so a fractional entry is not kept as it
                 // is.
-                singleplayerdmgmulti = (int)test7;
+                singleplayerdmgmulti = (int)dmgMulti;
             }
             catch (Exception)
             {

@@ -58,7 +58,5 @@ namespace Bumptech.Glide.Request
     public class RequestOptions
     {
         public RequestOptions DontAnimate() => this;
-
-        public RequestOptions DontAnimate_T() => this;
     }
 }
